@@ -1,0 +1,23 @@
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.GeoAnalyst;
+using ESRI.ArcGIS.DataSourcesFile;
+using ESRI.ArcGIS.Analyst3D;
+using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.Display;
+using System.Windows.Forms;
+
+using IXVOTEC.MSRP.ZipName;
+using IXVOTEC.MSRP.GGMSPublic;
+using IXVOTEC.MSRP.MapBase;
+using IXVOTEC.MSRP.GGMS.ParamConfig;
+using IXVOTEC.MSRP.SystemConfig;
+using IXVOTEC.MSRP.Isoline;
+
+namespace IXVOTEC.MSRP.GGMS.GAPClient
+{
+    class GasCIsolineBuilder
+    {        
+    }
+}

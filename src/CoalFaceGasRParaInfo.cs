@@ -5,7 +5,6 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Geodatabase;
 using System.Data;
 using System.Data.SqlClient;
-using MSRPCommonSupportLib;
 using IXVOTEC.MSRP.ZipName;
 using IXVOTEC.MSRP.SystemConfig;
 using IXVOTEC.MSRP.GGMS;

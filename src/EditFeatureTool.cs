@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Controls;
-using IXVOTEC.MSRP.MSRPCommonUI;
 using ESRI.ArcGIS.ADF;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 
@@ -167,7 +166,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // point.
             pPointCollection.UpdatePoint(0, pPointCollection.get_Point(0));
 
-            IGeometry pGeometry = pPointCollection;
+            IGeometry pGeometry = (IGeometry)pPointCollection;
             m_pElement.Geometry = pGeometry;
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, m_pActiveView.Extent);
             m_pActiveView.GraphicsContainer.UpdateElement(m_pElement);
@@ -686,7 +685,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // Missing before and after arguments make AddPoint append at the end of the
             // collection, so NewVertexIndex is not used here.
             pPointCollection.AddPoint(pNewPoint, ref varMissing, ref varMissing);
-            IGeometry pGeometray = pPointCollection;
+            IGeometry pGeometray = (IGeometry)pPointCollection;
             m_pElement.Geometry = pGeometray;
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, m_pActiveView.Extent);
             m_pActiveView.GraphicsContainer.UpdateElement(m_pElement);
@@ -708,7 +707,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             pPointCollection.RemovePoints(OldVertexIndex, 1);
             pPointCollection.UpdatePoint(0, pPointCollection.get_Point(0));
 
-            IGeometry pGeometry = pPointCollection;
+            IGeometry pGeometry = (IGeometry)pPointCollection;
             m_pElement.Geometry = pGeometry;
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, m_pActiveView.Extent);
             m_pActiveView.GraphicsContainer.UpdateElement(m_pElement);
@@ -731,7 +730,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             pPointCollection.UpdatePoint(VertexIndex, pNewPoint);
 
-            IGeometry pGeometry = pPointCollection;
+            IGeometry pGeometry = (IGeometry)pPointCollection;
             m_pElement.Geometry = pGeometry;
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, m_pActiveView.Extent);
             m_pActiveView.GraphicsContainer.UpdateElement(m_pElement);

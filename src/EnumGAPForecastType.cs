@@ -1,6 +1,5 @@
 namespace IXVOTEC.MSRP.GGMS.GAPClient
 {
-    public delegate void GetOnePointFromMapDelegate(ESRI.ArcGIS.Geometry.IPoint pNewPoint); 
 
     /// <summary>
     /// The values 1, 2 and 4 are distinct bits, but there is no Flags attribute. Since 0 is

@@ -1,6 +1,5 @@
 using System;
 using IXVOTEC.MSRP.ZipName;
-using IXVOTEC.MSRP.GGMSPublic;
 using IXVOTEC.MSRP.SystemConfig;
 using System.Data.SqlClient;
 

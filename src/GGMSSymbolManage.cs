@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
 
 using stdole;
-using EditorFramework.GGMS.ProEntity;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 
 namespace IXVOTEC.MSRP.GGMS.GAPClient

@@ -9,11 +9,7 @@ using ESRI.ArcGIS.Display;
 using System.Windows.Forms;
 
 using IXVOTEC.MSRP.ZipName;
-using IXVOTEC.MSRP.GGMSPublic;
-using IXVOTEC.MSRP.MapBase;
-using IXVOTEC.MSRP.GGMS.ParamConfig;
 using IXVOTEC.MSRP.SystemConfig;
-using IXVOTEC.MSRP.Isoline;
 
 namespace IXVOTEC.MSRP.GGMS.GAPClient
 {

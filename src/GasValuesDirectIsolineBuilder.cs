@@ -10,7 +10,6 @@ using System.Data.SqlClient;
 using System.IO;
 
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.ADF.CATIDs;
 using ESRI.ArcGIS.ADF;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using IXVOTEC.MSRP.SystemConfig;
 using IXVOTEC.MSRP.ZipName;
-using IXVOTEC.MSRP.GGMSPublic;
 using System.Data.SqlClient;
 
 namespace IXVOTEC.MSRP.GGMS.GAPClient

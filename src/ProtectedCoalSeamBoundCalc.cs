@@ -11,7 +11,6 @@ using ESRI.ArcGIS.SystemUI;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.DataSourcesGDB;
-using ESRI.ArcGIS.ADF.CATIDs;
 
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 
@@ -714,7 +713,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 double dCurPointDepth = SpatialOpUtil.GetPointDepth(pGasPIPoint, pRasterLayerUp, pRasterLayerDow);
                 // The cell search tolerance is one two-hundredth of the current view width, so it
                 // depends on the map view's extent.
-                IFeature pCurGeocell = GAPCommonUtil.FindFeatureFromFeatureLayer((pActiveView.Extent.Width / 200), pGasPIPoint, pGeoCellFeatureLayer);
+                IFeature pCurGeocell = SpatialOpUtil.FindFeatureFromFeatureLayer((pActiveView.Extent.Width / 200), pGasPIPoint, pGeoCellFeatureLayer);
                 if (pCurGeocell != null)
                 {
                     // Pressure is forecast per vertex with the grid cell's OID and the

@@ -17,9 +17,9 @@ using XtremePropertyGrid;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using IXVOTEC.MSRP.CommonUI;
 using IXVOTEC.MSRP.CommonUI.SimpleReport;
+using IXVOTEC.MSRP.GGMS.GAPToolsBox.Calculate;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 using IXVOTEC.MSRP.EditorFramework;
-using IXVOTEC.MSRP.GGMS.GAPClient.Properties;
 
 
 

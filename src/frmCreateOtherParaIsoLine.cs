@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using ESRI.ArcGIS.Geodatabase;
-using IXVOTEC.MSRP.MSRPCommonUI;
 
 namespace IXVOTEC.MSRP.GGMS.GAPClient
 {

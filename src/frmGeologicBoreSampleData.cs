@@ -15,7 +15,7 @@ using IXVOTEC.MSRP.CommonUI;
 using ESRI.ArcGIS.SystemUI;
 using AxXtremePropertyGrid;
 using XtremePropertyGrid;
-using IXVOTEC.MSRP.MSRPCommonUI;
+using IXVOTEC.MSRP.GGMS.GAPToolsBox.Calculate;
 
 namespace IXVOTEC.MSRP.GGMS.GAPClient
 {
@@ -195,7 +195,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             prnItem.AddChildItem(PropertyItemType.PropertyItemDouble, "X", null);
             prnItem.AddChildItem(PropertyItemType.PropertyItemDouble, "Y", null);
             PropertyGridItem prnImg2 = prnItem.AddChildItem(PropertyItemType.PropertyItemString, "图选...", null);
-            prnImg2.Flags = PropertyItemFlags.PropertyItemHasExpandButton;
+            prnImg2.Flags = PropertyItemFlags.ItemHasExpandButton;
         }
 
         private void tspPreview_Click(object sender, EventArgs e)

@@ -89,7 +89,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // tspNew
             // 
             this.tspNew.BackColor = System.Drawing.SystemColors.Control;
-            this.tspNew.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.新增;
+            this.tspNew.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.新增;
             this.tspNew.ImageTransparentColor = System.Drawing.Color.Silver;
             this.tspNew.Name = "tspNew";
             this.tspNew.Size = new System.Drawing.Size(51, 22);
@@ -98,7 +98,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspSave
             // 
-            this.tspSave.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.保存1;
+            this.tspSave.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.保存1;
             this.tspSave.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tspSave.Name = "tspSave";
             this.tspSave.Size = new System.Drawing.Size(51, 22);
@@ -107,7 +107,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspDelete
             // 
-            this.tspDelete.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.删除;
+            this.tspDelete.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.删除;
             this.tspDelete.ImageTransparentColor = System.Drawing.Color.White;
             this.tspDelete.Name = "tspDelete";
             this.tspDelete.Size = new System.Drawing.Size(51, 22);
@@ -116,7 +116,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspCancel
             // 
-            this.tspCancel.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.取消;
+            this.tspCancel.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.取消;
             this.tspCancel.ImageTransparentColor = System.Drawing.Color.White;
             this.tspCancel.Name = "tspCancel";
             this.tspCancel.Size = new System.Drawing.Size(51, 22);
@@ -125,7 +125,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspLocateInDrawing
             // 
-            this.tspLocateInDrawing.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.定位;
+            this.tspLocateInDrawing.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.定位;
             this.tspLocateInDrawing.ImageTransparentColor = System.Drawing.Color.White;
             this.tspLocateInDrawing.Name = "tspLocateInDrawing";
             this.tspLocateInDrawing.Size = new System.Drawing.Size(87, 22);
@@ -139,7 +139,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspPreview
             // 
-            this.tspPreview.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.打印预览;
+            this.tspPreview.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.打印预览;
             this.tspPreview.ImageTransparentColor = System.Drawing.Color.White;
             this.tspPreview.Name = "tspPreview";
             this.tspPreview.Size = new System.Drawing.Size(75, 22);
@@ -148,7 +148,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspFiler
             // 
-            this.tspFiler.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.查询;
+            this.tspFiler.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.查询;
             this.tspFiler.ImageTransparentColor = System.Drawing.Color.White;
             this.tspFiler.Name = "tspFiler";
             this.tspFiler.Size = new System.Drawing.Size(51, 22);
@@ -157,7 +157,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspExport
             // 
-            this.tspExport.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.导出;
+            this.tspExport.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.导出;
             this.tspExport.ImageTransparentColor = System.Drawing.Color.Silver;
             this.tspExport.Name = "tspExport";
             this.tspExport.Size = new System.Drawing.Size(51, 22);
@@ -166,7 +166,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspField
             // 
-            this.tspField.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.表头;
+            this.tspField.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.表头;
             this.tspField.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tspField.Name = "tspField";
             this.tspField.Size = new System.Drawing.Size(51, 22);
@@ -180,7 +180,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // 
             // tspExit
             // 
-            this.tspExit.Image = global::IXVOTEC.MSRP.GGMS.GAPClientRes.退出;
+            this.tspExit.Image = global::IXVOTEC.MSRP.GGMS.GAPClient.GAPClientRes.退出;
             this.tspExit.ImageTransparentColor = System.Drawing.Color.Transparent;
             this.tspExit.Name = "tspExit";
             this.tspExit.Size = new System.Drawing.Size(51, 22);

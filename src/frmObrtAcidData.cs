@@ -13,6 +13,7 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Display;
 using IXVOTEC.MSRP.CommonUI;
 using IXVOTEC.MSRP.CommonUI.SimpleReport;
+using IXVOTEC.MSRP.GGMS.GAPToolsBox.Calculate;
 
 namespace IXVOTEC.MSRP.GGMS.GAPClient
 {

@@ -15,6 +15,7 @@ using ESRI.ArcGIS.DataSourcesGDB;
 using IXVOTEC.MSRP.EditorFramework;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using IXVOTEC.MSRP.CommonUI.SimpleReport;
+using IXVOTEC.MSRP.GGMS.GAPToolsBox.Calculate;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 using IXVOTEC.MSRP.CommonUI;
 using AxXtremePropertyGrid;
@@ -258,7 +259,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             ptmpPropItem = ptmpPropItem.AddChildItem(PropertyItemType.PropertyItemString, "图选...", null);
             // The expand button is what raises InplaceButtonDown. That handler recognises this
             // item only by its caption "图选...".
-            ptmpPropItem.Flags = PropertyItemFlags.PropertyItemHasExpandButton;
+            ptmpPropItem.Flags = PropertyItemFlags.ItemHasExpandButton;
         }
         #endregion
 

@@ -10,10 +10,8 @@ using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.SystemUI;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
-using FeatureClassUtil;
 using IXVOTEC.MSRP.GGMS.GAPToolsBox.Calculate;
 using ESRI.ArcGIS.Geometry;
-using IXVOTEC.MSRP.CommonUI.frmDataImportExportTool;
 using ESRI.ArcGIS.esriSystem;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Data.SqlClient;
 
-namespace IXVOTEC.TELVOZO.GGMS.GAPClient
+namespace IXVOTEC.MSRP.GGMS.GAPClient
 {
     /// <summary>
     /// 漏斗设置预测页面上预测规则
@@ -47,12 +47,12 @@ namespace IXVOTEC.TELVOZO.GGMS.GAPClient
             // wrong type, is swallowed here, so the object keeps the defaults of 0 and false.
             try
             {
-                using (SqlConnection conn = new SqlConnection(IXVOTEC.TELVOZO.SystemConfig.TELVOZOBaseConfig.Instance.MSRPDBConnString))
+                using (SqlConnection conn = new SqlConnection(IXVOTEC.MSRP.SystemConfig.MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
                     conn.Open();
 
                     string strSQL = "Select AFGridSpace,GFGridSpace,GasRegolithDepth,GasRegolithPressure,GasDefaultGrads,GasRegolithContent,IsNeedAvgPointValue From " +
-                        IXVOTEC.TELVOZO.ZipName.ZipClassName.GetLayerFullName(ZipName.EnumLayerName.GAP_ParameterSet)
+                        IXVOTEC.MSRP.ZipName.ZipClassName.GetLayerFullName(ZipName.EnumLayerName.GAP_ParameterSet)
                         + " Where CoalSeamCode=@CoalSeamCode";
                     SqlCommand cmd = new SqlCommand(strSQL, conn);
                     // A null seam code is sent as an empty string, so the query runs and finds no

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geometry;
 
-namespace IXVOTEC.TELVOZO.GGMS.GAPClient
+namespace IXVOTEC.MSRP.GGMS.GAPClient
 {
     /// <summary>
     /// 气井阀点信息

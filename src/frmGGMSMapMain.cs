@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using IXVOTEC.MSRP.GGMS.GGMSSupport;
+using IXVOTEC.MSRP.EditorFramework;
+
+namespace IXVOTEC.MSRP.GGMS.GAPClient
+{
+    /// <summary>
+    /// 瓦斯地质主地图窗口
+    /// </summary>
+    public class frmGGMSMapMain : Form
+    {
+        /// <summary>
+        /// 地图控件
+        /// </summary>
+        private AxMapControl m_pAxMapControl;
+        /// <summary>
+        /// 主菜单
+        /// </summary>
+        private MenuStrip m_pMainMenu;
+        /// <summary>
+        /// 当前打开的煤层编码
+        /// </summary>
+        private string m_strCoalSeamCode = "";
+        private IEditorBus m_pEditorBus;
+
+        public frmGGMSMapMain()
+        {
+            this.Text = "瓦斯地质";
+            this.Width = 1024;
+            this.Height = 768;
+            m_pAxMapControl = new AxMapControl();
+            m_pAxMapControl.Dock = DockStyle.Fill;
+            m_pMainMenu = new MenuStrip();
+            this.Controls.Add(m_pAxMapControl);
+            this.Controls.Add(m_pMainMenu);
+            this.MainMenuStrip = m_pMainMenu;
+            InitCoalSeamMenu();
+            m_pEditorBus = new EditorBus(m_pAxMapControl, this);
+        }
+
+        /// <summary>
+        /// 编辑总线, 各对话框通过反射读取
+        /// </summary>
+        public IEditorBus EditorBus
+        {
+            get { return m_pEditorBus; }
+        }
+
+        #region 煤层
+        /// <summary>
+        /// 煤层菜单: 数据库中的每个煤层一项, 选中即在地图中打开该煤层
+        /// </summary>
+        private ToolStripMenuItem m_mnuCoalSeam;
+
+        /// <summary>
+        /// 建立煤层菜单
+        /// </summary>
+        private void InitCoalSeamMenu()
+        {
+            m_mnuCoalSeam = new ToolStripMenuItem("煤层");
+            foreach (CoalSeamInfo pCoalSeamInfo in CoalSeamInfo.AllCoalSeamInfo)
+            {
+                ToolStripMenuItem mnuItem = new ToolStripMenuItem(pCoalSeamInfo.CoalSeamName + " (" + pCoalSeamInfo.CoalSeamCode + ")");
+                mnuItem.Tag = pCoalSeamInfo.CoalSeamCode;
+                mnuItem.Click += new EventHandler(mnuCoalSeamItem_Click);
+                m_mnuCoalSeam.DropDownItems.Add(mnuItem);
+            }
+            if (m_mnuCoalSeam.DropDownItems.Count == 0)
+            {
+                ToolStripMenuItem mnuNone = new ToolStripMenuItem("(数据库中没有煤层)");
+                mnuNone.Enabled = false;
+                m_mnuCoalSeam.DropDownItems.Add(mnuNone);
+            }
+            m_pMainMenu.Items.Add(m_mnuCoalSeam);
+        }
+
+        /// <summary>
+        /// 选择煤层: 经编辑控制器打开, 控制器同时记下当前编辑的煤层
+        /// </summary>
+        private void mnuCoalSeamItem_Click(object sender, EventArgs e)
+        {
+            string strCoalSeamCode = (sender as ToolStripMenuItem).Tag as string;
+            try
+            {
+                if (m_pEditorBus != null && m_pEditorBus.CurEditorControllerUI != null)
+                {
+                    m_pEditorBus.CurEditorControllerUI.OpenCoalSeamMapLayers(strCoalSeamCode, "");
+                }
+                else
+                {
+                    OpenCoalSeamMapLayers(strCoalSeamCode);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("打开煤层图层失败! " + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// 在地图中打开煤层的图层(已打开时不再重新加载), 图层同时存入 MapLayersRefrence.
+        /// 全部煤层的图层都存入 MapLayersRefrence (保护层计算要用到相邻煤层), 地图中只显示所选煤层.
+        /// </summary>
+        /// <param name="strCoalSeamCode">煤层编码</param>
+        public void OpenCoalSeamMapLayers(string strCoalSeamCode)
+        {
+            if (string.IsNullOrEmpty(strCoalSeamCode)) return;
+            IMap pMap = m_pAxMapControl.Map;
+            if (strCoalSeamCode == m_strCoalSeamCode && pMap.LayerCount > 0) return;
+
+            foreach (CoalSeamInfo pCoalSeamInfo in CoalSeamInfo.AllCoalSeamInfo)
+            {
+                MapLayersRefrence.OpenCoalSeamLayers(pCoalSeamInfo.CoalSeamCode);
+            }
+            List<ILayer> lstLayers = MapLayersRefrence.OpenCoalSeamLayers(strCoalSeamCode);
+
+            //自下而上加入, 后加入的图层在上
+            pMap.ClearLayers();
+            foreach (ILayer pLayer in lstLayers)
+            {
+                pMap.AddLayer(pLayer);
+            }
+            m_strCoalSeamCode = strCoalSeamCode;
+
+            foreach (ToolStripItem mnuItem in m_mnuCoalSeam.DropDownItems)
+            {
+                ToolStripMenuItem mnuCoalSeamItem = mnuItem as ToolStripMenuItem;
+                if (mnuCoalSeamItem != null) mnuCoalSeamItem.Checked = (mnuCoalSeamItem.Tag as string) == strCoalSeamCode;
+            }
+
+            IActiveView pActiveView = pMap as IActiveView;
+            pActiveView.Extent = pActiveView.FullExtent;
+            pActiveView.Refresh();
+        }
+        #endregion
+    }
+}

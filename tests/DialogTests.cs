@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using IXVOTEC.MSRP.GGMS.GAPClient;
+using Xunit;
+
+namespace GAPClient.Tests
+{
+    /// <summary>
+    /// The dialogs of the work-face forecast list, driven through their controls on a fresh database.
+    /// </summary>
+    public class DialogTests
+    {
+        public DialogTests()
+        {
+            TestDatabase.Create();
+        }
+
+        private static T Find<T>(Form pForm, string strName) where T : Control
+        {
+            return (T)pForm.Controls.Find(strName, true).Single();
+        }
+
+        private static void SetTexts(Form pForm, params string[] strNamesAndValues)
+        {
+            for (int i = 0; i < strNamesAndValues.Length; i += 2)
+            {
+                Find<Control>(pForm, strNamesAndValues[i]).Text = strNamesAndValues[i + 1];
+            }
+        }
+
+        /// <summary>
+        /// Calls a modal ShowMe; a timer ticking inside its message loop drives the open dialog and closes it.
+        /// </summary>
+        private static void DriveModal<T>(Action pShowMe, Action<T> pDrive) where T : Form
+        {
+            Exception pError = null;
+            Timer pTimer = new Timer();
+            pTimer.Interval = 100;
+            pTimer.Tick += delegate
+            {
+                pTimer.Stop();
+                T pForm = Application.OpenForms.OfType<T>().Single();
+                try
+                {
+                    pDrive(pForm);
+                }
+                catch (Exception err)
+                {
+                    pError = err;
+                }
+                pForm.Close();
+            };
+            pTimer.Start();
+            pShowMe();
+            pTimer.Dispose();
+            if (pError != null) ExceptionDispatchInfo.Capture(pError).Throw();
+        }
+
+        /// <summary>
+        /// Answers the next message box (under Mono it is a managed form among Application.OpenForms).
+        /// </summary>
+        private static void AnswerNextMessageBox(DialogResult eAnswer)
+        {
+            Timer pTimer = new Timer();
+            pTimer.Interval = 100;
+            pTimer.Tick += delegate
+            {
+                Form pMessageBox = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (pMessageBox == null) return;
+                pTimer.Stop();
+                pTimer.Dispose();
+                pMessageBox.DialogResult = eAnswer;
+            };
+            pTimer.Start();
+        }
+
+        private static void InsertZonesAndFaces()
+        {
+            TestDatabase.Execute("Insert Into MININGZONE_ASPECTRATIOFACTOR (Code,Name,A0,K) Values (1,'一采区',2000,1.2)");
+            TestDatabase.Execute("Insert Into MININGZONE_ASPECTRATIOFACTOR (Code,Name,A0,K) Values (2,'二采区',1000,1)");
+            TestDatabase.Execute("Insert Into GGMS3D_WorkFaceGasRelatively (WorkFaceName,CoalSeamCode,ToMiningZone,QRelatively,A) Values ('掘1','3',1,2.5,40)");
+            TestDatabase.Execute("Insert Into LN_GAPARASCOALFACE (WorkFaceName,CoalSeamCode,ToMiningZone,QRelatively,AvgDayOutput) Values ('采1','3',1,3,2000)");
+            TestDatabase.Execute("Insert Into LN_GAPARASCOALFACE (WorkFaceName,CoalSeamCode,ToMiningZone,QRelatively,AvgDayOutput) Values ('采2','3',2,2,1000)");
+        }
+
+        [Fact]
+        public void DugFaceDialogSavesANewHeadingFaceAndChangesIt()
+        {
+            TestDatabase.Execute("Insert Into MININGZONE_ASPECTRATIOFACTOR (Code,Name,A0,K) Values (7,'一采区',2000,1.2)");
+            using (Form pMapMain = new Form())
+            {
+                frmDugFaceRPara pNew = new frmDugFaceRPara(pMapMain, "3");
+                pNew.Show();
+                Assert.Equal("一采区", Find<ComboBox>(pNew, "cboToMiningZone").Text);
+                SetTexts(pNew, "txtWKName", "1302运输巷", "txtCoalThick", "3", "txtDepth", "300", "txtA", "1440",
+                    "txtDugV", "4", "txtTunnLength", "400", "txtTunnWidth", "4", "txtTunnHeight", "3", "txtTunnArea", "0",
+                    "txtVadf", "0", "txtSrcGasC", "6.25", "txtLeftGasC", "2", "txtARD", "1.4", "txtX", "100", "txtY", "200");
+                Find<Button>(pNew, "btnSave").PerformClick();
+                Assert.Equal(DialogResult.OK, pNew.DialogResult);
+                // 1440 × 2 × 4 × 0.026 × 2√99 / 1440
+                Assert.Equal(4.14, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where WorkFaceName='1302运输巷' And CoalSeamCode='3' And ToMiningZone=7 And PosX=100")), 5);
+
+                long nCode = (long)TestDatabase.Scalar("Select DugFaceCode From GGMS3D_WorkFaceGasRelatively");
+                frmDugFaceRPara pChange = new frmDugFaceRPara((int)nCode, pMapMain, "3");
+                pChange.Show();
+                Assert.Equal("1302运输巷", Find<TextBox>(pChange, "txtWKName").Text);
+                Find<TextBox>(pChange, "txtSrcGasC").Text = "12.5";
+                Find<Button>(pChange, "btnCal").PerformClick();
+                Assert.Equal("8.28", Find<TextBox>(pChange, "txtQRelatively").Text);
+                Find<Button>(pChange, "btnSave").PerformClick();
+                Assert.Equal(DialogResult.OK, pChange.DialogResult);
+                Assert.Equal(8.28, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where DugFaceCode=" + nCode)), 5);
+                Assert.Equal(1L, (long)TestDatabase.Scalar("Select Count(*) From GGMS3D_WorkFaceGasRelatively"));
+            }
+        }
+
+        [Fact]
+        public void MiningZoneDialogAddsChangesAndDeletesZones()
+        {
+            int nCount = -1;
+            DriveModal<frmMiningZoneInfo>(() => nCount = frmMiningZoneInfo.ShowMe(), pForm =>
+            {
+                SetTexts(pForm, "txtCode", "1", "txtName", "一采区", "txtA0", "2000", "txtK", "1.2");
+                Find<Button>(pForm, "btnAdd").PerformClick();
+                SetTexts(pForm, "txtCode", "2", "txtName", "二采区", "txtA0", "1000", "txtK", "1.1");
+                Find<Button>(pForm, "btnAdd").PerformClick();
+                // the zone just added is selected
+                SetTexts(pForm, "txtName", "二采区东", "txtK", "1.3");
+                Find<Button>(pForm, "btnMod").PerformClick();
+                DataGridView dgvMiningZone = Find<DataGridView>(pForm, "dgvMiningZone");
+                dgvMiningZone.ClearSelection();
+                dgvMiningZone.Rows[0].Selected = true;
+                AnswerNextMessageBox(DialogResult.Yes);
+                Find<Button>(pForm, "btnDelete").PerformClick();
+                Assert.Equal(1, dgvMiningZone.Rows.Count);
+            });
+            Assert.Equal(1, nCount);
+            List<MiningZoneInfo> pZones = MiningZoneInfo.GetAllMiningZoneInfoList();
+            Assert.Equal(2, pZones.Single().Code);
+            Assert.Equal("二采区东", pZones[0].Name);
+            Assert.Equal(1000, pZones[0].A0, 5);
+            Assert.Equal(1.3, pZones[0].K, 5);
+        }
+
+        [Fact]
+        public void MiningZoneForecastShowsThePickedZonesEmission()
+        {
+            InsertZonesAndFaces();
+            string strResult = "";
+            DriveModal<frmMiningZoneGasRForecast>(frmMiningZoneGasRForecast.ShowMe, pForm =>
+            {
+                Find<ComboBox>(pForm, "cboMiningZone").SelectedItem = "二采区";
+                Find<Button>(pForm, "btnCal").PerformClick();
+                strResult = Find<TextBox>(pForm, "txtQRelatively").Text;
+            });
+            // 1 × 2 × 1000 / 1000
+            Assert.Equal("2.00", strResult);
+        }
+
+        [Fact]
+        public void MineForecastUsesTheGivenCoefficient()
+        {
+            InsertZonesAndFaces();
+            string strResult = "";
+            DriveModal<frmMineGasRForecast>(frmMineGasRForecast.ShowMe, pForm =>
+            {
+                Find<TextBox>(pForm, "txtK").Text = "1.1";
+                Find<Button>(pForm, "btnCal").PerformClick();
+                strResult = Find<TextBox>(pForm, "txtQRelatively").Text;
+            });
+            // zones 3.66 (A0 2000) and 2.00 (A0 1000): 1.1 × (3.66 × 2000 + 2 × 1000) / 3000
+            Assert.Equal("3.42", strResult);
+        }
+    }
+}

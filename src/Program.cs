@@ -36,6 +36,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             {
                 pConnection.Open();
                 new SqlCommand(File.ReadAllText(Path.Combine(strDataDir, "Schema.sql")), pConnection).ExecuteNonQuery();
+                new SqlCommand(File.ReadAllText(Path.Combine(strDataDir, "SupportSchema.sql")), pConnection).ExecuteNonQuery();
                 string strSeamLayers = File.ReadAllText(Path.Combine(strDataDir, "SeamLayers.sql"));
                 foreach (string strSeamCode in strSeamCodes)
                 {

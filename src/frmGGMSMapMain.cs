@@ -39,6 +39,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             this.Controls.Add(m_pMainMenu);
             this.MainMenuStrip = m_pMainMenu;
             InitCoalSeamMenu();
+            InitDataMenu();
             m_pEditorBus = new EditorBus(m_pAxMapControl, this);
         }
 
@@ -135,6 +136,40 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             IActiveView pActiveView = pMap as IActiveView;
             pActiveView.Extent = pActiveView.FullExtent;
             pActiveView.Refresh();
+        }
+        #endregion
+
+        #region 数据
+        /// <summary>
+        /// 数据菜单: 各数据对话框, 为当前煤层打开
+        /// </summary>
+        private void InitDataMenu()
+        {
+            ToolStripMenuItem mnuData = new ToolStripMenuItem("数据");
+            mnuData.DropDownItems.Add("煤样数据...", null, delegate { ShowForCoalSeam(delegate { return new frmCoalSampleManageData(m_strCoalSeamCode, this); }); });
+            mnuData.DropDownItems.Add("瓦斯压力钻孔数据...", null, delegate { ShowForCoalSeam(delegate { return new frmPressureBoreSampleData(m_strCoalSeamCode, this); }); });
+            mnuData.DropDownItems.Add("突出点数据...", null, delegate { ShowForCoalSeam(delegate { return new frmObrtAcidData(m_strCoalSeamCode, this); }); });
+            mnuData.DropDownItems.Add("地质钻孔数据...", null, delegate { ShowForCoalSeam(delegate { return new frmGeologicBoreSampleData(m_pAxMapControl, m_strCoalSeamCode, Environment.UserName); }); });
+            mnuData.DropDownItems.Add("抽放区域及抽放日志...", null, delegate { ShowForCoalSeam(delegate { return new frmPumpLogInfo(m_strCoalSeamCode, this); }); });
+            mnuData.DropDownItems.Add("工作面瓦斯涌出量参数...", null, delegate { ShowForCoalSeam(delegate { return new frmGasRParaAndResult(this, m_strCoalSeamCode); }); });
+            mnuData.DropDownItems.Add(new ToolStripSeparator());
+            mnuData.DropDownItems.Add("点煤层厚度...", null, delegate { ShowForCoalSeam(delegate { return new frmOtherPointGasValue(m_pAxMapControl, m_strCoalSeamCode, this, m_pEditorBus.CurSnappingUIControl); }); });
+            mnuData.DropDownItems.Add("煤层厚度等值线...", null, delegate { ShowForCoalSeam(delegate { return new frmCreateOtherParaIsoLine(m_pAxMapControl, m_strCoalSeamCode, this); }); });
+            m_pMainMenu.Items.Add(mnuData);
+        }
+
+        /// <summary>
+        /// 为当前煤层建立并显示对话框; 未选煤层时提示
+        /// </summary>
+        private void ShowForCoalSeam(Func<Form> pCreateForm)
+        {
+            if (m_strCoalSeamCode == "")
+            {
+                MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            Form pForm = pCreateForm();
+            pForm.Show(this);
         }
         #endregion
     }

@@ -1,5 +1,5 @@
+using System.Collections.Generic;
 using System.Configuration;
-using System.IO;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -13,14 +13,29 @@ namespace GAPClient.Tests
     /// </summary>
     internal static class TestDatabase
     {
-        public static readonly string ConnectionString = ConfigurationManager.ConnectionStrings["MSRPDB"].ConnectionString;
+        /// <summary>
+        /// The program's connection string, in the WAL mode the program's connections keep the file in.
+        /// </summary>
+        public static readonly string ConnectionString = ConfigurationManager.ConnectionStrings["MSRPDB"].ConnectionString + ";Journal Mode=WAL";
 
+        /// <summary>
+        /// Drops every table (the file stays, as the program's open workspace holds it) and runs the schema again.
+        /// </summary>
         public static void Create()
         {
-            string strFile = new SqliteConnectionStringBuilder(ConnectionString).DataSource;
-            foreach (string strSuffix in new[] { "", "-wal", "-shm" })
+            using (SqliteConnection pConnection = new SqliteConnection(ConnectionString))
             {
-                if (File.Exists(strFile + strSuffix)) File.Delete(strFile + strSuffix);
+                pConnection.Open();
+                List<string> lstTables = new List<string>();
+                using (SqliteDataReader pReader = new SqliteCommand("Select name From sqlite_master Where type='table' And name<>'sqlite_sequence'", pConnection).ExecuteReader())
+                {
+                    while (pReader.Read()) lstTables.Add(pReader.GetString(0));
+                }
+                foreach (string strTable in lstTables)
+                {
+                    new SqliteCommand("Drop Table [" + strTable + "]", pConnection).ExecuteNonQuery();
+                }
+                if (lstTables.Count > 0) new SqliteCommand("Delete From sqlite_sequence", pConnection).ExecuteNonQuery();
             }
             Program.CreateDatabase(new[] { "3" });
         }

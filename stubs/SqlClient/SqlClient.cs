@@ -25,13 +25,14 @@ namespace System.Data.SqlClient
 
         public SqlConnection(string strConnectionString)
         {
-            m_pConnection = new SqliteConnection(strConnectionString);
+            // Mono.Data.Sqlite sets the journal mode at each open; the geodatabase holds the file open in WAL mode
+            m_pConnection = new SqliteConnection(strConnectionString + ";Journal Mode=WAL");
         }
 
         public void Open()
         {
             m_pConnection.Open();
-            using (SqliteCommand pCommand = new SqliteCommand("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=5000;", m_pConnection))
+            using (SqliteCommand pCommand = new SqliteCommand("PRAGMA busy_timeout=5000;", m_pConnection))
             {
                 pCommand.ExecuteNonQuery();
             }

@@ -396,6 +396,8 @@ namespace ESRI.ArcGIS.Geodatabase
                         return Convert.ToInt32(oValue, CultureInfo.InvariantCulture);
                     case esriFieldType.esriFieldTypeDouble:
                         if (oValue is string && ((string)oValue).Trim().Length == 0) return DBNull.Value;
+                        // Mono.Data.Sqlite hands a REAL column out as a float; the stored double is read in full
+                        if (oValue is float) return pReader.GetDouble(nIndex);
                         return Convert.ToDouble(oValue, CultureInfo.InvariantCulture);
                     case esriFieldType.esriFieldTypeDate:
                         if (oValue is DateTime) return oValue;

@@ -319,7 +319,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
             // Deletion above runs whatever the Reliability value is. A feature whose Reliability
             // is not 1 ends up with no annotation at all.
-            if (pFeature.get_Value(pFeature.Fields.FindField("Reliability")) != null && Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) == 1)
+            if (!Convert.IsDBNull(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) && Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) == 1)
             {
                 pFeatureTemp = pFeatureLayer.FeatureClass.CreateFeature();
                 object oValue = GlobalID;
@@ -1956,7 +1956,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 pFeatureTemp.Delete();
                 pFeatureTemp = pCursor.NextFeature();
             }
-            if (pFeature.get_Value(pFeature.Fields.FindField("Reliability")) != null && Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) == 1)
+            if (!Convert.IsDBNull(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) && Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) == 1)
             {
                 pFeatureTemp = pFeatureLayer.FeatureClass.CreateFeature();
                 object oValue = GlobalID;

@@ -34,6 +34,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pMap = pMap;
                 m_pActiveView = pMap as IActiveView;
                 m_CoalSeamCode = CoalSeamCode;
+                m_pGAPForecastRuleSettingInfo = new GAPForecastRuleSettingInfo(CoalSeamCode);
                 m_pGeoCellFeatureLayer = SdeGDBManager.FindFeatureLayerByNameFromMap(pMap, ZipClassName.GetLayerFullName(EnumLayerName.GeologyUnit, CoalSeamCode,
                                                                                                        EnumGeometryType.POLYGON, EnumLayerDataSetType.dynamic));
                 m_pForecastParaPointFeatuerLayer = SdeGDBManager.FindFeatureLayerByNameFromMap(pMap, ZipClassName.GetLayerFullName(EnumLayerName.ForecastPotint, CoalSeamCode,
@@ -361,8 +362,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             {
                 if (pArrayFParaPointsGeoCell.Count > 0)
                 {
-                    // m_pGAPForecastRuleSettingInfo is set only by the three-argument constructor.
-                    // With the two-argument constructor, this path dereferences null.
                     return GasPCalculateUtil.GetTectonicNoDisappearGeoCellP(m_pCoalSeamRasterLayer,m_pGroundRasterLayer, pArrayFParaPointsGeoCell, dblPointDepth, m_pGAPForecastRuleSettingInfo.GasRegolithDepth);
                 }
                 else
@@ -452,7 +451,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 {
                     // Only points with both a pressure value and a reliability value, and with
                     // reliability equal to 1, count as measured data.
-                    if (pFeature.get_Value(pFeature.Fields.FindField("CH4PRESSURE")) != null && pFeature.get_Value(pFeature.Fields.FindField("RELIABILITY")) != null)
+                    if (pFeature.get_Value(pFeature.Fields.FindField("CH4PRESSURE")) != DBNull.Value && pFeature.get_Value(pFeature.Fields.FindField("RELIABILITY")) != DBNull.Value)
                     {
                         if (Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("RELIABILITY"))) == 1)
                         {
@@ -681,10 +680,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         //获得断尖的地质单元位置
         private enumGAPTectonicToGeoCellRelation GetTectonicDisappearGeoCellLocation(IFeature pFeature)
         {
-            // This filters on GeoCellID, whereas the other queries on this table use GeoCellOID.
             // The first row's relation is returned.
             string strSQL = "Select Relation From " + ZipClassName.GetLayerFullName(EnumLayerName.TectonicGeoCellRelation) +
-                              " Where GeoCellID=" + pFeature.OID + " And CoalSeamCode=@CoalSeamCode" +
+                              " Where GeoCellOID=" + pFeature.OID + " And CoalSeamCode=@CoalSeamCode" +
                               " And (Relation=" + Convert.ToInt32(enumGAPTectonicToGeoCellRelation.enumDeepLoacation) +
                               " Or Relation =" + Convert.ToInt32(enumGAPTectonicToGeoCellRelation.enumLowLocation) + ")";
             using (SqlConnection pConnection = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))

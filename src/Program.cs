@@ -27,7 +27,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         }
 
         /// <summary>
-        /// 执行 Data 目录下的建库脚本: Schema.sql 一次, SeamLayers.sql 每个煤层一次 ({SEAM} 为煤层编码)
+        /// 执行 Data 目录下的建库脚本: Schema.sql 一次; 每个煤层登记于 CoalSeam, 并执行一次 SeamLayers.sql ({SEAM} 为煤层编码)
         /// </summary>
         public static void CreateDatabase(string[] strSeamCodes)
         {
@@ -36,10 +36,12 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             {
                 pConnection.Open();
                 new SqlCommand(File.ReadAllText(Path.Combine(strDataDir, "Schema.sql")), pConnection).ExecuteNonQuery();
-                new SqlCommand(File.ReadAllText(Path.Combine(strDataDir, "SupportSchema.sql")), pConnection).ExecuteNonQuery();
                 string strSeamLayers = File.ReadAllText(Path.Combine(strDataDir, "SeamLayers.sql"));
                 foreach (string strSeamCode in strSeamCodes)
                 {
+                    SqlCommand pInsertCommand = new SqlCommand("Insert Into CoalSeam (CoalSeamCode, CoalSeamName) Values (@CoalSeamCode, @CoalSeamCode)", pConnection);
+                    pInsertCommand.Parameters.AddWithValue("@CoalSeamCode", strSeamCode);
+                    pInsertCommand.ExecuteNonQuery();
                     new SqlCommand(strSeamLayers.Replace("{SEAM}", strSeamCode), pConnection).ExecuteNonQuery();
                 }
             }

@@ -449,7 +449,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 				pWsEdit.StopEditOperation();
 
 				//属性表格中的对应行记录删除
-				grdFeatureBasicParameter.Rows.RemoveAt(m_SelectRowIdx);
+				(grdFeatureBasicParameter.Rows[m_SelectRowIdx].DataBoundItem as DataRowView).Delete();
 
 				if (grdFeatureBasicParameter.Rows.Count == 0)
 				{

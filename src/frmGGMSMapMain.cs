@@ -40,6 +40,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             this.MainMenuStrip = m_pMainMenu;
             InitCoalSeamMenu();
             InitDataMenu();
+            InitPointGasPMenu();
             m_pEditorBus = new EditorBus(m_pAxMapControl, this);
         }
 
@@ -170,6 +171,34 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             Form pForm = pCreateForm();
             pForm.Show(this);
+        }
+        #endregion
+
+        #region 点瓦斯压力预测
+        /// <summary>
+        /// 预测菜单: 点瓦斯压力, 在地图上为当前煤层选点, 按点所在地质单元计算瓦斯压力
+        /// </summary>
+        private void InitPointGasPMenu()
+        {
+            ToolStripMenuItem mnuForecast = new ToolStripMenuItem("预测");
+            mnuForecast.DropDownItems.Add("点瓦斯压力...", null, delegate
+            {
+                if (m_strCoalSeamCode == "")
+                {
+                    MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                SelectPointInMap pSelectPointInMap = new SelectPointInMap();
+                pSelectPointInMap.SnappingUIControl = m_pEditorBus.CurSnappingUIControl;
+                pSelectPointInMap.OnGetPoint += delegate (ESRI.ArcGIS.Geometry.IPoint pPoint)
+                {
+                    double dblGasP = new PointGasPForecast(m_pAxMapControl.Map, m_strCoalSeamCode).ExcuteGasPForecast(pPoint);
+                    MessageBox.Show("点(" + pPoint.X.ToString("0.00") + ", " + pPoint.Y.ToString("0.00") + ")的瓦斯压力: " + dblGasP.ToString("0.00") + " MPa", "点瓦斯压力");
+                };
+                pSelectPointInMap.OnCreate(m_pAxMapControl);
+                m_pAxMapControl.CurrentTool = pSelectPointInMap;
+            });
+            m_pMainMenu.Items.Add(mnuForecast);
         }
         #endregion
     }

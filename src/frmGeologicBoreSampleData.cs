@@ -46,6 +46,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 // The layer name comes from the coal seam code, so each seam has its own sample
                 // layer.
                 strFeatureClassName = ZipClassName.GetLayerFullName(EnumLayerName.GeologicBoreSampleData, CoalSeamCode, EnumGeometryType.Point, EnumLayerDataSetType.GAP);
+                m_pFeatureLayer = SdeGDBManager.FindFeatureLayerByNameFromMap(m_pMap, strFeatureClassName);
                 m_lstNeedLoadFiledNames = new List<string>();
                 m_lstNeedLoadFiledNames.Add("NAME");//孔名
                 m_lstNeedLoadFiledNames.Add("ELEVATION");//地面标高
@@ -261,6 +262,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     SelectPointInMap pSelectPointInMap = new SelectPointInMap();
                     // The pick tool stays the map's current tool until a grid row is clicked,
                     // which sets CurrentTool back to null.
+                    pSelectPointInMap.SnappingUIControl = new IXVOTEC.MSRP.EditorFramework.EditorSnappingUIControl(m_pAxMapControl);
                     pSelectPointInMap.OnGetPoint += new GetOnePointFromMapDelegate(pSelectPointInMap_OnGetPoint);
                     pSelectPointInMap.OnCreate(m_pAxMapControl);
                     m_pAxMapControl.CurrentTool = pSelectPointInMap;
@@ -333,7 +335,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 #endregion
                 NotifyAppMapUpdate(this.Parent as System.Windows.Forms.Form);
                 //左侧列表
-                grdFeatureBasicParameter.Rows.RemoveAt(m_SelectRowIdx);
+                (grdFeatureBasicParameter.Rows[m_SelectRowIdx].DataBoundItem as DataRowView).Delete();
                 if (grdFeatureBasicParameter.Rows.Count == 0)
                 {
                     tspDelete.Enabled = false;

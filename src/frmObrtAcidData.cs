@@ -335,7 +335,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 pWorkspaceEdit.StopEditOperation();
                 // m_SelectRowIdx must still index the deleted row here. A sort changes row order,
                 // but the Sorted handler refreshes the index through the click handler.
-                grdFeatureBasicParameter.Rows.RemoveAt(m_SelectRowIdx);
+                (grdFeatureBasicParameter.Rows[m_SelectRowIdx].DataBoundItem as DataRowView).Delete();
                 if (grdFeatureBasicParameter.Rows.Count == 0)
                 {
                     tspDelete.Enabled = false;
@@ -484,7 +484,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         private void tspCancel_Click(object sender, EventArgs e)
         {
             // Cancel falls back to the last selected row. When no row was ever selected, index 0
-            // is used, which throws on an empty grid.
+            // is used; on an empty grid there is no row to fall back to.
+            if (m_SelectRowIdx >= grdFeatureBasicParameter.Rows.Count) return;
             grdFeatureBasicParameter.Rows[this.m_SelectRowIdx].Selected = true;
             grdFeatureBasicParameter_Click(this, new EventArgs());
         }

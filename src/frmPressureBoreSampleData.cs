@@ -99,6 +99,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_lstNeedLoadFiledNames.Add("DATATYPE");
                 m_lstNeedLoadFiledNames.Add("USERID");
                 m_lstNeedLoadFiledNames.Add("RELIABILITY");
+                m_lstNeedLoadFiledNames.Add("RELATECOALSAMPLE");
 
                 //需要排除加载的字段
                 m_lstExcludedLoadToPropertyGrid = new List<string>();                
@@ -170,7 +171,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_lstCommonFieldInfo.Add("USERID");                
                 m_lstCommonFieldInfo.Add("RELIABILITY");
 
-               
+                m_lstRelateToCoalSample = new List<string>();
+                m_lstRelateToCoalSample.Add("RELATECOALSAMPLE");
+
 
                 InitPropertyGrid();
 
@@ -241,6 +244,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
             m_pLayerFilterFiledInfoManager.LoadFieldInfoToFeaturePropGrid(propFeatureBasicParameter
                 , "区域预测指标", m_lstAreaDangerForecastFieldInfo, false);
+
+            m_pLayerFilterFiledInfoManager.LoadFieldInfoToFeaturePropGrid(propFeatureBasicParameter
+                , "关联煤样", m_lstRelateToCoalSample, false);
+            propFeatureBasicParameter.FindItem("测压钻孔关联的煤样").Flags = PropertyItemFlags.ItemHasExpandButton;
             PropertyGridItem ptmpPropItem = null;
             // These captions come from the field categories loaded above, so the lookups must run
             // after them. They seed default temperatures of 25 and 30 for a new record.
@@ -380,7 +387,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                         if (lstItems[i] != "")
                             lstItem.Add(Convert.ToInt32(lstItems[i]));
                     }
-                    lstItem = frmRelatedCoalSampleManageData.ShowForm(m_pAxMapControl, m_pFeatureLayer, lstItem, this.Parent as Form);
+                    IEditorBus pRelatedBus = m_pfrmGGMSMapMain.GetType().GetProperty("EditorBus").GetValue(m_pfrmGGMSMapMain, null) as IEditorBus;
+                    lstItem = frmRelatedCoalSampleManageData.ShowForm(pRelatedBus.CurEditMapCtrl, MapLayersRefrence.DicCoalSampleFeatureLayer[m_strCoalSeamCode], lstItem, this.Parent as Form);
                     string strIdx = "";
                     for (int i = 0; i < lstItem.Count; i++)
                     {
@@ -503,7 +511,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 pWorkspaceEdit.StopEditOperation();
 
                 //处理删除测压钻孔的影响
-                grdFeatureBasicParameter.Rows.RemoveAt(m_SelectRowIdx);
+                (grdFeatureBasicParameter.Rows[m_SelectRowIdx].DataBoundItem as DataRowView).Delete();
                 // When the last row is removed there is nothing left to edit. The grid is rebuilt
                 // blank and the feature reference is dropped so locate and save have no target.
                 if (grdFeatureBasicParameter.Rows.Count == 0)

@@ -407,6 +407,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 if (e.item.Caption == "图选...")
                 {
                     SelectPointInMap pSelectPointInMap = new SelectPointInMap();
+                    pSelectPointInMap.SnappingUIControl = new IXVOTEC.MSRP.EditorFramework.EditorSnappingUIControl(m_pAxMapControl);
                     pSelectPointInMap.OnGetPoint += new GetOnePointFromMapDelegate(pSelectPointInMap_OnGetPoint);//绑定委托事件后，所绑定的事件将可以在当前窗口接收到其它窗口的消息
                     pSelectPointInMap.OnCreate(m_pAxMapControl);
                     // Setting the tool makes the next map click call back into

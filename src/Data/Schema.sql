@@ -54,3 +54,6 @@ CREATE TABLE GasQPostions (CoalSeamCode TEXT, QRelatively FLOAT, Depth FLOAT, Po
 -- 采煤、掘进工作面涌出量点
 CREATE TABLE H2CoalPhoto (QRelatively FLOAT, PosX FLOAT, PosY FLOAT);
 CREATE TABLE H2GasPotho (QRelatively FLOAT, PosX FLOAT, PosY FLOAT);
+
+-- 煤层信息 (CoalSeamInfo 由此读入全部煤层): 煤层编码, 煤层名称, 煤层倾角(度), 煤类
+CREATE TABLE CoalSeam (CoalSeamCode TEXT PRIMARY KEY, CoalSeamName TEXT, Toward FLOAT DEFAULT 0, CoalType INTEGER DEFAULT 0);

@@ -39,6 +39,7 @@ namespace ESRI.ArcGIS.Geodatabase
         private int m_nElementIndex;
         private int m_nAnnotationClassIDIndex;
         private string m_strSelectColumns;
+        private object[] m_arrDefaultValues;
         private int m_nLastReservedOID;
 
         internal GdbFeatureClass(GdbWorkspace pWorkspace, string strTableName, string strAliasName, esriGeometryType eShapeType,
@@ -94,6 +95,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
             FieldsClass pFields = new FieldsClass();
             List<string> lstColumns = new List<string>();
+            List<object> lstDefaultValues = new List<object>();
             m_nOIDIndex = -1;
             m_nShapeIndex = -1;
             m_nGlobalIDIndex = -1;
@@ -144,11 +146,33 @@ namespace ESRI.ArcGIS.Geodatabase
                     }
                     pFields.AddField(pField);
                     lstColumns.Add(GdbWorkspace.QuoteName(strName));
+                    lstDefaultValues.Add(GetDefaultValue(pReader["dflt_value"], eType));
                 }
             }
             if (m_nOIDIndex < 0) throw new COMException("The table " + m_strTableName + " has no OBJECTID column.");
             m_pFields = pFields;
             m_strSelectColumns = string.Join(", ", lstColumns.ToArray());
+            m_arrDefaultValues = lstDefaultValues.ToArray();
+        }
+
+        /// <summary>
+        /// The value of a column's DEFAULT clause (a number or a quoted text) in the field type; DBNull when the
+        /// column has none or another expression.
+        /// </summary>
+        private static object GetDefaultValue(object oDefault, esriFieldType eType)
+        {
+            string strDefault = oDefault == DBNull.Value ? "" : Convert.ToString(oDefault, CultureInfo.InvariantCulture).Trim();
+            if (strDefault.Length >= 2 && strDefault[0] == '\'' && strDefault[strDefault.Length - 1] == '\'')
+            {
+                if (eType == esriFieldType.esriFieldTypeString) return strDefault.Substring(1, strDefault.Length - 2).Replace("''", "'");
+                strDefault = strDefault.Substring(1, strDefault.Length - 2);
+            }
+            double dblDefault;
+            if (!double.TryParse(strDefault, NumberStyles.Float, CultureInfo.InvariantCulture, out dblDefault)) return DBNull.Value;
+            if (eType == esriFieldType.esriFieldTypeInteger) return Convert.ToInt32(dblDefault);
+            if (eType == esriFieldType.esriFieldTypeDouble) return dblDefault;
+            if (eType == esriFieldType.esriFieldTypeString) return strDefault;
+            return DBNull.Value;
         }
 
         /// <summary>The field type of a declared SQLite column type.</summary>
@@ -229,13 +253,14 @@ namespace ESRI.ArcGIS.Geodatabase
         }
 
         /// <summary>
-        /// A new feature with a reserved object ID, a new GlobalID (where the table has one) and null values; it
-        /// is written to the table by Store.
+        /// A new feature with a reserved object ID, a new GlobalID (where the table has one) and the columns'
+        /// defaults (the table's DEFAULT clauses, which the insert of every column would otherwise override) or null
+        /// values; it is written to the table by Store.
         /// </summary>
         public IFeature CreateFeature()
         {
             object[] arrValues = new object[m_pFields.FieldCount];
-            for (int i = 0; i < arrValues.Length; i++) arrValues[i] = DBNull.Value;
+            for (int i = 0; i < arrValues.Length; i++) arrValues[i] = m_arrDefaultValues[i];
             arrValues[m_nOIDIndex] = ReserveOID();
             if (m_nGlobalIDIndex >= 0) arrValues[m_nGlobalIDIndex] = Guid.NewGuid().ToString("B").ToUpperInvariant();
             return NewFeature(arrValues, false);

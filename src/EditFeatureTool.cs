@@ -580,9 +580,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     {
                         //剪贴板操作
                         ISelection pSel = this.m_pMap.FeatureSelection;
-                        // The clipboard items exist only when the tool is not a window tool; in
-                        // window-tool mode these fields stay null, so this path depends on that
-                        // mode.
                         if (pSel.CanCopy())
                             mnuCopyFeature.Enabled = true;
                         else
@@ -974,17 +971,17 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         public event deleDrawPolygonElement OnPolygonDrawed;
 
         /// <summary>
-        /// 右键删除要素
+        /// 右键删除要素(窗口模式下不加入右键菜单, 只记状态)
         /// </summary>
-        private ToolStripItem mnuDeleteFeature = null;
+        private ToolStripItem mnuDeleteFeature = new ToolStripButton("删除图元");
         /// <summary>
-        /// 右键复制要素
+        /// 右键复制要素(窗口模式下不加入右键菜单, 只记状态)
         /// </summary>
-        private ToolStripItem mnuCopyFeature = null;
+        private ToolStripItem mnuCopyFeature = new ToolStripButton("复制图元");
         /// <summary>
-        /// 右键粘贴要素
+        /// 右键粘贴要素(窗口模式下不加入右键菜单, 只记状态)
         /// </summary>
-        private ToolStripItem mnuPasteFeature = null;
+        private ToolStripItem mnuPasteFeature = new ToolStripButton("粘贴图元");
         /// <summary>
         /// 缩放到编辑对象按钮
         /// </summary>

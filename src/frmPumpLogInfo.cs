@@ -844,7 +844,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// <param name="e"></param>
         private void tsmFieldPumpLog_Click(object sender, EventArgs e)
         {
-            frmFilterRow.FilterRow(this, this.dgvPumpLog);
+            frmGrdColSelect.GridColSelect(this.dgvPumpLog, this);
         }
 
         /// <summary>
@@ -854,7 +854,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// <param name="e"></param>
         private void tsmFieldPumpArea_Click(object sender, EventArgs e)
         {
-            frmFilterRow.FilterRow(this, this.dgvPumpAreaInfo);
+            frmGrdColSelect.GridColSelect(this.dgvPumpAreaInfo, this);
         }
 
 

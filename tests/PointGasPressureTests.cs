@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.SystemUI;
+using IXVOTEC.MSRP.GGMS.GAPClient;
+using IXVOTEC.MSRP.MSRPCommonSupportLib;
+using IXVOTEC.MSRP.ZipName;
+using Xunit;
+
+namespace GAPClient.Tests
+{
+    /// <summary>
+    /// The gas pressure at a point by geological cells (PointGasPForecast, menu 预测 → 点瓦斯压力...) on a fresh
+    /// database (seam "3"). The burial depth is x (ground at 500, seam floor at 500 − x); regolith depth 100,
+    /// regolith pressure 0.2, default gradient 0.01. Cells: A (x 0–500, y 0–200) with three reliable bores, B beside
+    /// A along the strike (y 200–400), C deeper (x 500–950, y 0–400) holding the end of fault 1 (y = 200, x 0–700)
+    /// whose sides are A and B, D (x 0–500, y 400–500) with no relations, E (x 500–950, y 400–500) with one bore.
+    /// </summary>
+    public class PointGasPressureTests
+    {
+        public PointGasPressureTests()
+        {
+            TestDatabase.Create();
+            List<string> lstGround = new List<string>();
+            List<string> lstSeam = new List<string>();
+            for (int i = 0; i < 50; i++)
+            {
+                lstGround.Add("500");
+                lstSeam.Add((450 - 100 * (i % 10)).ToString(CultureInfo.InvariantCulture));
+            }
+            TestDatabase.Execute("Insert Into GDB_Rasters Values ('GroundRaster',0,0,100,10,5,-9999,'" + string.Join(" ", lstGround.ToArray()) + "'), "
+                + "('GeologyRaster_3',0,0,100,10,5,-9999,'" + string.Join(" ", lstSeam.ToArray()) + "')");
+            TestDatabase.Execute("Insert Into GAP_ParameterSet Values ('3',25,25,100,0.2,0.01,2,0)");
+            TestDatabase.Execute("Insert Into GeologyUnit_3 (SHAPE,NAME) Values ('POLYGON Z ((0 0 0, 0 200 0, 500 200 0, 500 0 0, 0 0 0))','A'), "
+                + "('POLYGON Z ((0 200 0, 0 400 0, 500 400 0, 500 200 0, 0 200 0))','B'), ('POLYGON Z ((500 0 0, 500 400 0, 950 400 0, 950 0 0, 500 0 0))','C'), "
+                + "('POLYGON Z ((0 400 0, 0 500 0, 500 500 0, 500 400 0, 0 400 0))','D'), ('POLYGON Z ((500 400 0, 500 500 0, 950 500 0, 950 400 0, 500 400 0))','E')");
+            TestDatabase.Execute("Insert Into Tectonic_3 (SHAPE,NAME) Values ('LINESTRING Z (0 200 0, 700 200 0)','F1')");
+            // in A: three reliable bores, an unreliable one and one saved with pressure and reliability left empty
+            TestDatabase.Execute("Insert Into PressureBore_3 (SHAPE,CH4PRESSURE,RELIABILITY) Values ('POINT Z (200 100 0)',0.8,1), ('POINT Z (300 50 0)',1.3,1), "
+                + "('POINT Z (400 100 0)',1.6,1), ('POINT Z (300 150 0)',9.9,0), ('POINT Z (250 50 0)',Null,Null), ('POINT Z (700 450 0)',2.0,1)");
+            TestDatabase.Execute("Insert Into GeoCellToGeoCellRelation Values ('3',1,2,1),('3',2,1,1),('3',1,3,2),('3',3,1,2),('3',2,3,2),('3',3,2,2)");
+            TestDatabase.Execute("Insert Into TectonicGeoCellRelation Values ('3',1,3,1),('3',1,1,3),('3',1,2,3)");
+        }
+
+        /// <summary>
+        /// Puts the seam's cells, bores, faults and rasters, freshly opened, into the map under their layer names.
+        /// </summary>
+        private static IMap AddSeamLayers(IMap pMap)
+        {
+            IWorkspace pWorkspace = SdeGDBManager.Instance.CurSdeWorkspace;
+            pMap.ClearLayers();
+            foreach (string strRaster in new[] { "GroundRaster", "GeologyRaster_3" })
+            {
+                IRasterLayer pRasterLayer = new RasterLayerClass();
+                pRasterLayer.CreateFromDataset(((IRasterWorkspaceEx)pWorkspace).OpenRasterDataset(strRaster));
+                ((ILayer)pRasterLayer).Name = strRaster;
+                pMap.AddLayer((ILayer)pRasterLayer);
+            }
+            foreach (EnumLayerName eLayer in new[] { EnumLayerName.GeologyUnit, EnumLayerName.Tectonic, EnumLayerName.ForecastPotint })
+            {
+                string strName = ZipClassName.GetLayerFullName(eLayer, "3", EnumGeometryType.POLYGON, EnumLayerDataSetType.dynamic);
+                IFeatureLayer pFeatureLayer = new FeatureLayerClass();
+                pFeatureLayer.FeatureClass = ((IFeatureWorkspace)pWorkspace).OpenFeatureClass(strName);
+                ((ILayer)pFeatureLayer).Name = strName;
+                pMap.AddLayer((ILayer)pFeatureLayer);
+            }
+            IActiveView pActiveView = pMap as IActiveView;
+            pActiveView.Extent = pActiveView.FullExtent;
+            return pMap;
+        }
+
+        private static IPoint NewPoint(double dblX, double dblY)
+        {
+            IPoint pPoint = new PointClass();
+            pPoint.X = dblX;
+            pPoint.Y = dblY;
+            return pPoint;
+        }
+
+        [Fact]
+        public void MainWindowShowsThePressureAtThePickedPoint()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                pMapMain.Show();
+                pMapMain.OpenCoalSeamMapLayers("3");
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                AddSeamLayers(pAxMapControl.Map);
+                ToolStripMenuItem mnuForecast = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "预测");
+                mnuForecast.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "点瓦斯压力...").PerformClick();
+
+                int nX, nY;
+                pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(NewPoint(800, 100), out nX, out nY);
+                string strMessage = null;
+                Timer pTimer = new Timer();
+                pTimer.Interval = 100;
+                pTimer.Tick += delegate
+                {
+                    Form pMessageBox = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (pMessageBox == null) return;
+                    pTimer.Stop();
+                    strMessage = (string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox);
+                    pMessageBox.Close();
+                };
+                pTimer.Start();
+                ((ITool)pAxMapControl.CurrentTool).OnMouseDown(1, 0, nX, nY);
+                pTimer.Dispose();
+                // C (fault end, deep side) borrows A's bores: gradient 0.004 from the deepest, (400, 1.6), to depth ≈ 800
+                Assert.Matches(@"的瓦斯压力: 3\.20 MPa$", strMessage);
+            }
+        }
+
+        [Fact]
+        public void ACellUsesItsReliableBoresElseItsNeighboursElseTheDefaultGradient()
+        {
+            PointGasPForecast pForecast = new PointGasPForecast(AddSeamLayers(new MapClass()), "3");
+            // A's bores with the regolith point (100, 0): P = 0.0053·H − 0.4
+            Assert.Equal(1.19, pForecast.ExcuteGasPForecast(NewPoint(300, 100)), 6);
+            // B: its horizontal neighbour A
+            Assert.Equal(1.19, pForecast.ExcuteGasPForecast(NewPoint(300, 300)), 6);
+            // D: no neighbour, the regolith rule: (300 − 100)·0.01 + 0.2
+            Assert.Equal(2.2, pForecast.ExcuteGasPForecast(NewPoint(300, 450)), 6);
+            Assert.Equal(0.0, pForecast.ExcuteGasPForecast(NewPoint(300, 5000)));
+
+            // B with only vertical neighbours E (one bore) and A (three): the one with the most bores
+            TestDatabase.Execute("Delete From GeoCellToGeoCellRelation Where GeoCellOID=2; Insert Into GeoCellToGeoCellRelation Values ('3',2,5,2),('3',2,1,2)");
+            Assert.Equal(1.19, pForecast.ExcuteGasPForecast(NewPoint(300, 300)), 6);
+        }
+
+        [Fact]
+        public void AFaultEndCellBorrowsTheBoresAcrossTheFault()
+        {
+            PointGasPForecast pForecast = new PointGasPForecast(AddSeamLayers(new MapClass()), "3");
+            // deep side, no bore of its own: A's gradient 0.004 from A's deepest bore (400, 1.6)
+            Assert.Equal(3.2, pForecast.ExcuteGasPForecast(NewPoint(800, 100)), 6);
+
+            // deep side with one bore (700, 2.5): the gradient of all four, 0.0032857, from its own bore
+            TestDatabase.Execute("Insert Into PressureBore_3 (SHAPE,CH4PRESSURE,RELIABILITY) Values ('POINT Z (700 300 0)',2.5,1)");
+            Assert.Equal(2.5 + 100 * 460.0 / 140000, pForecast.ExcuteGasPForecast(NewPoint(800, 100)), 6);
+
+            // low side without a bore of its own: the line through A's bores, P = 0.004·H + 0.0333
+            TestDatabase.Execute("Delete From PressureBore_3 Where OBJECTID=7; Update TectonicGeoCellRelation Set Relation=2 Where GeoCellOID=3");
+            Assert.Equal(3.2 + 0.1 / 3, pForecast.ExcuteGasPForecast(NewPoint(800, 100)), 6);
+        }
+    }
+}

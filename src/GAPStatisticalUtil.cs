@@ -231,8 +231,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                         object PumpGasContentIn1TCoal1 = PumpGasContentIn1TCoal;
                         double PumpDescendGasP = PointGasValueForecast.GetGasPFromCByAdsorbConstant(PumpGasContentIn1TCoal, pGAPParamAvgValueInfo);
                         object objPumpDescendGasP = PumpDescendGasP;
-                        pPumpAreaFeature.set_Value(pPumpAreaFeature.Fields.FindField("DepressedGasP"), PumpGasContentIn1TCoal1);
-                        pPumpAreaFeature.set_Value(pPumpAreaFeature.Fields.FindField("DepressedGasC"), objPumpDescendGasP);
+                        pPumpAreaFeature.set_Value(pPumpAreaFeature.Fields.FindField("DepressedGasC"), PumpGasContentIn1TCoal1);
+                        pPumpAreaFeature.set_Value(pPumpAreaFeature.Fields.FindField("DepressedGasP"), objPumpDescendGasP);
                         // Store writes each feature as it is processed. The edit operation is
                         // stopped only after the cursor is exhausted.
                         pPumpAreaFeature.Store();

@@ -1053,18 +1053,18 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                     case EnumGAPGasValueForecastState.ProtectedCoalSeamMiningState: //保护层开采状态
                         // For the protected-seam state, the height field gives line heights from
-                        // GasP, GasC or GasR. For thickness types pFeaField stays null.
+                        // DepressedGasP, DepressedGasC or GasR. For thickness types pFeaField stays null.
                         pValue = (Object)true;
 
                         IField pFeaField = null;
                         switch (m_eEnumGasValueType)
                         {
                             case EnumGasValueType.GasPressure:
-                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("GasP"));
+                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("DepressedGasP"));
                                 break;
 
                             case EnumGasValueType.GasContent:
-                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("GasC"));
+                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("DepressedGasC"));
                                 break;
 
                             case EnumGasValueType.GasRush:
@@ -1090,11 +1090,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                         switch (m_eEnumGasValueType)
                         {
                             case EnumGasValueType.GasPressure:
-                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("GasP"));
+                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("DepressedGasP"));
                                 break;
 
                             case EnumGasValueType.GasContent:
-                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("GasC"));
+                                pFeaField = m_pProtectedAreaFeatureLayer.FeatureClass.Fields.get_Field(m_pProtectedAreaFeatureLayer.FeatureClass.Fields.FindField("DepressedGasC"));
                                 break;
 
                             case EnumGasValueType.GasRush:

@@ -19,6 +19,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
         private GasValuesDirectIsolineBuilder m_pGasValueIsolineBuilder = null;
 
+        private SortedList<double, List<IsolineResultInfo>> m_pIsolineResultInfoCollection = null;
+
         private List<IsoLineFillResultInfo> m_pListIsoLineFillResultInfo = null;
 
         private IFeatureLayer m_pGeoCellFatureLayer = null;
@@ -381,6 +383,22 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         }
 
         /// <summary>
+        /// The first call makes the builder, which samples the rule grid (depth and value at each node, kept for
+        /// the node vote) and contours the whole seam at the bounds; later calls return the same contours.
+        /// </summary>
+        private SortedList<double, List<IsolineResultInfo>> CreateGasValueIsoLines(IsoLineBuildInitInfo pIsoLineBuildInitInfo)
+        {
+            if (m_pGasValueIsolineBuilder == null)
+            {
+                m_pGasValueIsolineBuilder = new GasValuesDirectIsolineBuilder(pIsoLineBuildInitInfo.CoalSeamCode, null);
+
+                m_pIsolineResultInfoCollection = m_pGasValueIsolineBuilder.CreateIsoLine(pIsoLineBuildInitInfo);
+            }
+
+            return m_pIsolineResultInfoCollection;
+        }
+
+        /// <summary>
         /// Splits one polygon by a set of lines. Closed lines become polygons, clipped to the cell
         /// and taken out of the remainder as whole pieces. Open lines that touch the cell boundary
         /// at two or more points then cut the remainder repeatedly. The return value holds the
@@ -578,7 +596,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                                 // the bound.
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoFrom = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueFrom, m_pIsoLineFillInitInfo.IsoValueFrom, 1000, EnumGasValueType.GasPressure, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode,false);
 
-                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoTmpCollection = null;
+                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoTmpCollection = CreateGasValueIsoLines(pIsoLineBuildInitInfoFrom);
 
                                 List<IsolineResultInfo> pIsolineResultInfoFromTmp = pIsolineResultInfoTmpCollection[m_pIsoLineFillInitInfo.IsoValueFrom];
 
@@ -593,7 +611,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasCFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoFromCc = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueFrom, m_pIsoLineFillInitInfo.IsoValueFrom, 1000, EnumGasValueType.GasContent, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                List<IsolineResultInfo> pIsolineResultInfoFromTmpCc = null;
+                                List<IsolineResultInfo> pIsolineResultInfoFromTmpCc = CreateGasValueIsoLines(pIsoLineBuildInitInfoFromCc)[m_pIsoLineFillInitInfo.IsoValueFrom];
 
                                 for (int i = 0; i < pIsolineResultInfoFromTmpCc.Count; i++)
                                 {
@@ -606,7 +624,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasRFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoFromRc = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueFrom, m_pIsoLineFillInitInfo.IsoValueFrom, 1000, EnumGasValueType.GasRush, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                List<IsolineResultInfo> pIsolineResultInfoFromTmpRc = null;
+                                List<IsolineResultInfo> pIsolineResultInfoFromTmpRc = CreateGasValueIsoLines(pIsoLineBuildInitInfoFromRc)[m_pIsoLineFillInitInfo.IsoValueFrom];
 
                                 for (int i = 0; i < pIsolineResultInfoFromTmpRc.Count; i++)
                                 {
@@ -624,7 +642,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasPFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoTo = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueTo, m_pIsoLineFillInitInfo.IsoValueTo, 1000, EnumGasValueType.GasPressure, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                List<IsolineResultInfo> pIsolineResultInfoFromTmp = null;
+                                List<IsolineResultInfo> pIsolineResultInfoFromTmp = CreateGasValueIsoLines(pIsoLineBuildInitInfoTo)[m_pIsoLineFillInitInfo.IsoValueTo];
 
                                 for (int i = 0; i < pIsolineResultInfoFromTmp.Count; i++)
                                 {
@@ -637,7 +655,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasCFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoToCc = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueTo, m_pIsoLineFillInitInfo.IsoValueTo, 1000, EnumGasValueType.GasContent, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                List<IsolineResultInfo> pIsolineResultInfoToTmpCc = null;
+                                List<IsolineResultInfo> pIsolineResultInfoToTmpCc = CreateGasValueIsoLines(pIsoLineBuildInitInfoToCc)[m_pIsoLineFillInitInfo.IsoValueTo];
 
                                 for (int i = 0; i < pIsolineResultInfoToTmpCc.Count; i++)
                                 {
@@ -651,7 +669,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasRFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoToRc = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueTo, m_pIsoLineFillInitInfo.IsoValueTo, 1000, EnumGasValueType.GasRush, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                List<IsolineResultInfo> pIsolineResultInfoToTmpRc = null;
+                                List<IsolineResultInfo> pIsolineResultInfoToTmpRc = CreateGasValueIsoLines(pIsoLineBuildInitInfoToRc)[m_pIsoLineFillInitInfo.IsoValueTo];
 
                                 for (int i = 0; i < pIsolineResultInfoToTmpRc.Count; i++)
                                 {
@@ -672,7 +690,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                                 // and To = 1.5 give interval 0.76 and lines at 0.74 and 1.5.
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoFromTo = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueFrom, m_pIsoLineFillInitInfo.IsoValueTo, m_pIsoLineFillInitInfo.IsoValueTo - m_pIsoLineFillInitInfo.IsoValueFrom, EnumGasValueType.GasPressure, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoFromToTmp = null;
+                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoFromToTmp = CreateGasValueIsoLines(pIsoLineBuildInitInfoFromTo);
 
                                 IList<List<IsolineResultInfo>> pValues = pIsolineResultInfoFromToTmp.Values;
 
@@ -694,7 +712,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasCFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoFromToCc = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueFrom, m_pIsoLineFillInitInfo.IsoValueTo, m_pIsoLineFillInitInfo.IsoValueTo - m_pIsoLineFillInitInfo.IsoValueFrom, EnumGasValueType.GasContent, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoFromToTmpCc = null;
+                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoFromToTmpCc = CreateGasValueIsoLines(pIsoLineBuildInitInfoFromToCc);
 
                                 IList<List<IsolineResultInfo>> pValuesCc = pIsolineResultInfoFromToTmpCc.Values;
 
@@ -716,7 +734,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             case EnumFillValueType.GasRFill:
                                 IsoLineBuildInitInfo pIsoLineBuildInitInfoFromToRc = new IsoLineBuildInitInfo(m_pIsoLineFillInitInfo.IsoValueFrom, m_pIsoLineFillInitInfo.IsoValueTo, m_pIsoLineFillInitInfo.IsoValueTo - m_pIsoLineFillInitInfo.IsoValueFrom, EnumGasValueType.GasRush, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
 
-                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoFromToTmpRc = null;
+                                SortedList<double, List<IXVOTEC.MSRP.GGMS.IsolineBuilder.IsolineResultInfo>> pIsolineResultInfoFromToTmpRc = CreateGasValueIsoLines(pIsoLineBuildInitInfoFromToRc);
 
                                 IList<List<IsolineResultInfo>> pValuesRc = pIsolineResultInfoFromToTmpRc.Values;
 
@@ -743,6 +761,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             else if (m_pGasValueIsolineBuilder == null)
             {
                 IsoLineBuildInitInfo pIsoLineBuildInitInfo = new IsoLineBuildInitInfo(0, 0, 0, EnumGasValueType.GasPressure, m_pIsoLineFillInitInfo.EnumGasValueForecastMethod, m_pIsoLineFillInitInfo.EnumGAPGasValueForecastState, m_pIsoLineFillInitInfo.CoalSeamCode, false);
+
+                CreateGasValueIsoLines(pIsoLineBuildInitInfo);
             }
 
           
@@ -822,7 +842,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     pPolygonCountToValueDic.Add(pTmpIsolineCliperedPolygon as IPolygon, 0);
                 }
 
-                GridDataNodeValueInfo[,]  pTmpRanPtArray  = null;
+                GridDataNodeValueInfo[,]  pTmpRanPtArray  = m_pGasValueIsolineBuilder.GridDataNodeValueInfos;
 
                 // The upper bounds stop one short of each dimension, so the last row and the last
                 // column of grid nodes are never tested.

@@ -466,6 +466,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// <param name="strCoalSeamCode"></param>
         public static void CalAndSaveProtectedArea(string strCoalSeamCode)
         {
+            //卸压区的瓦斯压力由测压钻孔直接预测
+            CalAndSaveProtectedArea(strCoalSeamCode, new PointGasValueForecast(strCoalSeamCode, EnumGasValueForecastMethod.GasPDirectForecast));
         }
 
         public static void CalAndSaveProtectedArea(string strCoalSeamCode, PointGasValueForecast pPointGasValueForecast)
@@ -713,7 +715,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 double dCurPointDepth = SpatialOpUtil.GetPointDepth(pGasPIPoint, pRasterLayerUp, pRasterLayerDow);
                 // The cell search tolerance is one two-hundredth of the current view width, so it
                 // depends on the map view's extent.
-                IFeature pCurGeocell = SpatialOpUtil.FindFeatureFromFeatureLayer((pActiveView.Extent.Width / 200), pGasPIPoint, pGeoCellFeatureLayer);
+                IFeature pCurGeocell = SpatialOpUtil.FindFeatureFromFeatureLayer((pActiveView == null ? 0 : pActiveView.Extent.Width / 200), pGasPIPoint, pGeoCellFeatureLayer);
                 if (pCurGeocell != null)
                 {
                     // Pressure is forecast per vertex with the grid cell's OID and the

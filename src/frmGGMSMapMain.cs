@@ -41,6 +41,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             InitCoalSeamMenu();
             InitDataMenu();
             InitPointGasPMenu();
+            InitGasIsoLineMenu();
+            InitAreaDangerMenu();
             m_pEditorBus = new EditorBus(m_pAxMapControl, this);
         }
 
@@ -199,6 +201,154 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pAxMapControl.CurrentTool = pSelectPointInMap;
             });
             m_pMainMenu.Items.Add(mnuForecast);
+        }
+        #endregion
+
+        #region 瓦斯等值线
+        /// <summary>
+        /// 等值线生成器接受的瓦斯值类型, 各类型的预测方法与预测状态(涌出量在保护层卸压区没有值, 不取保护层开采的两种状态)
+        /// </summary>
+        private static readonly EnumGasValueType[] m_arrGasIsoLineTypes = { EnumGasValueType.GasPressure, EnumGasValueType.GasContent, EnumGasValueType.GasRush };
+        private static readonly string[] m_arrGasIsoLineTypeNames = { "瓦斯压力", "瓦斯含量", "瓦斯涌出量" };
+        private static readonly EnumGasValueForecastMethod[][] m_arrGasIsoLineMethods = {
+            new[] { EnumGasValueForecastMethod.GasPDirectForecast, EnumGasValueForecastMethod.GasPFromCByAdsorbConstant },
+            new[] { EnumGasValueForecastMethod.GasCDirectForecast, EnumGasValueForecastMethod.GasCFromPByAdsorbConstant, EnumGasValueForecastMethod.GasCFromPByCoalSampleParameter },
+            new[] { EnumGasValueForecastMethod.GasRFromMineStat, EnumGasValueForecastMethod.GasRFromSeparateSource } };
+        private static readonly string[][] m_arrGasIsoLineMethodNames = {
+            new[] { "由测压钻孔直接预测", "由含量测定钻孔按吸附常数计算" },
+            new[] { "由含量测定钻孔直接预测", "由测压钻孔按吸附常数计算", "由测压钻孔按煤样参数计算" },
+            new[] { "矿井统计法", "分源预测法" } };
+        private static readonly EnumGAPGasValueForecastState[] m_arrGasIsoLineStates = { EnumGAPGasValueForecastState.OriginalState, EnumGAPGasValueForecastState.GasPumpEffectState,
+            EnumGAPGasValueForecastState.ProtectedCoalSeamMiningState, EnumGAPGasValueForecastState.CorporateState };
+        private static readonly string[] m_arrGasIsoLineStateNames = { "原始态", "钻孔卸压态", "被保护煤层回采态", "开采态" };
+
+        /// <summary>
+        /// 预测菜单(已有时加入其中)中加入"瓦斯等值线..."
+        /// </summary>
+        private void InitGasIsoLineMenu()
+        {
+            ToolStripMenuItem mnuForecast = null;
+            foreach (ToolStripItem mnuItem in m_pMainMenu.Items)
+            {
+                if (mnuItem.Text == "预测") mnuForecast = mnuItem as ToolStripMenuItem;
+            }
+            if (mnuForecast == null)
+            {
+                mnuForecast = new ToolStripMenuItem("预测");
+                m_pMainMenu.Items.Add(mnuForecast);
+            }
+            mnuForecast.DropDownItems.Add("瓦斯等值线...", null, delegate { ShowForCoalSeam(CreateGasIsoLineForm); });
+        }
+
+        /// <summary>
+        /// 瓦斯等值线对话框: 值类型, 预测方法, 预测状态, 间隔; "生成"按当前数据重新计算后生成当前煤层的等值线
+        /// </summary>
+        private Form CreateGasIsoLineForm()
+        {
+            Form pForm = new Form();
+            pForm.Text = "瓦斯等值线";
+            pForm.FormBorderStyle = FormBorderStyle.FixedDialog;
+            pForm.ClientSize = new System.Drawing.Size(300, 160);
+            ComboBox cboType = new ComboBox(), cboMethod = new ComboBox(), cboState = new ComboBox();
+            TextBox txtInterval = new TextBox();
+            txtInterval.Text = "0.5";
+            Control[] arrControls = { cboType, cboMethod, cboState, txtInterval };
+            string[] arrLabels = { "值类型", "预测方法", "预测状态", "间隔" };
+            for (int i = 0; i < arrControls.Length; i++)
+            {
+                Label lblName = new Label();
+                lblName.Text = arrLabels[i];
+                lblName.SetBounds(10, 13 + 28 * i, 70, 20);
+                arrControls[i].SetBounds(80, 10 + 28 * i, 210, 20);
+                if (arrControls[i] is ComboBox) (arrControls[i] as ComboBox).DropDownStyle = ComboBoxStyle.DropDownList;
+                pForm.Controls.Add(lblName);
+                pForm.Controls.Add(arrControls[i]);
+            }
+            cboType.SelectedIndexChanged += delegate
+            {
+                cboMethod.Items.Clear();
+                cboMethod.Items.AddRange(m_arrGasIsoLineMethodNames[cboType.SelectedIndex]);
+                cboMethod.SelectedIndex = 0;
+                cboState.Items.Clear();
+                for (int i = 0; i < m_arrGasIsoLineStates.Length; i++)
+                {
+                    if (m_arrGasIsoLineTypes[cboType.SelectedIndex] != EnumGasValueType.GasRush || i < 2) cboState.Items.Add(m_arrGasIsoLineStateNames[i]);
+                }
+                cboState.SelectedIndex = 0;
+            };
+            cboType.Items.AddRange(m_arrGasIsoLineTypeNames);
+            cboType.SelectedIndex = 0;
+            Button btnOK = new Button();
+            btnOK.Text = "生成";
+            btnOK.SetBounds(210, 125, 80, 25);
+            btnOK.Click += delegate
+            {
+                double dblInterval;
+                if (!double.TryParse(txtInterval.Text, out dblInterval) || dblInterval <= 0)
+                {
+                    MessageBox.Show("间隔应为大于0的数!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                EnumGasValueType eType = m_arrGasIsoLineTypes[cboType.SelectedIndex];
+                EnumGasValueForecastMethod eMethod = m_arrGasIsoLineMethods[cboType.SelectedIndex][cboMethod.SelectedIndex];
+                EnumGAPGasValueForecastState eState = m_arrGasIsoLineStates[cboState.SelectedIndex];
+                Cursor.Current = Cursors.WaitCursor;
+                GasValuesDirectIsolineBuilder pBuilder = new GasValuesDirectIsolineBuilder(m_strCoalSeamCode, this);
+                pBuilder.ReLoadTin(eType, eState, eMethod);
+                pBuilder.CreateIsoLine(dblInterval, eType, eMethod, eState);
+                Cursor.Current = Cursors.Default;
+                pForm.Close();
+            };
+            pForm.Controls.Add(btnOK);
+            pForm.AcceptButton = btnOK;
+            return pForm;
+        }
+        #endregion
+
+        #region 区域突出危险性预测
+        /// <summary>
+        /// 预测菜单, 各预测共用(主菜单中已有"预测"时即为该项)
+        /// </summary>
+        private ToolStripMenuItem m_mnuForecast;
+
+        /// <summary>
+        /// 预测菜单中加入"区域突出危险性预测": 每种预测方法(瓦斯压力的来源)下每种预测状态一项, 为当前煤层分区并写入区域危险性结果图层
+        /// </summary>
+        private void InitAreaDangerMenu()
+        {
+            foreach (ToolStripItem mnuItem in m_pMainMenu.Items)
+            {
+                if (m_mnuForecast == null && mnuItem.Text == "预测") m_mnuForecast = mnuItem as ToolStripMenuItem;
+            }
+            if (m_mnuForecast == null)
+            {
+                m_mnuForecast = new ToolStripMenuItem("预测");
+                m_pMainMenu.Items.Add(m_mnuForecast);
+            }
+            EnumGasValueForecastMethod[] arrMethods = { EnumGasValueForecastMethod.GasPDirectForecast, EnumGasValueForecastMethod.GasPFromCByAdsorbConstant };
+            string[] arrMethodNames = { "由测压钻孔直接预测", "由含量测定钻孔按吸附常数计算" };
+            string[] arrStateNames = { "原始态", "钻孔卸压态", "被保护煤层回采态", "开采态" };
+            ToolStripMenuItem mnuAreaDanger = new ToolStripMenuItem("区域突出危险性预测");
+            for (int i = 0; i < arrMethods.Length; i++)
+            {
+                ToolStripMenuItem mnuMethod = new ToolStripMenuItem(arrMethodNames[i]);
+                for (int j = 0; j < arrStateNames.Length; j++)
+                {
+                    EnumGasValueForecastMethod eMethod = arrMethods[i];
+                    EnumGAPGasValueForecastState eState = (EnumGAPGasValueForecastState)j;
+                    mnuMethod.DropDownItems.Add(arrStateNames[j], null, delegate
+                    {
+                        if (m_strCoalSeamCode == "")
+                        {
+                            MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            return;
+                        }
+                        new StaticAreaDangerForecast(m_pAxMapControl.Map, m_strCoalSeamCode, this).ExecuteStaictAreaDangerForecast(eMethod, eState);
+                    });
+                }
+                mnuAreaDanger.DropDownItems.Add(mnuMethod);
+            }
+            m_mnuForecast.DropDownItems.Add(mnuAreaDanger);
         }
         #endregion
     }

@@ -237,7 +237,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             try
             {
                 object Empty = Missing.Value;
-                m_pPointCollection.AddPoint(m_pInsertNodeLocation, ref Empty, ref Empty);
+                //右键菜单完成时加上右键点; 双击、回车完成时右键点是以前的或没有
+                if (sender is ToolStripItem) m_pPointCollection.AddPoint(m_pInsertNodeLocation, ref Empty, ref Empty);
                 // Repeating the first point closes the polyline before it is converted to a
                 // polygon.
                 m_pPointCollection.AddPoint(m_pPointCollection.get_Point(0), ref Empty, ref Empty);

@@ -241,9 +241,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             try
             {
                 object o = System.Reflection.Missing.Value;
-                // m_pInsertNodeLocation is set only by a right-click in OnMouseUp, so this final
-                // point comes from that click. The Missing values append the point at the end.
-                m_pPointCollection.AddPoint(this.m_pInsertNodeLocation, ref o, ref o); //把鼠标点击的带点添加到草图的绘制几何结果中
+                // m_pInsertNodeLocation is set only by a right-click in OnMouseUp, so it is added only
+                // when the finish comes from the right-click menu (on double-click or Enter it is stale
+                // or null). The Missing values append the point at the end.
+                if (sender is ToolStripItem) m_pPointCollection.AddPoint(this.m_pInsertNodeLocation, ref o, ref o); //把鼠标点击的带点添加到草图的绘制几何结果中
                 IGeometry pGeometry = m_pPointCollection as IGeometry;
                 // Runs before StartEditOperation so a geometry that fails validation throws before
                 // anything is written.

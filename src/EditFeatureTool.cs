@@ -132,6 +132,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pSelectionTracker.ShowHandles = false;
             if (m_pElement != null)
                 m_pActiveView.GraphicsContainer.DeleteElement(m_pElement);
+            //删除的要素不再留在选择集中(否则仍画出且可被复制)
+            m_pMap.ClearSelection();
             m_pElement = null;
             m_pFeature = null;
             IActiveView pActiveView = m_pMap as IActiveView;
@@ -241,6 +243,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             m_pActiveView.GraphicsContainer.UpdateElement(m_pElement);
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, m_pActiveView.Extent);
             base.CurEditorBus.RaiseModifyGeometry(this, this.m_pFeature, this.m_pFeature.ShapeCopy);
+            //窗口模式下复位的图形也交给窗口
+            if (this.OnPolygonDrawed != null) this.OnPolygonDrawed(m_pElement.Geometry);
         }
         /// <summary>
         /// 编辑结束
@@ -470,8 +474,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     point = e0.HitPoint;
                 }
                 this.m_pActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(point, out x, out y);
-                // The mouse-up is handed to the tracker without a null check, so a left click-up
-                // when no element has been set up depends on the tracker already existing.
+                // A plain pick (or a click that dropped the pick) has no element to drag.
+                if (m_pElement == null || m_pSelectionTracker == null) return;
                 m_pSelectionTracker.OnMouseUp(button, shift, x, y);
                 // The tracker's geometry is copied onto the element first, so later refreshes and
                 // events all see the dragged shape.

@@ -60,6 +60,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
         private IRasterLayer m_pDepthRasterLayer = null;
 
+        private GridDataNodeValueInfo[,] m_pGridDataNodeValueInfos = null; //最近一次由地质单元采样的规则格网结点
+
         #region 初始化
         /// <summary>
         /// 初始化生成瓦斯等值线的数据
@@ -174,6 +176,39 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         #endregion
 
         #region 公共方法
+        /// <summary>
+        /// 最近一次由地质单元计算采样点时的规则格网结点: 点位, 埋深, 瓦斯值; 矿区边界外的结点无效. 供等值线填充按结点判断
+        /// </summary>
+        public GridDataNodeValueInfo[,] GridDataNodeValueInfos
+        {
+            get { return m_pGridDataNodeValueInfos; }
+        }
+
+        /// <summary>
+        /// 生成整个煤层的等值线(不保存), 按等值分组: 自起始值起每隔间距一个等值, 至终止值止. 每次重新采样(同时得到规则格网结点);
+        /// 间距不大于0时只采样
+        /// </summary>
+        public SortedList<Double, List<IsolineResultInfo>> CreateIsoLine(IsoLineBuildInitInfo pIsoLineBuildInitInfo)
+        {
+            SortedList<Double, List<IsolineResultInfo>> pIsolineResultInfoCollection = new SortedList<Double, List<IsolineResultInfo>>();
+            for (Int32 i = 0; pIsoLineBuildInitInfo.IsoValueInterval > 0 && pIsoLineBuildInitInfo.IsoValueFrom + i * pIsoLineBuildInitInfo.IsoValueInterval <= pIsoLineBuildInitInfo.IsoValueTo + 1e-9; ++i)
+            {
+                pIsolineResultInfoCollection.Add(pIsoLineBuildInitInfo.IsoValueFrom + i * pIsoLineBuildInitInfo.IsoValueInterval, new List<IsolineResultInfo>());
+            }
+            ITin pCurTin = CreateTin(pIsoLineBuildInitInfo.EnumGasValueType, pIsoLineBuildInitInfo.EnumGasValueForecastMethod, pIsoLineBuildInitInfo.EnumGAPGasValueForecastState);
+            if (pCurTin != null && pIsolineResultInfoCollection.Count > 0)
+            {
+                List<IsolineResultInfo> lstIsolineResultInfo = new List<IsolineResultInfo>();
+                CreateAllIsoLineFromTin(pCurTin, lstIsolineResultInfo, pIsoLineBuildInitInfo.IsoValueInterval, pIsoLineBuildInitInfo.IsoValueFrom);
+                foreach (IsolineResultInfo pIsolineResultInfo in lstIsolineResultInfo)
+                {
+                    Int32 nIdx = (Int32)Math.Round((pIsolineResultInfo.IsoValue - pIsoLineBuildInitInfo.IsoValueFrom) / pIsoLineBuildInitInfo.IsoValueInterval);
+                    if (nIdx >= 0 && nIdx < pIsolineResultInfoCollection.Count) pIsolineResultInfoCollection.Values[nIdx].Add(pIsolineResultInfo);
+                }
+            }
+            return pIsolineResultInfoCollection;
+        }
+
         //重新加载tin
         public void ReLoadTin(EnumGasValueType eEnumGasValueType, EnumGAPGasValueForecastState eEnumGAPGasValueForecastState, EnumGasValueForecastMethod eEnumGasValueForecastMethod)
         {
@@ -681,6 +716,18 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 }
             }
 
+            //规则格网结点: 埋深取自深度栅格, 值为上面算得的瓦斯值; 矿区边界外的结点无效
+            m_pGridDataNodeValueInfos = new GridDataNodeValueInfo[nResXCount, (nYmax - nYmin) / nGap + 1];
+            for (Int32 x = 0; x < nResXCount; ++x)
+            {
+                for (Int32 y = 0; y < m_pGridDataNodeValueInfos.GetLength(1); ++y)
+                {
+                    Int32 nIdx = pPointIndexArray[x, y];
+                    m_pGridDataNodeValueInfos[x, y] = nIdx < 0 ? new GridDataNodeValueInfo(null, 0, 0, false)
+                        : new GridDataNodeValueInfo(newPointCollection.get_Point(nIdx), pGasPointColl1.get_Point(nIdx).Z, newPointCollection.get_Point(nIdx).Z, true);
+                }
+            }
+
             // The protected area is recalculated and saved before it is read back, so the cursor
             // below sees current polygons.
             if (m_eEnumGAPGasValueForecastState == EnumGAPGasValueForecastState.ProtectedCoalSeamMiningState ||
@@ -1130,7 +1177,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             return pTinEdit as ITin;
         }
 
-        private void CreateAllIsoLineFromTin(ITin pGasValueTin, List<IsolineResultInfo> lstIsolineResultInfo, Double Interval)
+        private void CreateAllIsoLineFromTin(ITin pGasValueTin, List<IsolineResultInfo> lstIsolineResultInfo, Double Interval, Double RefHeight = 0)
         {
             ITinSurface pTinSurface = pGasValueTin as ITinSurface;
 
@@ -1170,7 +1217,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             IFeatureClass pFeatureClass = pFWs.CreateFeatureClass("IsoLine", pTempFields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
 
             //遍历Tin，获取等值线
-            pTinSurface.Contour(0, Interval, pFeatureClass, CGasValueFieldName, 2);
+            pTinSurface.Contour(RefHeight, Interval, pFeatureClass, CGasValueFieldName, 2);
 
             //获取返回要素
             IFeatureCursor pFeatCur = pFeatureClass.Search(null, false) as IFeatureCursor;

@@ -297,7 +297,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             dDownOffsetDis = dCoalSeamGolfEleDiff / Math.Tan(Math.PI / 180 * dUpReduceDepressionAngleDegree);
                         }
                         //移动采空区计算出降压区域范围
-                        double dProtectedAreaGasP = 0;
+                        double dProtectedAreaGasP = 1000;
                         // The mined-out outline is draped on the neighbouring seam's raster to get
                         // Z values for a TIN, which MoveGolfArea then samples for aspect.
                         IRasterSurface pRasterSurface = new RasterSurfaceClass();
@@ -684,7 +684,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                 // The fitted coefficients and -1 for Z form the plane normal, so the dip is the
                 // angle between that normal and vertical.
-                AvgObliquity = SteepestOfSurface(whereK[0], whereK[1], -1);    //把煤层看成一个二元函数求倾角
+                AvgObliquity = SteepestOfSurface(whereK[0], whereK[1], -1) * 180 / Math.PI;    //把煤层看成一个二元函数求倾角(度)
             }
             catch (Exception ex)
             {
@@ -713,8 +713,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 IPoint pGasPIPoint = pPointCollection.get_Point(Index);
                 // Depth at each vertex comes from the ground raster and the current seam raster.
                 double dCurPointDepth = SpatialOpUtil.GetPointDepth(pGasPIPoint, pRasterLayerUp, pRasterLayerDow);
+                pGasPIPoint.Z = dCurPointDepth; //预测按点的Z值取埋深
                 // The cell search tolerance is one two-hundredth of the current view width, so it
-                // depends on the map view's extent.
+                // depends on the map view's extent; without a map the vertex must lie in a cell.
                 IFeature pCurGeocell = SpatialOpUtil.FindFeatureFromFeatureLayer((pActiveView == null ? 0 : pActiveView.Extent.Width / 200), pGasPIPoint, pGeoCellFeatureLayer);
                 if (pCurGeocell != null)
                 {

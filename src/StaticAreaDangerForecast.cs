@@ -172,7 +172,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                 //进行钻孔动力现象预测
                 List<StaticAreaDangerFResultInfo> pStaticAreaDangerFResultInfoList =
-                    new List<StaticAreaDangerFResultInfo>();
+                    this.DoBorePowerPhenomenaForecast();
                 frmProgressDlg.ProgressBar.PerformStep();
                 Application.DoEvents();
                 //计算立方体危险区域
@@ -644,7 +644,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
             //获取当前地质统计区域内的所有的预测参数点对象
             IArray pCoalSamplePointArray = PointGasValueForecast.GetFParaPointsInCurentGeoCell(pAreaBorderFeature,
-                this.m_pForecastParaPointFeatureLayer,
+                MapLayersRefrence.DicPressureBoreFeatureLayer[this.m_strCoalSeamCode],
                 this.m_pGroundRasterLayer, this.m_pCoalSeamRasterLayer, EnumGasValueForecastMethod.None);
 
             // 1000 marks "no sample found" for each level. The checks after the loop skip any
@@ -661,11 +661,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 //动力现象危险区根据不同煤层危险等级会发生变化
                 if (this.m_intCoalDngLevel == 0)
                 {
-                    if (((pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != null &&
+                    if (((pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL"))) == 2) ||
-                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != null &&
+                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE"))) == 2) ||
-                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != null &&
+                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH"))) == 2))
                         )
                     {
@@ -674,9 +674,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             dblABAValue = pCoalSamplePoint.Z;
                         }
                     }
-                    else if (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != null ||
-                        pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != null ||
-                        pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != null)
+                    else if (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != DBNull.Value ||
+                        pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != DBNull.Value ||
+                        pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != DBNull.Value)
                     {
                         if (dblABValue > pCoalSamplePoint.Z)
                         {
@@ -686,11 +686,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 }
                 else if (this.m_intCoalDngLevel == 1)
                 {
-                    if (((pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != null &&
+                    if (((pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL"))) == 2) ||
-                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != null &&
+                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE"))) == 2) ||
-                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != null &&
+                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH"))) == 2))
                         )
                     {
@@ -699,11 +699,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             dblABAdlAValue = pCoalSamplePoint.Z;
                         }
                     }
-                    else if (((pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != null &&
+                    else if (((pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL"))) == 1) ||
-                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != null &&
+                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE"))) == 1) ||
-                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != null &&
+                        (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != DBNull.Value &&
                         Convert.ToInt32(pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH"))) == 1))
                         )
                     {
@@ -712,9 +712,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             dblABAValue = pCoalSamplePoint.Z;
                         }
                     }
-                    else if (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != null ||
-                         pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != null ||
-                         pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != null)
+                    else if (pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("STOPDRILL")) != DBNull.Value ||
+                         pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("BLOCKPIPE")) != DBNull.Value ||
+                         pCoalSamplePointFeature.get_Value(pCoalSamplePointFeature.Fields.FindField("GASGUSH")) != DBNull.Value)
                     {
                         if (dblABValue > pCoalSamplePoint.Z)
                         {
@@ -729,13 +729,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 //计算瞬变深度加一定的修正值对应的压力
                 if (this.m_pGAPCoalSeamParamInfo.Toward < 45)
                 {
-                    dblABValue -= Math.Sin(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) *
-                        Math.Cos(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) * 10;
+                    dblABValue -= Math.Sin(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) *
+                        Math.Cos(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) * 10;
                 }
                 else
                 {
-                    dblABValue -= Math.Sin(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) *
-                        Math.Cos(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) * 30;
+                    dblABValue -= Math.Sin(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) *
+                        Math.Cos(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) * 30;
                 }
                 // The lower and upper values are the same depth. Fill polygons inside the range
                 // become grade-1 results.
@@ -764,13 +764,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 //计算瞬变深度加一定的修正值对应的压力
                 if (this.m_pGAPCoalSeamParamInfo.Toward < 45)
                 {
-                    dblABAValue -= Math.Sin(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) *
-                        Math.Cos(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) * 10;
+                    dblABAValue -= Math.Sin(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) *
+                        Math.Cos(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) * 10;
                 }
                 else
                 {
-                    dblABAValue -= Math.Sin(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) *
-                        Math.Cos(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) * 30;
+                    dblABAValue -= Math.Sin(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) *
+                        Math.Cos(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) * 30;
                 }
                 IsoLineFillInitInfo pIsoLineFillInitInfo = new IsoLineFillInitInfo(dblABAValue, dblABAValue,
                     EnumFillRangeType.MoreThanSomeValue, EnumFillValueType.DepthFill, this.m_eEnumGasValueForecastMethod,
@@ -796,13 +796,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 //计算瞬变深度加一定的修正值对应的压力
                 if (this.m_pGAPCoalSeamParamInfo.Toward < 45)
                 {
-                    dblABAdlAValue -= Math.Sin(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) *
-                        Math.Cos(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) * 10;
+                    dblABAdlAValue -= Math.Sin(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) *
+                        Math.Cos(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) * 10;
                 }
                 else
                 {
-                    dblABAdlAValue -= Math.Sin(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) *
-                        Math.Cos(180.0 / Math.PI * this.m_pGAPCoalSeamParamInfo.Toward) * 30;
+                    dblABAdlAValue -= Math.Sin(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) *
+                        Math.Cos(Math.PI / 180.0 * this.m_pGAPCoalSeamParamInfo.Toward) * 30;
                 }
                 IsoLineFillInitInfo pIsoLineFillInitInfo = new IsoLineFillInitInfo(dblABAdlAValue, dblABAdlAValue,
                     EnumFillRangeType.MoreThanSomeValue, EnumFillValueType.DepthFill, this.m_eEnumGasValueForecastMethod,
@@ -862,10 +862,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             else
             {
-                // With no usable point, the lowest depth is where the forecast pressure for cell
-                // OID 0 reaches 0.74. The search returns 0 if no sign change is found in 0 to
-                // 2000.
-                dblLowestDepth = this.GetGasPByDepth(0.74, 0);
+                // With no usable point, the lowest depth is the shallowest depth at which the
+                // forecast pressure of a cell reaches 0.74. The search returns 0 if no sign change
+                // is found in 0 to 2000.
+                dblLowestDepth = pGeoCellFeatureList.Min(pCellFeature => this.GetGasPByDepth(0.74, pCellFeature.OID));
             }
 
             //添加普通情况下初始化危险区域

@@ -109,6 +109,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 				//添加图元列
 				grdFeatureBasicParameter.DataSource = dt;
 				grdFeatureBasicParameter.Columns["图元"].Visible = false;
+				grdFeatureBasicParameter.DataBindingComplete += delegate { grdFeatureBasicParameter.Columns["图元"].Visible = false; };//重新绑定时(如窗体显示时)各列重建, 图元列须再隐藏
 
 				#region 进行简单的属性管理器编辑框
 				propFeatureBasicParameter.VisualTheme = XTPPropertyGridVisualTheme.xtpGridThemeOffice2003;

@@ -43,6 +43,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             InitPointGasPMenu();
             InitGasIsoLineMenu();
             InitAreaDangerMenu();
+            InitIsoLineFillMenu();
+            InitEditMenu();
             m_pEditorBus = new EditorBus(m_pAxMapControl, this);
         }
 
@@ -349,6 +351,138 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 mnuAreaDanger.DropDownItems.Add(mnuMethod);
             }
             m_mnuForecast.DropDownItems.Add(mnuAreaDanger);
+        }
+        #endregion
+
+        #region 瓦斯压力等值线填充
+        /// <summary>
+        /// 预测菜单中加入"瓦斯压力等值线填充...": 当前煤层的地质单元按瓦斯压力等值线切分(由测压钻孔直接预测, 原始态),
+        /// 范围内外的块存入瓦斯压力填充图层(替换当前用户以前的结果)
+        /// </summary>
+        private void InitIsoLineFillMenu()
+        {
+            foreach (ToolStripItem mnuItem in m_pMainMenu.Items)
+            {
+                if (m_mnuForecast == null && mnuItem.Text == "预测") m_mnuForecast = mnuItem as ToolStripMenuItem;
+            }
+            if (m_mnuForecast == null)
+            {
+                m_mnuForecast = new ToolStripMenuItem("预测");
+                m_pMainMenu.Items.Add(m_mnuForecast);
+            }
+            m_mnuForecast.DropDownItems.Add("瓦斯压力等值线填充...", null, delegate { ShowForCoalSeam(CreateIsoLineFillForm); });
+        }
+
+        /// <summary>
+        /// 填充对话框: 范围(小于等于起值, 大于等于止值, 介于两值之间), 起值, 止值
+        /// </summary>
+        private Form CreateIsoLineFillForm()
+        {
+            Form pForm = new Form();
+            pForm.Text = "瓦斯压力等值线填充";
+            pForm.FormBorderStyle = FormBorderStyle.FixedDialog;
+            pForm.ClientSize = new System.Drawing.Size(300, 130);
+            ComboBox cboRangeType = new ComboBox();
+            cboRangeType.DropDownStyle = ComboBoxStyle.DropDownList;
+            cboRangeType.Items.AddRange(new object[] { "小于等于起值", "大于等于止值", "介于起值与止值之间" });
+            cboRangeType.SelectedIndex = 2;
+            TextBox txtFrom = new TextBox(), txtTo = new TextBox();
+            Control[] arrControls = { cboRangeType, txtFrom, txtTo };
+            string[] arrNames = { "cboRangeType", "txtFrom", "txtTo" };
+            string[] arrLabels = { "范围", "起值(MPa)", "止值(MPa)" };
+            for (int i = 0; i < arrControls.Length; i++)
+            {
+                Label lblName = new Label();
+                lblName.Text = arrLabels[i];
+                lblName.SetBounds(10, 13 + 28 * i, 70, 20);
+                arrControls[i].Name = arrNames[i];
+                arrControls[i].SetBounds(80, 10 + 28 * i, 210, 20);
+                pForm.Controls.Add(lblName);
+                pForm.Controls.Add(arrControls[i]);
+            }
+            Button btnOK = new Button();
+            btnOK.Name = "btnOK";
+            btnOK.Text = "填充";
+            btnOK.SetBounds(210, 97, 80, 25);
+            btnOK.Click += delegate
+            {
+                double dblFrom, dblTo;
+                if (!double.TryParse(txtFrom.Text, out dblFrom) || !double.TryParse(txtTo.Text, out dblTo))
+                {
+                    MessageBox.Show("起值和止值应为数!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                IsoLineFillInitInfo pIsoLineFillInitInfo = new IsoLineFillInitInfo(dblFrom, dblTo, (EnumFillRangeType)(cboRangeType.SelectedIndex + 1), EnumFillValueType.GasPFill,
+                    EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState, m_strCoalSeamCode, false);
+                Cursor.Current = Cursors.WaitCursor;
+                try
+                {
+                    new IsoLineFillExecutor(pIsoLineFillInitInfo, "", m_pAxMapControl.Map, Environment.UserName).ExectuIsoLineFill(true);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("填充失败! " + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                Cursor.Current = Cursors.Default;
+                (m_pAxMapControl.Map as IActiveView).Refresh();
+                pForm.Close();
+            };
+            pForm.Controls.Add(btnOK);
+            pForm.AcceptButton = btnOK;
+            return pForm;
+        }
+        #endregion
+
+        #region 编辑
+        /// <summary>
+        /// 编辑菜单: "编辑图层"列出地图中(当前煤层)的线、面要素图层, 选中的即编辑控制器的当前编辑图层;
+        /// 画线、画面在该图层中新建要素, 编辑要素选取并修改、复制、粘贴、删除该图层的要素
+        /// </summary>
+        private void InitEditMenu()
+        {
+            ToolStripMenuItem mnuEdit = new ToolStripMenuItem("编辑");
+            ToolStripMenuItem mnuEditLayer = new ToolStripMenuItem("编辑图层");
+            mnuEdit.DropDownItems.Add(mnuEditLayer);
+            mnuEdit.DropDownItems.Add("画线", null, delegate { StartEditTool(new DrawPolylineFeature()); });
+            mnuEdit.DropDownItems.Add("画面", null, delegate { StartEditTool(new DrawPolygonFeature()); });
+            mnuEdit.DropDownItems.Add("编辑要素", null, delegate { StartEditTool(new EditFeatureTool()); });
+            mnuEdit.DropDownOpening += delegate
+            {
+                mnuEditLayer.DropDownItems.Clear();
+                bool bEditedLayerListed = false;
+                IMap pMap = m_pAxMapControl.Map;
+                for (int i = 0; i < pMap.LayerCount; i++)
+                {
+                    IFeatureLayer pFeatureLayer = pMap.get_Layer(i) as IFeatureLayer;
+                    if (pFeatureLayer == null || pFeatureLayer.FeatureClass == null || pFeatureLayer.FeatureClass.FeatureType != ESRI.ArcGIS.Geodatabase.esriFeatureType.esriFTSimple) continue;
+                    if (pFeatureLayer.FeatureClass.ShapeType != ESRI.ArcGIS.Geometry.esriGeometryType.esriGeometryPolyline
+                        && pFeatureLayer.FeatureClass.ShapeType != ESRI.ArcGIS.Geometry.esriGeometryType.esriGeometryPolygon) continue;
+                    ToolStripMenuItem mnuLayer = new ToolStripMenuItem(pFeatureLayer.FeatureClass.AliasName);
+                    mnuLayer.Checked = pFeatureLayer == m_pEditorBus.CurEditorControllerUI.CurEditedFeatLayer;
+                    bEditedLayerListed |= mnuLayer.Checked;
+                    //已开启的编辑工具仍编辑原图层, 换图层时停下
+                    mnuLayer.Click += delegate { m_pEditorBus.CurEditorControllerUI.CurEditedFeatLayer = pFeatureLayer; m_pAxMapControl.CurrentTool = null; };
+                    mnuEditLayer.DropDownItems.Add(mnuLayer);
+                }
+                //换了煤层时原编辑图层已不在地图中
+                if (!bEditedLayerListed) m_pEditorBus.CurEditorControllerUI.CurEditedFeatLayer = null;
+                mnuEditLayer.Enabled = mnuEditLayer.DropDownItems.Count > 0;
+            };
+            m_pMainMenu.Items.Add(mnuEdit);
+        }
+
+        /// <summary>
+        /// 在当前编辑图层上创建工具并设为地图的当前工具; 未选编辑图层时提示
+        /// </summary>
+        private void StartEditTool(EditorCmdToolBase pTool)
+        {
+            if (m_pEditorBus.CurEditorControllerUI.CurEditedFeatLayer == null)
+            {
+                MessageBox.Show("请先在“编辑”菜单的“编辑图层”中选择图层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            pTool.OnCreate(m_pAxMapControl);
+            m_pAxMapControl.CurrentTool = pTool;
         }
         #endregion
     }

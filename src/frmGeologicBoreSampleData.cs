@@ -98,6 +98,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pLayerFilterFiledInfoManager.LoadFeatueFieldValueToDataGridView(dt, "DataType=" + Convert.ToInt32(EnumGAPSourceDataType.GeologicBoreSampleData));
                 grdFeatureBasicParameter.DataSource = dt;
                 grdFeatureBasicParameter.Columns["图元"].Visible = false;
+                grdFeatureBasicParameter.DataBindingComplete += delegate { grdFeatureBasicParameter.Columns["图元"].Visible = false; };//重新绑定时(如窗体显示时)各列重建, 图元列须再隐藏
                 propFeatureBasicParameter.VisualTheme = XTPPropertyGridVisualTheme.xtpGridThemeOffice2003;
                 // These lists set which fields go into each editor category, and in what order.
                 // The fields match the table list above.

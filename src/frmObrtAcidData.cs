@@ -72,6 +72,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pLayerFilterFiledInfoManager.LoadFeatueFieldValueToDataGridView(dtNewDataSoure, "");
                 grdFeatureBasicParameter.DataSource = dtNewDataSoure;
                 grdFeatureBasicParameter.Columns["图元"].Visible = false;
+                grdFeatureBasicParameter.DataBindingComplete += delegate { grdFeatureBasicParameter.Columns["图元"].Visible = false; };//重新绑定时(如窗体显示时)各列重建, 图元列须再隐藏
                 this.propFeatureBasicParameter.VisualTheme = XtremePropertyGrid.XTPPropertyGridVisualTheme.xtpGridThemeOffice2003;
 
                 m_lstGeologicBoreFieldInfo = new List<string>();

@@ -125,6 +125,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pLayerFilterFiledInfoManager.LoadFeatueFieldValueToDataGridView(dtData, "");
                 this.grdFeatureBasicParameter.DataSource = dtData;
                 this.grdFeatureBasicParameter.Columns["图元"].Visible = false;
+                grdFeatureBasicParameter.DataBindingComplete += delegate { grdFeatureBasicParameter.Columns["图元"].Visible = false; };//重新绑定时(如窗体显示时)各列重建, 图元列须再隐藏
 
                 //初始化属性表控件
                 propFeatureBasicParameter.VisualTheme = XTPPropertyGridVisualTheme.xtpGridThemeOffice2003;
@@ -173,7 +174,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                 m_lstRelateToCoalSample = new List<string>();
                 m_lstRelateToCoalSample.Add("RELATECOALSAMPLE");
-
 
                 InitPropertyGrid();
 

@@ -169,11 +169,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         private void pEditFeatureTool_OnPolygonDrawed(ESRI.ArcGIS.Geometry.IGeometry pGeometry)
         {
             XtremePropertyGrid.PropertyGridItem pPropertyItem = prgPumpAreaInfo.FindItem("图选...");
-            // A feature is created in the layer's class just to carry the drawn shape, and it
-            // replaces m_pEditedFeature.
+            // A feature is created in the layer's class just to carry the drawn shape; when creating it
+            // replaces m_pEditedFeature, when maintaining the edited feature stays the one OK updates.
             IFeature pPumpAreaFeature = m_pFeatureLayer.FeatureClass.CreateFeature();  
             pPumpAreaFeature.Shape = pGeometry;
-            m_pEditedFeature = pPumpAreaFeature;
+            if (m_IsCreatePumpArea) m_pEditedFeature = pPumpAreaFeature;
             m_pGeometry = pGeometry;
             pPropertyItem.Value = "已选择";
         }

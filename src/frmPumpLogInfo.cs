@@ -125,6 +125,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             this.dgvPumpAreaInfo.DataSource = CQ;
 
             this.dgvPumpAreaInfo.Columns["图元"].Visible = false;
+            this.dgvPumpAreaInfo.DataBindingComplete += delegate { this.dgvPumpAreaInfo.Columns["图元"].Visible = false; };//重新绑定时(如窗体显示时)各列重建, 图元列须再隐藏
 
             //操作按钮刚开始设置为不可用
             this.tsbDeletePumpArea.Enabled = false;
@@ -386,18 +387,16 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             if ((this.dgvPumpLog.SelectedRows.Count >= 1) && (this.dgvPumpLog.SelectedRows[0].Cells[0].Value != null) && (this.dgvPumpLog.SelectedRows[0].Cells[0].Value.ToString() != ""))
             {
                 this.m_PumpLogSelectRowIdx = this.dgvPumpLog.SelectedRows[0].Index;
-                // Column 0 is the hidden RID column from LoadPumpLogInfoToGridView; the cast
-                // assumes the database returns RID as an int, and a different numeric type would
-                // throw here.
-                m_CurEditedRID = (int)this.dgvPumpLog.SelectedRows[0].Cells[0].Value;
+                // Column 0 is the hidden RID column from LoadPumpLogInfoToGridView.
+                m_CurEditedRID = Convert.ToInt32(this.dgvPumpLog.SelectedRows[0].Cells[0].Value);
 
                 PropertyGridItem pPropertyGridItem = prgPumpLogInfo.FindItem("当前抽放日志信息");
-                // Children 1 to 8 of the category are matched by position to grid cells 1 to 8
-                // (name through record time, with RID at cell 0 skipped). Child 0 is the area name
-                // item, so child i takes cell i only while both lists keep this exact order;
+                // Children 1 to 9 of the category are matched by position to grid cells 1 to 9
+                // (name through record time, with RID at cell 0 skipped). Childs counts from 1 (child 1
+                // is the area name item), so child i takes cell i only while both lists keep this order;
                 // reordering either InitPumpLogInfoPropertyGrid or the SELECT list silently shifts
                 // every value.
-                for (int i = 1; i <= 8; i++)
+                for (int i = 1; i <= 9; i++)
                 {
                     pPropertyGridItem.Childs[i].Value = this.dgvPumpLog.SelectedRows[0].Cells[i].Value;
                 }
@@ -636,7 +635,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 // The grid row is removed by the index recorded at the last area click; if the
                 // grid was re-sorted or filtered without a click since then, a different row could
                 // be removed.
-                this.dgvPumpAreaInfo.Rows.RemoveAt(m_SelectRowIdx);
+                (this.dgvPumpAreaInfo.Rows[m_SelectRowIdx].DataBoundItem as DataRowView).Delete();
 
                 GAPPumpLogInfo pGAPPumpLogInfo = new GAPPumpLogInfo(false);
 

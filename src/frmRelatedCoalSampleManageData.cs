@@ -143,6 +143,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pLayerFilterFiledInfoManager.LoadFeatueFieldValueToDataGridView(pDataTable, "DataType=" + Convert.ToInt32(EnumGAPSourceDataType.CoalSampleManageData));
                 this.grdFeatureBasicParameter.DataSource = pDataTable;
                 grdFeatureBasicParameter.Columns["图元"].Visible = false;
+                grdFeatureBasicParameter.DataBindingComplete += delegate { grdFeatureBasicParameter.Columns["图元"].Visible = false; frmRelatedCoalSampleManageData_Load(this, EventArgs.Empty); };//重新绑定时(如窗体显示时)各行各列重建, 图元列须再隐藏, 关联行再标色
 
                 propFeatureBasicParameter.VisualTheme = XtremePropertyGrid.XTPPropertyGridVisualTheme.xtpGridThemeOffice2003;
                 //按属性分类字段
@@ -348,6 +349,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         private void tspFiler_Click(object sender, EventArgs e)
         {
             IXVOTEC.MSRP.CommonUI.frmFilterRow.FilterRow(this, this.grdFeatureBasicParameter);
+            frmRelatedCoalSampleManageData_Load(this, e);//查询后各行重建, 关联行再标色
         }
         /// <summary>
         /// 字段设置
@@ -659,6 +661,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 // The whole row is colored, but only the first cell's color is checked when the
                 // links are read back.
                 SetDataGridViewRowColor(grdFeatureBasicParameter.Rows[m_SelectRowIdx], Color.Yellow);
+                m_lstRelatededOID.Add(m_pCurEditedFeature.OID);
                 tsmCancelRelateTo.Enabled = true;
                 tsbCancelRelateTo.Enabled = true;
                 tsmRelateTo.Enabled = false;
@@ -673,6 +676,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 // White, not the default color, marks an unlinked row. Either one leaves the row
                 // out of the result.
                 SetDataGridViewRowColor(grdFeatureBasicParameter.Rows[m_SelectRowIdx], Color.White);
+                m_lstRelatededOID.Remove(m_pCurEditedFeature.OID);
                 tsmCancelRelateTo.Enabled = false;
                 tsbCancelRelateTo.Enabled = false;
                 tsmRelateTo.Enabled = true;
@@ -700,7 +704,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         private void grdFeatureBasicParameter_Sorted(object sender, EventArgs e)
         {
             // Sorting reorders the rows under the stored index. Rerunning the click handler
-            // re-reads the selected row and its feature so they match again.
+            // re-reads the selected row and its feature so they match again. The rebuilt rows
+            // lose their colors, so the related rows are marked again first.
+            frmRelatedCoalSampleManageData_Load(this, e);
             grdFeatureBasicParameter_Click(this, new EventArgs());
         }
     }

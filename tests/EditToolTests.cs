@@ -1,0 +1,115 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.SystemUI;
+using IXVOTEC.MSRP.EditorFramework;
+using IXVOTEC.MSRP.GGMS.GAPClient;
+using Xunit;
+
+namespace GAPClient.Tests
+{
+    /// <summary>
+    /// The map tools of the main window's 编辑 menu on the goaf layer, driven through their mouse handlers.
+    /// </summary>
+    public class EditToolTests
+    {
+        public EditToolTests()
+        {
+            TestDatabase.Create();
+            // the border keeps the goaf's vertices off the edge of the view
+            TestDatabase.Execute("Insert Into MineBorder_3 (SHAPE) Values ('POLYGON Z ((-500 -500 0, -500 1500 0, 1500 1500 0, 1500 -500 0, -500 -500 0))')");
+            TestDatabase.Execute("Insert Into Goaf_3 (SHAPE,NAME) Values ('POLYGON Z ((200 200 0, 200 800 0, 800 800 0, 800 200 0, 200 200 0))','G1')");
+        }
+
+        /// <summary>Chooses the goaf layer in 编辑 → 编辑图层 and starts the tool of the menu item.</summary>
+        private static ITool StartTool(frmGGMSMapMain pMapMain, string strTool)
+        {
+            ToolStripMenuItem mnuEdit = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "编辑");
+            mnuEdit.ShowDropDown();
+            ToolStripMenuItem mnuLayers = mnuEdit.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "编辑图层");
+            mnuLayers.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "采空区").PerformClick();
+            mnuEdit.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == strTool).PerformClick();
+            mnuEdit.HideDropDown();
+            return (ITool)pMapMain.EditorBus.CurEditMapCtrl.CurrentTool;
+        }
+
+        /// <summary>Calls a mouse handler of the tool at the pixel of the map point.</summary>
+        private static void Mouse(AxMapControl pAxMapControl, Action<int, int, int, int> pHandler, int nButton, double dblX, double dblY)
+        {
+            IPoint pPoint = new PointClass();
+            pPoint.PutCoords(dblX, dblY);
+            int nX, nY;
+            pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(pPoint, out nX, out nY);
+            pHandler(nButton, 0, nX, nY);
+        }
+
+        private static IEnvelope GoafExtent(int nOID)
+        {
+            IFeatureClass pFeatureClass = ((IFeatureWorkspace)IXVOTEC.MSRP.MSRPCommonSupportLib.SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("Goaf_3");
+            return pFeatureClass.GetFeature(nOID).Shape.Envelope;
+        }
+
+        [Fact]
+        public void APolygonDrawnAndFinishedByDoubleClickIsStored()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                pMapMain.Show();
+                pMapMain.OpenCoalSeamMapLayers("3");
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = StartTool(pMapMain, "画面");
+                Assert.IsType<DrawPolygonFeature>(pTool);
+                foreach (double[] arrPoint in new[] { new[] { 1000.0, 1000 }, new[] { 1300.0, 1000 }, new[] { 1300.0, 1200 } })
+                {
+                    Mouse(pAxMapControl, pTool.OnMouseDown, 1, arrPoint[0], arrPoint[1]);
+                    Mouse(pAxMapControl, pTool.OnMouseUp, 1, arrPoint[0], arrPoint[1]);
+                }
+                // a double-click gives a second mouse-down at its point
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 1000, 1200);
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 1000, 1200);
+                pTool.OnDblClick();
+
+                IEnvelope pEnvelope = GoafExtent(2);
+                Assert.InRange(pEnvelope.XMin, 997, 1003);
+                Assert.InRange(pEnvelope.XMax, 1297, 1303);
+                Assert.InRange(pEnvelope.YMin, 997, 1003);
+                Assert.InRange(pEnvelope.YMax, 1197, 1203);
+            }
+        }
+
+        [Fact]
+        public void AVertexDraggedAndFinishedFromTheRightClickMenuIsStored()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                pMapMain.Show();
+                pMapMain.OpenCoalSeamMapLayers("3");
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = StartTool(pMapMain, "编辑要素");
+                // pick the goaf, double-click it for its vertices
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 500, 500);
+                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 500, 500);
+                pTool.OnDblClick();
+                Mouse(pAxMapControl, pTool.OnMouseMove, 0, 800, 800);
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 800, 800);
+                Mouse(pAxMapControl, pTool.OnMouseMove, 1, 1000, 900);
+                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 1000, 900);
+                Assert.Equal(800, GoafExtent(1).XMax);
+
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1000, 900);
+                ContextMenuStrip pMenu = (ContextMenuStrip)typeof(EditorCmdToolBase).GetField("m_RightButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pTool);
+                pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "完成").PerformClick();
+                pMenu.Close();
+
+                IEnvelope pEnvelope = GoafExtent(1);
+                Assert.Equal(200, pEnvelope.XMin);
+                Assert.InRange(pEnvelope.XMax, 997, 1003);
+                Assert.InRange(pEnvelope.YMax, 897, 903);
+            }
+        }
+    }
+}

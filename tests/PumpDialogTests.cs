@@ -1,0 +1,362 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AxXtremePropertyGrid;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Controls;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.SystemUI;
+using IXVOTEC.MSRP.CommonUI;
+using IXVOTEC.MSRP.EditorFramework;
+using IXVOTEC.MSRP.GGMS.GAPClient;
+using IXVOTEC.MSRP.GGMS.GGMSSupport;
+using IXVOTEC.MSRP.MSRPCommonSupportLib;
+using Xunit;
+
+namespace GAPClient.Tests
+{
+    /// <summary>
+    /// The drainage dialog (数据 → 抽放区域及抽放日志...) on a fresh database (seam "3"): drainage areas 一区 (the square
+    /// 0–400, GlobalID {A}) and 二区 (600–1000 × 0–400, {B}), each with one log.
+    /// </summary>
+    public class PumpDialogTests
+    {
+        public PumpDialogTests()
+        {
+            TestDatabase.Create();
+            TestDatabase.Execute("Insert Into EL_CB02PumpArea_3 (SHAPE,NAME,COALSEAMTHICKNESS,COALDENSITY,GlobalID) Values "
+                + "('POLYGON Z ((0 0 0, 400 0 0, 400 400 0, 0 400 0, 0 0 0))','一区',3,1.4,'{A}'), "
+                + "('POLYGON Z ((600 0 0, 1000 0 0, 1000 400 0, 600 400 0, 600 0 0))','二区',2,1.3,'{B}')");
+            TestDatabase.Execute("Insert Into GASPRD_PUMPLOG (CoalSeamCode,PumpAreaUID,PumpAreaName,PumpBeginTime,PumpEndTime,Qc,x,P1,T0,T1,RcdTime) Values "
+                + "('3','{A}','一区','2024-01-01 00:00:00','2024-01-31 00:00:00',10,0.3,20,30,25,'2024-02-01 08:00:00'), "
+                + "('3','{B}','二区','2024-01-01 00:00:00','2024-01-31 00:00:00',8,0.2,15,30,24,'2024-02-01 08:00:00')");
+        }
+
+        #region driving the dialog
+
+        private static frmPumpLogInfo OpenDialog(frmGGMSMapMain pMapMain)
+        {
+            pMapMain.Show();
+            pMapMain.OpenCoalSeamMapLayers("3");
+            ToolStripMenuItem mnuData = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "数据");
+            mnuData.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "抽放区域及抽放日志...").PerformClick();
+            return Application.OpenForms.OfType<frmPumpLogInfo>().Last();
+        }
+
+        private static T Find<T>(Form pForm, string strName) where T : Control
+        {
+            return (T)pForm.Controls.Find(strName, true).Single();
+        }
+
+        /// <summary>Clicks the toolbar button or toolbar menu item of that name.</summary>
+        private static void Press(Form pForm, string strName)
+        {
+            ToolStripItem pItem = Find<ToolStrip>(pForm, "toolStrip1").Items.Cast<ToolStripItem>()
+                .SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? ((ToolStripDropDownItem)i).DropDownItems.Cast<ToolStripItem>() : new ToolStripItem[0]))
+                .Single(i => i.Name == strName);
+            Assert.True(pItem.Enabled, strName + " is disabled");
+            pItem.PerformClick();
+        }
+
+        private static void Invoke(object pTarget, string strMethod, object objArgument)
+        {
+            pTarget.GetType().GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { objArgument.GetType() }, null)
+                .Invoke(pTarget, new[] { objArgument });
+        }
+
+        private static void ClickRow(DataGridView grd, int nRow)
+        {
+            grd.ClearSelection();
+            grd.Rows[nRow].Selected = true;
+            Invoke(grd, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>Presses the "..." button of a property-grid item.</summary>
+        private static void PressItemButton(AxPropertyGrid pGrid, string strCaption)
+        {
+            DataGridView dgvItems = pGrid.Controls.OfType<DataGridView>().Single();
+            int nRow = dgvItems.Rows.Cast<DataGridViewRow>().Single(r => r.Tag == pGrid.FindItem(strCaption)).Index;
+            Invoke(dgvItems, "OnCellClick", new DataGridViewCellEventArgs(2, nRow));
+        }
+
+        /// <summary>Calls a mouse handler of the map tool at the pixel of the map point.</summary>
+        private static void Mouse(AxMapControl pAxMapControl, Action<int, int, int, int> pHandler, int nButton, double dblX, double dblY)
+        {
+            IPoint pPoint = new PointClass();
+            pPoint.PutCoords(dblX, dblY);
+            int nX, nY;
+            pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(pPoint, out nX, out nY);
+            pHandler(nButton, 0, nX, nY);
+        }
+
+        /// <summary>Runs the action, answering every message box it shows with Yes; returns their texts.</summary>
+        private static List<string> AnswerMessageBoxes(Action pAction)
+        {
+            List<string> lstMessages = new List<string>();
+            Timer pTimer = new Timer();
+            pTimer.Interval = 50;
+            pTimer.Tick += delegate
+            {
+                foreach (Form pMessageBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    lstMessages.Add((string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox));
+                    pMessageBox.DialogResult = DialogResult.Yes;
+                }
+            };
+            pTimer.Start();
+            try
+            {
+                pAction();
+            }
+            finally
+            {
+                pTimer.Dispose();
+            }
+            return lstMessages;
+        }
+
+        /// <summary>Runs the action and returns the type of the modal dialog it shows, which is then closed.</summary>
+        private static Type ModalDialogOf(Action pShow)
+        {
+            Type pType = null;
+            Timer pTimer = new Timer();
+            pTimer.Interval = 50;
+            pTimer.Tick += delegate
+            {
+                Form pDialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (pDialog == null) return;
+                pTimer.Stop();
+                pType = pDialog.GetType();
+                pDialog.Close();
+            };
+            pTimer.Start();
+            pShow();
+            pTimer.Dispose();
+            return pType;
+        }
+
+        private static object Value(string strSql)
+        {
+            object objValue = TestDatabase.Scalar(strSql);
+            return objValue is DBNull ? null : objValue;
+        }
+
+        /// <summary>Selects 一区, opens its maintenance window, starts the edit tool and drags the corner 400,400 to 460,440.</summary>
+        private static frmPumpAreaProperty StartMaintainingAndDragTheCorner(frmPumpLogInfo pForm)
+        {
+            ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
+            Press(pForm, "tsbEditPumpArea");
+            frmPumpAreaProperty pProperty = Application.OpenForms.OfType<frmPumpAreaProperty>().Last();
+            PressItemButton(Find<AxPropertyGrid>(pProperty, "prgPumpAreaInfo"), "图选...");
+            AxMapControl pAxMapControl = ((frmGGMSMapMain)pForm.Owner).EditorBus.CurEditMapCtrl;
+            ITool pTool = (ITool)pAxMapControl.CurrentTool;
+            Assert.IsType<EditFeatureTool>(pTool);
+            Mouse(pAxMapControl, pTool.OnMouseMove, 0, 400, 400);
+            Mouse(pAxMapControl, pTool.OnMouseDown, 1, 400, 400);
+            Mouse(pAxMapControl, pTool.OnMouseMove, 1, 460, 440);
+            Mouse(pAxMapControl, pTool.OnMouseUp, 1, 460, 440);
+            return pProperty;
+        }
+
+        private static ContextMenuStrip ContextMenu(ITool pTool, string strField)
+        {
+            return (ContextMenuStrip)typeof(EditorCmdToolBase).GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pTool);
+        }
+
+        private static IEnvelope AreaExtent(int nOID)
+        {
+            return ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("EL_CB02PumpArea_3").GetFeature(nOID).Shape.Envelope;
+        }
+
+        #endregion
+
+        [Fact]
+        public void MaintainingAnAreaReshapesAndRenamesItsOwnFeatureAndItsLogs()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                frmPumpLogInfo pForm = OpenDialog(pMapMain);
+                DataGridView dgvArea = Find<DataGridView>(pForm, "dgvPumpAreaInfo");
+                // the column holding the feature stays hidden once the dialog is shown (and rebound)
+                Assert.False(dgvArea.Columns["图元"].Visible);
+                frmPumpAreaProperty pProperty = StartMaintainingAndDragTheCorner(pForm);
+                AxPropertyGrid prgArea = Find<AxPropertyGrid>(pProperty, "prgPumpAreaInfo");
+                Assert.Equal("1.4", prgArea.FindItem("煤的密度").Value);
+                prgArea.FindItem("名称").Value = "一区(扩)";
+                // a right-click away from the shape offers what the window mode has: zooming to the area
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = (ITool)pAxMapControl.CurrentTool;
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, -60, 200);
+                ContextMenuStrip pMenu = ContextMenu(pTool, "m_pNotNearFeatureRBtn");
+                Assert.True(pMenu.Visible);
+                Assert.Equal(new[] { "缩放到编辑对象" }, pMenu.Items.OfType<ToolStripButton>().Select(i => i.Text));
+                pMenu.Close();
+                Find<Button>(pProperty, "btnOk").PerformClick();
+
+                Assert.Null(pAxMapControl.CurrentTool);
+                Assert.Equal(new object[] { "一区(扩)", "二区" }, dgvArea.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                Assert.Equal(2L, Value("Select Count(*) From EL_CB02PumpArea_3"));
+                Assert.Equal("一区(扩)", Value("Select NAME From EL_CB02PumpArea_3 Where GlobalID='{A}'"));
+                IEnvelope pEnvelope = AreaExtent(1);
+                Assert.InRange(pEnvelope.XMax, 457, 463);
+                Assert.InRange(pEnvelope.YMax, 437, 443);
+                Assert.Equal("一区(扩)", Value("Select PumpAreaName From GASPRD_PUMPLOG Where PumpAreaUID='{A}'"));
+                Assert.Equal("二区", Value("Select PumpAreaName From GASPRD_PUMPLOG Where PumpAreaUID='{B}'"));
+                pForm.Close();
+            }
+        }
+
+        [Fact]
+        public void AResetShapeIsTheOneTheAreaWindowStores()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                frmPumpLogInfo pForm = OpenDialog(pMapMain);
+                frmPumpAreaProperty pProperty = StartMaintainingAndDragTheCorner(pForm);
+                ContextMenu(pMapMain.EditorBus.CurEditMapCtrl.CurrentTool, "m_RightButton").Items.Cast<ToolStripItem>().Single(i => i.Text == "复位").PerformClick();
+                Find<Button>(pProperty, "btnOk").PerformClick();
+                Assert.Equal(400.0, AreaExtent(1).XMax, 6);
+                Assert.Equal(400.0, AreaExtent(1).YMax, 6);
+                pForm.Close();
+            }
+        }
+
+        [Fact]
+        public void LogRowsAreKeyedByTheirSeamAreaAndRID()
+        {
+            TestDatabase.Execute("Insert Into GASPRD_PUMPLOG (CoalSeamCode,PumpAreaUID,PumpAreaName,Qc) Values ('4','{A}','一区',7)");
+            GAPPumpLogInfo pNewLog = new GAPPumpLogInfo(true);
+            pNewLog.CoalSeamCode = "3";
+            pNewLog.PumpAreaUID = "{A}";
+            pNewLog.PumpAreaName = "一区";
+            pNewLog.PumpBeginTime = new DateTime(2024, 3, 1);
+            pNewLog.PumpEndTime = new DateTime(2024, 3, 31);
+            pNewLog.Qc = 12;
+            Assert.True(pNewLog.SaveToDB());
+            long nRID = (long)Value("Select RID From GASPRD_PUMPLOG Where Qc=12");
+            Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(Value("Select RcdTime From GASPRD_PUMPLOG Where RID=" + nRID)).Date);
+
+            // an update finds the row by seam, area and RID together
+            GAPPumpLogInfo pChangedLog = new GAPPumpLogInfo(false);
+            pChangedLog.RID = (int)nRID;
+            pChangedLog.CoalSeamCode = "3";
+            pChangedLog.PumpAreaUID = "{B}";
+            pChangedLog.Qc = 13;
+            Assert.True(pChangedLog.SaveToDB());
+            Assert.Equal(12.0, Value("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID));
+            pChangedLog.PumpAreaUID = "{A}";
+            Assert.True(pChangedLog.SaveToDB());
+            Assert.Equal(13.0, Value("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID));
+
+            // renaming and deleting an area's logs stay within the seam
+            GAPPumpLogInfo pArea = new GAPPumpLogInfo(false);
+            pArea.CoalSeamCode = "3";
+            pArea.PumpAreaUID = "{A}";
+            pArea.PumpAreaName = "一区(新)";
+            Assert.True(pArea.UpDatePumpAreaName());
+            Assert.Equal(2L, Value("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaName='一区(新)' And CoalSeamCode='3'"));
+            Assert.Equal("一区", Value("Select PumpAreaName From GASPRD_PUMPLOG Where CoalSeamCode='4'"));
+            pChangedLog.Delete1RecordFromDBByRID();
+            Assert.Equal(1L, Value("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaUID='{A}' And CoalSeamCode='3'"));
+            Assert.True(pArea.DeleteRecordFromDB());
+            Assert.Equal("{B}|3,{A}|4", Value("Select Group_Concat(PumpAreaUID || '|' || CoalSeamCode) From (Select * From GASPRD_PUMPLOG Order By RID)"));
+        }
+
+        [Fact]
+        public void ALogRowFillsTheEditorItemByItemAndNewOrChangedLogsAreSavedUnderTheArea()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                frmPumpLogInfo pForm = OpenDialog(pMapMain);
+                DataGridView dgvLog = Find<DataGridView>(pForm, "dgvPumpLog");
+                AxPropertyGrid prgLog = Find<AxPropertyGrid>(pForm, "prgPumpLogInfo");
+                ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
+                ClickRow(dgvLog, 0);
+                Assert.Equal("一区", prgLog.FindItem("抽放区域名称").Value);
+                Assert.Equal(new DateTime(2024, 1, 1), prgLog.FindItem("抽放开始时间").Value);
+                Assert.Equal(25.0, prgLog.FindItem("管路中的温度").Value);
+                Assert.Equal(new DateTime(2024, 2, 1, 8, 0, 0), prgLog.FindItem("记录时间").Value);
+
+                prgLog.FindItem("抽放混合量").Value = 11.0;
+                Assert.Equal(new[] { "保存成功！" }, AnswerMessageBoxes(() => Press(pForm, "tsbSavePumpLogInfo")));
+                Assert.Equal(11.0, Value("Select Qc From GASPRD_PUMPLOG Where PumpAreaUID='{A}'"));
+
+                Press(pForm, "tsbCreatePumpLog");
+                Assert.Equal(30.0, prgLog.FindItem("标准状况下的温度").Value);
+                prgLog.FindItem("抽放混合量").Value = 6.5;
+                Assert.Equal(new[] { "保存成功！" }, AnswerMessageBoxes(() => Press(pForm, "tsbSavePumpLogInfo")));
+                Assert.Equal(2, dgvLog.Rows.Count);
+                Assert.True(dgvLog.Rows[1].Selected);
+                Assert.Equal(6.5, prgLog.FindItem("抽放混合量").Value);
+                Assert.Equal(30.0, Value("Select T0 From GASPRD_PUMPLOG Where Qc=6.5 And PumpAreaUID='{A}' And PumpAreaName='一区' And CoalSeamCode='3'"));
+                foreach (Form pTips in Application.OpenForms.Cast<Form>().Where(f => f.Text == "操作提示").ToArray()) pTips.Close();
+                pForm.Close();
+            }
+        }
+
+        [Fact]
+        public void EachGridsHeaderItemChoosesColumnsAndItsQueryItemFiltersRows()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                frmPumpLogInfo pForm = OpenDialog(pMapMain);
+                ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
+                Assert.Equal(typeof(frmGrdColSelect), ModalDialogOf(() => Press(pForm, "tsmFieldPumpArea")));
+                Assert.Equal(typeof(frmGrdColSelect), ModalDialogOf(() => Press(pForm, "tsmFieldPumpLog")));
+                Assert.Equal(typeof(frmFilterRow), ModalDialogOf(() => Press(pForm, "tsmFilterPumpArea")));
+                Assert.Equal(typeof(frmFilterRow), ModalDialogOf(() => Press(pForm, "tsmFilterPumpLog")));
+                pForm.Close();
+            }
+        }
+
+        [Fact]
+        public void TypedAreaAttributesAreStoredInTheFieldTypesAndABadNumberStoresNothing()
+        {
+            MapLayersRefrence.OpenCoalSeamLayers("3");
+            IFeatureLayer pLayer = MapLayersRefrence.DicPumpAreaFeatureLayer["3"];
+            LayerFilterFiledInfoManager pManager = new LayerFilterFiledInfoManager(new List<string> { "NAME", "COALSEAMTHICKNESS", "COALDENSITY" });
+            pManager.InitManagerBase(pLayer);
+            using (AxPropertyGrid prgArea = new AxPropertyGrid())
+            {
+                pManager.LoadFieldInfoToFeaturePropGrid(prgArea, "抽放区域属性");
+                prgArea.FindItem("名称").Value = "三区";
+                prgArea.FindItem("煤层厚度").Value = "2.5";
+                prgArea.FindItem("煤的密度").Value = "1,4x";
+                IWorkspaceEdit pWorkspaceEdit = (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace;
+                IGeometry pShape = pLayer.FeatureClass.GetFeature(1).ShapeCopy;
+                Assert.Null(pManager.InsertNewFeatureFieldValue(pWorkspaceEdit, prgArea, pLayer, pShape));
+                Assert.Equal(2L, Value("Select Count(*) From EL_CB02PumpArea_3"));
+
+                prgArea.FindItem("煤的密度").Value = "1.45";
+                IFeature pFeature = pManager.InsertNewFeatureFieldValue(pWorkspaceEdit, prgArea, pLayer, pShape);
+                Assert.NotNull(pFeature);
+                // (Mono.Data.Sqlite reads a REAL column as a float)
+                Assert.Equal(2.5, Convert.ToDouble(Value("Select COALSEAMTHICKNESS From EL_CB02PumpArea_3 Where NAME='三区'")), 6);
+                Assert.Equal(1.45, Convert.ToDouble(Value("Select COALDENSITY From EL_CB02PumpArea_3 Where NAME='三区'")), 6);
+                Assert.NotNull(Value("Select GlobalID From EL_CB02PumpArea_3 Where NAME='三区'"));
+            }
+        }
+
+        [Fact]
+        public void ADeletedAreaLeavesTheListAndItsTableWithItsFeatureAndOnlyItsLogs()
+        {
+            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            {
+                frmPumpLogInfo pForm = OpenDialog(pMapMain);
+                DataGridView dgvArea = Find<DataGridView>(pForm, "dgvPumpAreaInfo");
+                ClickRow(dgvArea, 0);
+                List<string> lstMessages = AnswerMessageBoxes(() => Press(pForm, "tsbDeletePumpArea"));
+                Assert.Equal("删除成功！", lstMessages.Last());
+                Assert.Equal(new object[] { "二区" }, dgvArea.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                Assert.Equal(new object[] { "二区" }, ((DataTable)dgvArea.DataSource).DefaultView.Cast<DataRowView>().Select(r => r[0]));
+                Assert.Equal("{B}", Value("Select Group_Concat(GlobalID) From EL_CB02PumpArea_3"));
+                Assert.Equal("{B}", Value("Select Group_Concat(PumpAreaUID) From GASPRD_PUMPLOG"));
+                pForm.Close();
+            }
+        }
+    }
+}

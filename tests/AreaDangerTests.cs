@@ -1,14 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -25,14 +24,9 @@ namespace GAPClient.Tests
         public AreaDangerTests()
         {
             TestDatabase.Create();
-            string strDepth = "", strFloor = "";
-            for (int i = 0; i < 50; i++)
-            {
-                strDepth += " " + (150 + 100 * (i % 10));
-                strFloor += " " + (350 - 100 * (i % 10));
-            }
-            TestDatabase.Execute("Insert Into GDB_Rasters Values ('GroundRaster',0,0,100,10,5,-9999,'" + string.Join(" ", Enumerable.Repeat("500", 50)) + "'), "
-                + "('GeologyRaster_3',0,0,100,10,5,-9999,'" + strFloor + "'), ('LayerNameCoalSeamTopFloorDepth_3',0,0,100,10,5,-9999,'" + strDepth + "')");
+            TestDatabase.AddRaster("GroundRaster", 0, 0, 10, 5, x => 500);
+            TestDatabase.AddRaster("GeologyRaster_3", 0, 0, 10, 5, x => 400 - x);
+            TestDatabase.AddRaster("LayerNameCoalSeamTopFloorDepth_3", 0, 0, 10, 5, x => 100 + x);
             TestDatabase.Execute("Insert Into GAP_ParameterSet Values ('3',25,25,100,0.2,0.01,2,0)");
             TestDatabase.Execute("Insert Into MineBorder_3 (SHAPE,NAME,PurposeType) Values ('POLYGON Z ((100 100 0, 100 400 0, 900 400 0, 900 100 0, 100 100 0))','预测边界',4)");
             TestDatabase.Execute("Insert Into GeologyUnit_3 (SHAPE,NAME) Values ('POLYGON Z ((100 100 0, 100 400 0, 500 400 0, 500 100 0, 100 100 0))','A'), "
@@ -42,19 +36,6 @@ namespace GAPClient.Tests
                 + "('POINT Z (600 250 0)',0.8,-200,1), ('POINT Z (800 250 0)',1.0,-400,1)");
             TestDatabase.Execute("Insert Into ObrtAcidPoint_3 (SHAPE,DEPTHVALUE) Values ('POINT Z (150 250 0)',Null), ('POINT Z (250 250 0)',350), ('POINT Z (700 300 0)',800)");
             TestDatabase.Execute("Insert Into Tectonic_3 (SHAPE,TYPE,SProperty) Values ('LINESTRING Z (300 100 0, 300 400 0)',1,2)");
-            ForgetSeamInfo();
-        }
-
-        /// <summary>
-        /// The seam list (dip, coal type) and the seam's layers (rasters included) are read once per process; forget them so
-        /// the program reads this database's.
-        /// </summary>
-        private static void ForgetSeamInfo()
-        {
-            const BindingFlags eFlags = BindingFlags.NonPublic | BindingFlags.Static;
-            typeof(CoalSeamInfo).GetField("m_DicAllCoalSeamInfo", eFlags).SetValue(null, null);
-            ((IDictionary)typeof(MapLayersRefrence).GetField("m_DicCoalSeamLayers", eFlags).GetValue(null)).Remove("3");
-            typeof(MapLayersRefrence).GetField("m_pRSURFRasterLayer", eFlags).SetValue(null, null);
         }
 
         /// <summary>
@@ -63,28 +44,12 @@ namespace GAPClient.Tests
         /// </summary>
         private static SortedDictionary<string, IEnvelope> RunFromMenu(string strMethod = "由测压钻孔直接预测", string strState = "原始态")
         {
-            List<string> lstMessages = new List<string>();
+            List<string> lstMessages;
             using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
             {
                 pMapMain.Show();
-                pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "煤层").DropDownItems.OfType<ToolStripMenuItem>().Single(m => (string)m.Tag == "3").PerformClick();
-                ToolStripMenuItem mnuItem = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "预测");
-                foreach (string strText in new[] { "区域突出危险性预测", strMethod, strState })
-                {
-                    mnuItem = mnuItem.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == strText);
-                }
-                Timer pTimer = new Timer();
-                pTimer.Interval = 100;
-                pTimer.Tick += delegate
-                {
-                    Form pMessageBox = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (pMessageBox == null) return;
-                    lstMessages.Add((string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox));
-                    pMessageBox.Close();
-                };
-                pTimer.Start();
-                mnuItem.PerformClick();
-                pTimer.Dispose();
+                MainMenuItem(pMapMain, "煤层").DropDownItems.OfType<ToolStripMenuItem>().Single(m => (string)m.Tag == "3").PerformClick();
+                lstMessages = AnswerMessageBoxes(MainMenuItem(pMapMain, "预测", "区域突出危险性预测", strMethod, strState).PerformClick);
             }
             Assert.Empty(lstMessages);
             SortedDictionary<string, IEnvelope> dicZones = new SortedDictionary<string, IEnvelope>();
@@ -130,7 +95,7 @@ namespace GAPClient.Tests
 
             // anthracite: K ≥ 20; now A with 20 has a danger zone below its critical depth (≈ 440.5), B with 15 none
             TestDatabase.Execute("Update CoalSeam Set CoalType=7; Update CoalSample_3 Set DELTAP=20 Where OBJECTID=1");
-            ForgetSeamInfo();
+            TestDatabase.ForgetSeamInfoAndLayers();
             dicZones = RunFromMenu();
             Assert.InRange(dicZones["3 突出危险区"].XMin, 340.1, 340.5);
             Assert.Equal(500.2, dicZones["3 突出危险区"].XMax, 6);

@@ -2,16 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using ESRI.ArcGIS.SystemUI;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -38,65 +36,6 @@ namespace GAPClient.Tests
             MapLayersRefrence.OpenCoalSeamLayers("3");
         }
 
-        private static T Find<T>(Form pForm, string strName) where T : Control
-        {
-            return (T)pForm.Controls.Find(strName, true).Single();
-        }
-
-        private static IPoint NewPoint(double dblX, double dblY)
-        {
-            IPoint pPoint = new PointClass();
-            pPoint.X = dblX;
-            pPoint.Y = dblY;
-            return pPoint;
-        }
-
-        /// <summary>Runs the action, answering every message box it shows; returns their texts.</summary>
-        private static List<string> AnswerMessageBoxes(Action pAction)
-        {
-            List<string> lstMessages = new List<string>();
-            Timer pTimer = new Timer();
-            pTimer.Interval = 100;
-            pTimer.Tick += delegate
-            {
-                foreach (Form pMessageBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    lstMessages.Add((string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox));
-                    pMessageBox.DialogResult = DialogResult.OK;
-                }
-            };
-            pTimer.Start();
-            try
-            {
-                pAction();
-            }
-            finally
-            {
-                pTimer.Dispose();
-            }
-            return lstMessages;
-        }
-
-        /// <summary>The isolines of a layer by value: each line's vertices (x, y, z).</summary>
-        private static SortedDictionary<double, List<IPointCollection>> ReadIsolines(IFeatureClass pFeatureClass)
-        {
-            SortedDictionary<double, List<IPointCollection>> dicLines = new SortedDictionary<double, List<IPointCollection>>();
-            int nValueField = pFeatureClass.FindField("VALUE");
-            IFeatureCursor pCursor = pFeatureClass.Search(null, false);
-            for (IFeature pFeature = pCursor.NextFeature(); pFeature != null; pFeature = pCursor.NextFeature())
-            {
-                double dblValue = Convert.ToDouble(pFeature.get_Value(nValueField));
-                if (!dicLines.ContainsKey(dblValue)) dicLines.Add(dblValue, new List<IPointCollection>());
-                dicLines[dblValue].Add((IPointCollection)pFeature.ShapeCopy);
-            }
-            return dicLines;
-        }
-
-        private static IFeatureClass IsolineClass()
-        {
-            return ((IFeatureWorkspace)IXVOTEC.MSRP.MSRPCommonSupportLib.SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("LayerNameCoalThickIsoline_3");
-        }
-
         /// <summary>Every vertex of the value's lines lies on x = dblX, with the value as Z.</summary>
         private static void AssertLinesAt(SortedDictionary<double, List<IPointCollection>> dicLines, double dblValue, double dblX)
         {
@@ -110,20 +49,12 @@ namespace GAPClient.Tests
             }
         }
 
-        private static ToolStripMenuItem DataMenuItem(frmGGMSMapMain pMapMain, string strText)
-        {
-            ToolStripMenuItem mnuData = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "数据");
-            return mnuData.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == strText);
-        }
-
         [Fact]
         public void MainWindowDrawsThicknessIsolinesWhereThePointsImply()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
-                DataMenuItem(pMapMain, "煤层厚度等值线...").PerformClick();
+                MainMenuItem(pMapMain, "数据", "煤层厚度等值线...").PerformClick();
                 frmCreateOtherParaIsoLine pForm = Application.OpenForms.OfType<frmCreateOtherParaIsoLine>().Single();
                 Find<NumericUpDown>(pForm, "nudInterval").Value = 1;
                 List<string> lstMessages = AnswerMessageBoxes(() => Find<Button>(pForm, "btnCreatAllCoalSeamGeoCell").PerformClick());
@@ -133,7 +64,7 @@ namespace GAPClient.Tests
                 IMap pMap = pMapMain.EditorBus.CurEditMapCtrl.Map;
                 IFeatureLayer pIsolineLayer = Enumerable.Range(0, pMap.LayerCount).Select(i => pMap.get_Layer(i)).OfType<IFeatureLayer>()
                     .Single(l => ((ILayer)l).Name == "LayerNameCoalThickIsoline_3");
-                SortedDictionary<double, List<IPointCollection>> dicLines = ReadIsolines(pIsolineLayer.FeatureClass);
+                SortedDictionary<double, List<IPointCollection>> dicLines = TestDatabase.ReadIsolines(pIsolineLayer.FeatureClass);
                 Assert.Equal(new[] { 2.0, 3.0, 4.0 }, dicLines.Keys);
                 Assert.Single(dicLines[2.0]);
                 Assert.Single(dicLines[4.0]);
@@ -150,17 +81,13 @@ namespace GAPClient.Tests
         [Fact]
         public void MainWindowGivesTheThicknessAtAPickedPointAndReloads()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
-                DataMenuItem(pMapMain, "点煤层厚度...").PerformClick();
+                MainMenuItem(pMapMain, "数据", "点煤层厚度...").PerformClick();
                 frmOtherPointGasValue pForm = Application.OpenForms.OfType<frmOtherPointGasValue>().Single();
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
                 Find<Button>(pForm, "btnInputCoorFromMap").PerformClick();
-                int nX, nY;
-                pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(NewPoint(300, 800), out nX, out nY);
-                ((ITool)pAxMapControl.CurrentTool).OnMouseDown(1, 0, nX, nY);
+                ClickMap(pMapMain, 300, 800);
                 double dblX = (double)Find<NumericUpDown>(pForm, "numericXValue").Value;
                 Assert.InRange(dblX, 298, 302);
                 Assert.InRange((double)Find<NumericUpDown>(pForm, "numericYValue").Value, 798, 802);
@@ -200,7 +127,7 @@ namespace GAPClient.Tests
                 });
                 Assert.Empty(lstMessages);
                 // the cached surface: the first lines again, in place of the first ones
-                SortedDictionary<double, List<IPointCollection>> dicLines = ReadIsolines(IsolineClass());
+                SortedDictionary<double, List<IPointCollection>> dicLines = TestDatabase.ReadIsolines(TestDatabase.OpenFeatureClass("LayerNameCoalThickIsoline_3"));
                 Assert.Equal(new[] { 2.0, 3.0, 4.0 }, dicLines.Keys);
                 Assert.Equal(4, dicLines.Values.Sum(l => l.Count));
 
@@ -211,7 +138,7 @@ namespace GAPClient.Tests
                 });
                 Assert.Empty(lstMessages);
                 // 2 + x/125; the 150 left of x = 125 (value 3) is dropped
-                dicLines = ReadIsolines(IsolineClass());
+                dicLines = TestDatabase.ReadIsolines(TestDatabase.OpenFeatureClass("LayerNameCoalThickIsoline_3"));
                 Assert.Equal(new[] { 4.0, 5.0, 6.0, 7.0, 8.0, 9.0 }, dicLines.Keys);
                 Assert.Equal(7, dicLines.Values.Sum(l => l.Count));
                 AssertLinesAt(dicLines, 4.0, 250);

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -18,63 +18,12 @@ namespace GAPClient.Tests
             TestDatabase.Create();
         }
 
-        private static T Find<T>(Form pForm, string strName) where T : Control
-        {
-            return (T)pForm.Controls.Find(strName, true).Single();
-        }
-
         private static void SetTexts(Form pForm, params string[] strNamesAndValues)
         {
             for (int i = 0; i < strNamesAndValues.Length; i += 2)
             {
                 Find<Control>(pForm, strNamesAndValues[i]).Text = strNamesAndValues[i + 1];
             }
-        }
-
-        /// <summary>
-        /// Calls a modal ShowMe; a timer ticking inside its message loop drives the open dialog and closes it.
-        /// </summary>
-        private static void DriveModal<T>(Action pShowMe, Action<T> pDrive) where T : Form
-        {
-            Exception pError = null;
-            Timer pTimer = new Timer();
-            pTimer.Interval = 100;
-            pTimer.Tick += delegate
-            {
-                pTimer.Stop();
-                T pForm = Application.OpenForms.OfType<T>().Single();
-                try
-                {
-                    pDrive(pForm);
-                }
-                catch (Exception err)
-                {
-                    pError = err;
-                }
-                pForm.Close();
-            };
-            pTimer.Start();
-            pShowMe();
-            pTimer.Dispose();
-            if (pError != null) ExceptionDispatchInfo.Capture(pError).Throw();
-        }
-
-        /// <summary>
-        /// Answers the next message box (under Mono it is a managed form among Application.OpenForms).
-        /// </summary>
-        private static void AnswerNextMessageBox(DialogResult eAnswer)
-        {
-            Timer pTimer = new Timer();
-            pTimer.Interval = 100;
-            pTimer.Tick += delegate
-            {
-                Form pMessageBox = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (pMessageBox == null) return;
-                pTimer.Stop();
-                pTimer.Dispose();
-                pMessageBox.DialogResult = eAnswer;
-            };
-            pTimer.Start();
         }
 
         private static void InsertZonesAndFaces()
@@ -121,7 +70,7 @@ namespace GAPClient.Tests
         public void MiningZoneDialogAddsChangesAndDeletesZones()
         {
             int nCount = -1;
-            DriveModal<frmMiningZoneInfo>(() => nCount = frmMiningZoneInfo.ShowMe(), pForm =>
+            DriveModal(() => nCount = frmMiningZoneInfo.ShowMe(), f => f is frmMiningZoneInfo, pForm =>
             {
                 SetTexts(pForm, "txtCode", "1", "txtName", "一采区", "txtA0", "2000", "txtK", "1.2");
                 Find<Button>(pForm, "btnAdd").PerformClick();
@@ -133,9 +82,9 @@ namespace GAPClient.Tests
                 DataGridView dgvMiningZone = Find<DataGridView>(pForm, "dgvMiningZone");
                 dgvMiningZone.ClearSelection();
                 dgvMiningZone.Rows[0].Selected = true;
-                AnswerNextMessageBox(DialogResult.Yes);
-                Find<Button>(pForm, "btnDelete").PerformClick();
+                AnswerMessageBoxes(Find<Button>(pForm, "btnDelete").PerformClick, DialogResult.Yes);
                 Assert.Equal(1, dgvMiningZone.Rows.Count);
+                pForm.Close();
             });
             Assert.Equal(1, nCount);
             List<MiningZoneInfo> pZones = MiningZoneInfo.GetAllMiningZoneInfoList();
@@ -150,11 +99,12 @@ namespace GAPClient.Tests
         {
             InsertZonesAndFaces();
             string strResult = "";
-            DriveModal<frmMiningZoneGasRForecast>(frmMiningZoneGasRForecast.ShowMe, pForm =>
+            DriveModal(frmMiningZoneGasRForecast.ShowMe, f => f is frmMiningZoneGasRForecast, pForm =>
             {
                 Find<ComboBox>(pForm, "cboMiningZone").SelectedItem = "二采区";
                 Find<Button>(pForm, "btnCal").PerformClick();
                 strResult = Find<TextBox>(pForm, "txtQRelatively").Text;
+                pForm.Close();
             });
             // 1 × 2 × 1000 / 1000
             Assert.Equal("2.00", strResult);
@@ -165,11 +115,12 @@ namespace GAPClient.Tests
         {
             InsertZonesAndFaces();
             string strResult = "";
-            DriveModal<frmMineGasRForecast>(frmMineGasRForecast.ShowMe, pForm =>
+            DriveModal(frmMineGasRForecast.ShowMe, f => f is frmMineGasRForecast, pForm =>
             {
                 Find<TextBox>(pForm, "txtK").Text = "1.1";
                 Find<Button>(pForm, "btnCal").PerformClick();
                 strResult = Find<TextBox>(pForm, "txtQRelatively").Text;
+                pForm.Close();
             });
             // zones 3.66 (A0 2000) and 2.00 (A0 1000): 1.1 × (3.66 × 2000 + 2 × 1000) / 3000
             Assert.Equal("3.42", strResult);

@@ -1,14 +1,11 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
-using IXVOTEC.MSRP.EditorFramework;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -28,38 +25,19 @@ namespace GAPClient.Tests
         /// <summary>Chooses the goaf layer in 编辑 → 编辑图层 and starts the tool of the menu item.</summary>
         private static ITool StartTool(frmGGMSMapMain pMapMain, string strTool)
         {
-            ToolStripMenuItem mnuEdit = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "编辑");
+            ToolStripMenuItem mnuEdit = MainMenuItem(pMapMain, "编辑");
             mnuEdit.ShowDropDown();
-            ToolStripMenuItem mnuLayers = mnuEdit.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "编辑图层");
-            mnuLayers.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "采空区").PerformClick();
-            mnuEdit.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == strTool).PerformClick();
+            MainMenuItem(pMapMain, "编辑", "编辑图层", "采空区").PerformClick();
+            MainMenuItem(pMapMain, "编辑", strTool).PerformClick();
             mnuEdit.HideDropDown();
             return (ITool)pMapMain.EditorBus.CurEditMapCtrl.CurrentTool;
-        }
-
-        /// <summary>Calls a mouse handler of the tool at the pixel of the map point.</summary>
-        private static void Mouse(AxMapControl pAxMapControl, Action<int, int, int, int> pHandler, int nButton, double dblX, double dblY)
-        {
-            IPoint pPoint = new PointClass();
-            pPoint.PutCoords(dblX, dblY);
-            int nX, nY;
-            pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(pPoint, out nX, out nY);
-            pHandler(nButton, 0, nX, nY);
-        }
-
-        private static IEnvelope GoafExtent(int nOID)
-        {
-            IFeatureClass pFeatureClass = ((IFeatureWorkspace)IXVOTEC.MSRP.MSRPCommonSupportLib.SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("Goaf_3");
-            return pFeatureClass.GetFeature(nOID).Shape.Envelope;
         }
 
         [Fact]
         public void APolygonDrawnAndFinishedByDoubleClickIsStored()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
                 ITool pTool = StartTool(pMapMain, "画面");
                 Assert.IsType<DrawPolygonFeature>(pTool);
@@ -73,7 +51,7 @@ namespace GAPClient.Tests
                 Mouse(pAxMapControl, pTool.OnMouseDown, 1, 1000, 1200);
                 pTool.OnDblClick();
 
-                IEnvelope pEnvelope = GoafExtent(2);
+                IEnvelope pEnvelope = TestDatabase.FeatureExtent("Goaf_3", 2);
                 Assert.InRange(pEnvelope.XMin, 997, 1003);
                 Assert.InRange(pEnvelope.XMax, 1297, 1303);
                 Assert.InRange(pEnvelope.YMin, 997, 1003);
@@ -84,10 +62,8 @@ namespace GAPClient.Tests
         [Fact]
         public void AVertexDraggedAndFinishedFromTheRightClickMenuIsStored()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
                 ITool pTool = StartTool(pMapMain, "编辑要素");
                 // pick the goaf, double-click it for its vertices
@@ -98,14 +74,14 @@ namespace GAPClient.Tests
                 Mouse(pAxMapControl, pTool.OnMouseDown, 1, 800, 800);
                 Mouse(pAxMapControl, pTool.OnMouseMove, 1, 1000, 900);
                 Mouse(pAxMapControl, pTool.OnMouseUp, 1, 1000, 900);
-                Assert.Equal(800, GoafExtent(1).XMax);
+                Assert.Equal(800, TestDatabase.FeatureExtent("Goaf_3", 1).XMax);
 
                 Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1000, 900);
-                ContextMenuStrip pMenu = (ContextMenuStrip)typeof(EditorCmdToolBase).GetField("m_RightButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pTool);
+                ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_RightButton");
                 pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "完成").PerformClick();
                 pMenu.Close();
 
-                IEnvelope pEnvelope = GoafExtent(1);
+                IEnvelope pEnvelope = TestDatabase.FeatureExtent("Goaf_3", 1);
                 Assert.Equal(200, pEnvelope.XMin);
                 Assert.InRange(pEnvelope.XMax, 997, 1003);
                 Assert.InRange(pEnvelope.YMax, 897, 903);

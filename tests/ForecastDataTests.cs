@@ -6,7 +6,8 @@ using Xunit;
 namespace GAPClient.Tests
 {
     /// <summary>
-    /// The work-face forecasts, the pump log, the forecast log, the mining zones and the separate-source fit on a fresh database.
+    /// The work-face forecasts, the forecast log, the mining zones and the separate-source fit on a fresh database
+    /// (the pump log: PumpDialogTests).
     /// </summary>
     public class ForecastDataTests
     {
@@ -70,42 +71,6 @@ namespace GAPClient.Tests
             Assert.Equal("1302运输巷", pLoaded.WorkFaceName);
             Assert.Equal(Math.Round(dblExpected, 2), pLoaded.QRelatively, 5);
             Assert.Equal(400, pLoaded.TunnLength);
-        }
-
-        [Fact]
-        public void PumpLogIsSavedUpdatedRenamedAndDeleted()
-        {
-            GAPPumpLogInfo pLog = new GAPPumpLogInfo(true);
-            pLog.CoalSeamCode = "3";
-            pLog.PumpAreaUID = "{A1}";
-            pLog.PumpAreaName = "北翼抽放区";
-            pLog.PumpBeginTime = new DateTime(2026, 1, 1);
-            pLog.PumpEndTime = new DateTime(2026, 1, 31);
-            pLog.Qc = 12.5;
-            pLog.x = 0.3;
-            Assert.True(pLog.SaveToDB());
-            Assert.True(pLog.SaveToDB());
-            long nRID = (long)TestDatabase.Scalar("Select Min(RID) From GASPRD_PUMPLOG");
-            Assert.NotNull(TestDatabase.Scalar("Select RcdTime From GASPRD_PUMPLOG Where RID=" + nRID));
-
-            GAPPumpLogInfo pChange = new GAPPumpLogInfo(false);
-            pChange.CoalSeamCode = "3";
-            pChange.PumpAreaUID = "{A1}";
-            pChange.RID = (int)nRID;
-            pChange.Qc = 20;
-            pChange.PumpBeginTime = new DateTime(2026, 2, 1);
-            pChange.PumpEndTime = new DateTime(2026, 2, 28);
-            Assert.True(pChange.SaveToDB());
-            Assert.Equal(20.0, Convert.ToDouble(TestDatabase.Scalar("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID)));
-
-            pChange.PumpAreaName = "南翼抽放区";
-            Assert.True(pChange.UpDatePumpAreaName());
-            Assert.Equal(2L, (long)TestDatabase.Scalar("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaName='南翼抽放区'"));
-
-            Assert.True(pChange.Delete1RecordFromDBByRID());
-            Assert.Equal(1L, (long)TestDatabase.Scalar("Select Count(*) From GASPRD_PUMPLOG"));
-            Assert.True(pChange.DeleteRecordFromDB());
-            Assert.Equal(0L, (long)TestDatabase.Scalar("Select Count(*) From GASPRD_PUMPLOG"));
         }
 
         [Fact]

@@ -1,13 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.Globalization;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using IXVOTEC.MSRP.GGMS.GAPClient;
-using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -22,48 +20,14 @@ namespace GAPClient.Tests
             TestDatabase.Create();
         }
 
-        private static IFeatureLayer OpenLayer(string strName)
-        {
-            IFeatureLayer pLayer = new FeatureLayerClass();
-            pLayer.FeatureClass = ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass(strName);
-            return pLayer;
-        }
-
-        private static IRasterLayer OpenRaster(string strName)
-        {
-            IRasterLayer pLayer = new RasterLayerClass();
-            pLayer.CreateFromDataset(((IRasterWorkspaceEx)SdeGDBManager.Instance.CurSdeWorkspace).OpenRasterDataset(strName));
-            return pLayer;
-        }
-
         /// <summary>
         /// Two rasters of 10 × 2 cells of 100 from (0, 0): the ground at 500, the seam floor at 500 − x, so the
         /// depth at x is x between the cell centres (x from 50 to 950).
         /// </summary>
         private static void AddGroundAndSeamRasters()
         {
-            List<string> lstGround = new List<string>();
-            List<string> lstSeam = new List<string>();
-            for (int nRow = 0; nRow < 2; nRow++)
-            {
-                for (int nColumn = 0; nColumn < 10; nColumn++)
-                {
-                    lstGround.Add("500");
-                    lstSeam.Add((500 - (50 + 100 * nColumn)).ToString(CultureInfo.InvariantCulture));
-                }
-            }
-            TestDatabase.Execute("Insert Into GDB_Rasters (Name,OriginX,OriginY,CellSize,ColumnCount,RowCount,NoData,Cells) Values ('GroundRaster',0,0,100,10,2,-9999,'"
-                + string.Join(" ", lstGround.ToArray()) + "')");
-            TestDatabase.Execute("Insert Into GDB_Rasters (Name,OriginX,OriginY,CellSize,ColumnCount,RowCount,NoData,Cells) Values ('GeologyRaster_3',0,0,100,10,2,-9999,'"
-                + string.Join(" ", lstSeam.ToArray()) + "')");
-        }
-
-        private static IPoint NewPoint(double dblX, double dblY)
-        {
-            IPoint pPoint = new PointClass();
-            pPoint.X = dblX;
-            pPoint.Y = dblY;
-            return pPoint;
+            TestDatabase.AddRaster("GroundRaster", 0, 0, 10, 2, x => 500);
+            TestDatabase.AddRaster("GeologyRaster_3", 0, 0, 10, 2, x => 500 - x);
         }
 
         [Fact]
@@ -72,7 +36,7 @@ namespace GAPClient.Tests
             TestDatabase.Execute("Insert Into CoalSample_3 (SHAPE,F0,DELTAP,LOOSEFIRM,CH4A,RELIABILITY) Values "
                 + "('POINT Z (100 100 0)',4,10,0.5,Null,1), ('POINT Z (200 200 0)',6,20,1.5,Null,1), "
                 + "('POINT Z (150 150 0)',100,100,100,100,0), ('POINT Z (900 900 0)',8,30,1,20,1)");
-            IFeatureLayer pLayer = OpenLayer("CoalSample_3");
+            IFeatureLayer pLayer = TestDatabase.OpenFeatureLayer("CoalSample_3");
             object pMissing = Type.Missing;
             IPointCollection pSquare = new PolygonClass();
             pSquare.AddPoint(NewPoint(0, 0), ref pMissing, ref pMissing);
@@ -98,8 +62,8 @@ namespace GAPClient.Tests
         public void DepthIsGroundLessSeamAndZeroOffTheRasters()
         {
             AddGroundAndSeamRasters();
-            IRasterLayer pGround = OpenRaster("GroundRaster");
-            IRasterLayer pSeam = OpenRaster("GeologyRaster_3");
+            IRasterLayer pGround = TestDatabase.OpenRasterLayer("GroundRaster");
+            IRasterLayer pSeam = TestDatabase.OpenRasterLayer("GeologyRaster_3");
 
             Assert.Equal(300.0, SpatialOpUtil.GetPointDepth(NewPoint(300, 100), pGround, pSeam), 6);
             Assert.Equal(725.0, SpatialOpUtil.GetPointDepth(NewPoint(725, 60), pGround, pSeam), 6);
@@ -112,9 +76,9 @@ namespace GAPClient.Tests
         {
             AddGroundAndSeamRasters();
             TestDatabase.Execute("Insert Into PressureBore_3 (SHAPE,CH4PRESSURE,RELIABILITY) Values ('POINT Z (300 100 0)',1.0,1), ('POINT Z (500 100 0)',1.4,1)");
-            IRasterLayer pGround = OpenRaster("GroundRaster");
-            IRasterLayer pSeam = OpenRaster("GeologyRaster_3");
-            IFeatureLayer pBores = OpenLayer("PressureBore_3");
+            IRasterLayer pGround = TestDatabase.OpenRasterLayer("GroundRaster");
+            IRasterLayer pSeam = TestDatabase.OpenRasterLayer("GeologyRaster_3");
+            IFeatureLayer pBores = TestDatabase.OpenFeatureLayer("PressureBore_3");
 
             // one point: the line through (100, 0) and (300, 1.0)
             IArray pOnePoint = new ArrayClass();
@@ -146,12 +110,12 @@ namespace GAPClient.Tests
         public void DeleteByFilterDeletesTheMatchingFeaturesAndAnEmptyFilterAll()
         {
             TestDatabase.Execute("Insert Into CoalSample_3 (SHAPE,RELIABILITY) Values ('POINT Z (1 1 0)',1), ('POINT Z (2 2 0)',0), ('POINT Z (3 3 0)',1)");
-            IFeatureLayer pLayer = OpenLayer("CoalSample_3");
+            IFeatureLayer pLayer = TestDatabase.OpenFeatureLayer("CoalSample_3");
 
             GAPCommonUtil.DeleteFeatuerFormFeatureClassByFilter(pLayer, "RELIABILITY=0");
-            Assert.Equal(2, pLayer.FeatureClass.FeatureCount(null));
+            Assert.Equal(2L, (long)TestDatabase.Scalar("Select Count(*) From CoalSample_3"));
             GAPCommonUtil.DeleteFeatuerFormFeatureClassByFilter(pLayer, "");
-            Assert.Equal(0, pLayer.FeatureClass.FeatureCount(null));
+            Assert.Equal(0L, (long)TestDatabase.Scalar("Select Count(*) From CoalSample_3"));
         }
 
         [Fact]

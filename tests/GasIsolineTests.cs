@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
-using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -29,31 +28,18 @@ namespace GAPClient.Tests
             TestDatabase.Execute("Insert Into GAP_ParameterSet Values ('3',50,50,100,0.2,0.005,2,0)");
             TestDatabase.Execute("Insert Into MineBorder_3 (SHAPE) Values ('" + Square(0, 0, 1000, 1000) + "')");
             TestDatabase.Execute("Insert Into GeologyUnit_3 (SHAPE,NAME) Values ('" + Square(0, 0, 500, 1000) + "','W'), ('" + Square(500, 0, 1000, 1000) + "','E')");
-            AddRaster("GroundRaster", 500, 0);
-            AddRaster("GeologyRaster_3", 300, -0.5);
-            AddRaster("LayerNameCoalSeamTopFloorDepth_3", 200, 0.5);
+            AddRaster("GroundRaster", x => 500);
+            AddRaster("GeologyRaster_3", x => 300 - 0.5 * x);
+            AddRaster("LayerNameCoalSeamTopFloorDepth_3", x => 200 + 0.5 * x);
             TestDatabase.Execute("Insert Into PressureBore_3 (SHAPE,CH4PRESSURE,ELEVATION,RELIABILITY) Values ('POINT Z (300 500 0)',1.0,150,1), ('POINT Z (700 500 0)',2.0,-50,1)");
             TestDatabase.Execute("Insert Into CoalSample_3 (SHAPE,CH4A,CH4B,AAD,MAD,F0,ARD,VADF,T,RELIABILITY) Values "
                 + "('POINT Z (200 200 0)',30,1,10,1,5,1.4,20,20,1), ('POINT Z (800 800 0)',30,1,10,1,5,1.4,20,20,1)");
-            ForgetOpenedLayers();
         }
 
         public void Dispose()
         {
-            ForgetOpenedLayers();
             string strTemp = AppDomain.CurrentDomain.BaseDirectory + "Temp";
             if (Directory.Exists(strTemp)) Directory.Delete(strTemp, true);
-        }
-
-        /// <summary>
-        /// The seam list and the layers opened per seam are read once per process: read them again from this database.
-        /// </summary>
-        private static void ForgetOpenedLayers()
-        {
-            BindingFlags eFlags = BindingFlags.NonPublic | BindingFlags.Static;
-            typeof(CoalSeamInfo).GetField("m_DicAllCoalSeamInfo", eFlags).SetValue(null, null);
-            ((System.Collections.IDictionary)typeof(MapLayersRefrence).GetField("m_DicCoalSeamLayers", eFlags).GetValue(null)).Clear();
-            typeof(MapLayersRefrence).GetField("m_pRSURFRasterLayer", eFlags).SetValue(null, null);
         }
 
         private static string Square(double x0, double y0, double x1, double y1)
@@ -61,58 +47,28 @@ namespace GAPClient.Tests
             return string.Format(CultureInfo.InvariantCulture, "POLYGON Z (({0} {1} 0, {0} {3} 0, {2} {3} 0, {2} {1} 0, {0} {1} 0))", x0, y0, x1, y1);
         }
 
-        /// <summary>A raster of 12 × 12 cells of 100 from (−100, −100) with the value dblBase + dblSlope·x.</summary>
-        private static void AddRaster(string strName, double dblBase, double dblSlope)
+        /// <summary>A raster of 12 × 12 cells of 100 from (−100, −100).</summary>
+        private static void AddRaster(string strName, Func<double, double> fnValueAtX)
         {
-            string[] arrCells = Enumerable.Range(0, 144).Select(i => (dblBase + dblSlope * (-50 + 100 * (i % 12))).ToString(CultureInfo.InvariantCulture)).ToArray();
-            TestDatabase.Execute("Insert Into GDB_Rasters Values ('" + strName + "',-100,-100,100,12,12,-9999,'" + string.Join(" ", arrCells) + "')");
+            TestDatabase.AddRaster(strName, -100, -100, 12, 12, fnValueAtX);
         }
 
-        /// <summary>Runs the action, closing every message box it shows; returns their texts.</summary>
-        private static List<string> MessagesOf(Action pAction)
+        /// <summary>Opens the layers of every seam, as the main window does before it shows one.</summary>
+        private static void OpenEverySeamsLayers()
         {
-            List<string> lstMessages = new List<string>();
-            using (Timer pTimer = new Timer())
-            {
-                pTimer.Interval = 100;
-                pTimer.Tick += delegate
-                {
-                    foreach (Form pBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                    {
-                        lstMessages.Add((string)pBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pBox));
-                        pBox.DialogResult = DialogResult.OK;
-                    }
-                };
-                pTimer.Start();
-                pAction();
-            }
-            return lstMessages;
+            foreach (CoalSeamInfo pCoalSeamInfo in CoalSeamInfo.AllCoalSeamInfo) MapLayersRefrence.OpenCoalSeamLayers(pCoalSeamInfo.CoalSeamCode);
         }
 
         /// <summary>Builds the isolines as the dialog does (the seam's layers opened) and returns each value's lines.</summary>
-        private static Dictionary<double, List<IPointCollection>> BuildIsolines(string strLayer, EnumGasValueType eType, EnumGasValueForecastMethod eMethod, EnumGAPGasValueForecastState eState)
+        private static SortedDictionary<double, List<IPointCollection>> BuildIsolines(string strLayer, EnumGasValueType eType, EnumGasValueForecastMethod eMethod, EnumGAPGasValueForecastState eState)
         {
-            foreach (CoalSeamInfo pCoalSeamInfo in CoalSeamInfo.AllCoalSeamInfo) MapLayersRefrence.OpenCoalSeamLayers(pCoalSeamInfo.CoalSeamCode);
+            OpenEverySeamsLayers();
             using (Form pMapMain = new Form())
             {
                 GasValuesDirectIsolineBuilder pBuilder = new GasValuesDirectIsolineBuilder("3", pMapMain);
-                Assert.Empty(MessagesOf(() => pBuilder.CreateIsoLine(0.5, eType, eMethod, eState)));
+                Assert.Empty(AnswerMessageBoxes(() => pBuilder.CreateIsoLine(0.5, eType, eMethod, eState)));
             }
-            return ReadIsolines(strLayer);
-        }
-
-        private static Dictionary<double, List<IPointCollection>> ReadIsolines(string strLayer)
-        {
-            IFeatureClass pFeatureClass = ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass(strLayer);
-            Dictionary<double, List<IPointCollection>> dicLines = new Dictionary<double, List<IPointCollection>>();
-            IFeatureCursor pCursor = pFeatureClass.Search(null, false);
-            for (IFeature pFeature = pCursor.NextFeature(); pFeature != null; pFeature = pCursor.NextFeature())
-            {
-                double dblValue = Convert.ToDouble(pFeature.get_Value(pFeature.Fields.FindField("VALUE")));
-                if (!dicLines.ContainsKey(dblValue)) dicLines.Add(dblValue, new List<IPointCollection>());
-                dicLines[dblValue].Add((IPointCollection)pFeature.ShapeCopy);
-            }
-            return dicLines;
+            return TestDatabase.ReadIsolines(TestDatabase.OpenFeatureClass(strLayer));
         }
 
         private static IEnumerable<IPoint> Vertices(IEnumerable<IPointCollection> lstLines)
@@ -122,19 +78,16 @@ namespace GAPClient.Tests
 
         private static GAPParamAvgValueInfo SampleAverages()
         {
-            foreach (CoalSeamInfo pCoalSeamInfo in CoalSeamInfo.AllCoalSeamInfo) MapLayersRefrence.OpenCoalSeamLayers(pCoalSeamInfo.CoalSeamCode);
+            OpenEverySeamsLayers();
             return GAPParamAvgValueInfo.GetGAPParamAvgValueInfo(MapLayersRefrence.DicCoalSampleFeatureLayer["3"], null);
         }
 
         [Fact]
         public void MainWindowDrawsPressureIsolinesAtTheDepthsTheTwoBoresImply()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
-                ToolStripMenuItem mnuForecast = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "预测");
-                mnuForecast.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "瓦斯等值线...").PerformClick();
+                MainMenuItem(pMapMain, "预测", "瓦斯等值线...").PerformClick();
                 Form pForm = pMapMain.OwnedForms.Single(f => f.Text == "瓦斯等值线");
                 ComboBox[] arrCombos = pForm.Controls.OfType<ComboBox>().ToArray();
                 // emission: its two methods, and no protected-seam states (no emission value in a relief zone)
@@ -145,11 +98,11 @@ namespace GAPClient.Tests
                 Assert.Equal("由测压钻孔直接预测", arrCombos[1].Text);
                 Assert.Equal("原始态", arrCombos[2].Text);
                 pForm.Controls.OfType<TextBox>().Single().Text = "0.5";
-                Assert.Empty(MessagesOf(() => pForm.Controls.OfType<Button>().Single().PerformClick()));
+                Assert.Empty(AnswerMessageBoxes(pForm.Controls.OfType<Button>().Single().PerformClick));
                 Assert.True(pForm.IsDisposed);
             }
             // P = 0.005·H − 0.75 through the bores: the line of P lies at depth (P + 0.75)/0.005, i.e. x = 2·(H − 200)
-            Dictionary<double, List<IPointCollection>> dicLines = ReadIsolines("LayerNameGasPressureIsoline_3");
+            SortedDictionary<double, List<IPointCollection>> dicLines = TestDatabase.ReadIsolines(TestDatabase.OpenFeatureClass("LayerNameGasPressureIsoline_3"));
             Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0, 2.5 }, dicLines.Keys.OrderBy(v => v));
             foreach (KeyValuePair<double, List<IPointCollection>> pLines in dicLines)
             {
@@ -168,7 +121,7 @@ namespace GAPClient.Tests
             TestDatabase.Execute("Insert Into EL_CB02PumpArea_3 (SHAPE,CoalSeamThick,CoalDensity,GlobalID) Values ('" + Square(700, 100, 900, 300) + "',3,1.4,'{A1}')");
             TestDatabase.Execute("Insert Into GASPRD_PUMPLOG (CoalSeamCode,PumpAreaUID,PumpAreaName,PumpBeginTime,PumpEndTime,Qc,x,P1,T0,T1) Values "
                 + "('3','{A1}','A1','2024-01-01 00:00:00','2024-01-06 00:00:00',200,0.3,1,20,20), ('3','{A1}','A1','2024-02-01 00:00:00','2024-02-06 00:00:00',100,0.6,1,20,40)");
-            Dictionary<double, List<IPointCollection>> dicLines = BuildIsolines("LayerNameGasPressureIsoline_3", EnumGasValueType.GasPressure,
+            SortedDictionary<double, List<IPointCollection>> dicLines = BuildIsolines("LayerNameGasPressureIsoline_3", EnumGasValueType.GasPressure,
                 EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.GasPumpEffectState);
 
             // drained m3 per tonne: Σ Qc·P1·x·(273 + T0)/(273 + T1)·minutes over area · thickness · density
@@ -189,14 +142,14 @@ namespace GAPClient.Tests
             TestDatabase.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SeamLayers.sql")).Replace("{SEAM}", "2"));
             TestDatabase.Execute("Insert Into MineBorder_2 (SHAPE) Values ('" + Square(0, 0, 1000, 1000) + "')");
             TestDatabase.Execute("Insert Into Goaf_2 (SHAPE) Values ('" + Square(300, 300, 600, 700) + "')");
-            AddRaster("GeologyRaster_2", 330, -0.5);
-            ForgetOpenedLayers();
-            Dictionary<double, List<IPointCollection>> dicLines = BuildIsolines("LayerNameGasPressureIsoline_3", EnumGasValueType.GasPressure,
+            AddRaster("GeologyRaster_2", x => 330 - 0.5 * x);
+            TestDatabase.ForgetSeamInfoAndLayers();
+            SortedDictionary<double, List<IPointCollection>> dicLines = BuildIsolines("LayerNameGasPressureIsoline_3", EnumGasValueType.GasPressure,
                 EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.ProtectedCoalSeamMiningState);
 
             // the goaf moved by 30/tan δ: dip band 20–30°, down-dip (east) edge 70°, up-dip edge 77°, strike edges 56°
             Assert.Equal(1, Convert.ToInt32(TestDatabase.Scalar("Select Count(*) From ProtectedArea_3")));
-            IFeature pZone = ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("ProtectedArea_3").GetFeature(1);
+            IFeature pZone = TestDatabase.OpenFeatureClass("ProtectedArea_3").GetFeature(1);
             IEnvelope pExtent = pZone.ShapeCopy.Envelope;
             Func<double, double> fnShift = dblDegrees => 30 / Math.Tan(dblDegrees * Math.PI / 180);
             Assert.Equal(300 + fnShift(77), pExtent.XMin, 6);
@@ -235,7 +188,7 @@ namespace GAPClient.Tests
         public void OneBoreGivesTheLineThroughTheRegolithPointAndShallowPointsTheRegolithValue()
         {
             TestDatabase.Execute("Delete From PressureBore_3 Where OBJECTID=2");
-            foreach (CoalSeamInfo pCoalSeamInfo in CoalSeamInfo.AllCoalSeamInfo) MapLayersRefrence.OpenCoalSeamLayers(pCoalSeamInfo.CoalSeamCode);
+            OpenEverySeamsLayers();
             PointGasValueForecast pForecast = new PointGasValueForecast("3", EnumGasValueForecastMethod.GasPDirectForecast);
             IPoint pPoint = new PointClass();
             pPoint.PutCoords(800, 500);

@@ -8,8 +8,8 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
-using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -23,25 +23,13 @@ namespace GAPClient.Tests
         public IsoLineFillTests()
         {
             TestDatabase.Create();
-            List<string> lstDepth = new List<string>();
-            for (int i = 0; i < 24; i++) lstDepth.Add((250 + 100 * (i % 6)).ToString(CultureInfo.InvariantCulture));
-            TestDatabase.Execute("Insert Into GDB_Rasters Values ('LayerNameCoalSeamTopFloorDepth_3',-100,-100,100,6,4,-9999,'" + string.Join(" ", lstDepth.ToArray()) + "')");
+            TestDatabase.AddRaster("LayerNameCoalSeamTopFloorDepth_3", -100, -100, 6, 4, x => 300 + x);
             TestDatabase.Execute("Insert Into GAP_ParameterSet (CoalSeamCode,AFGridSpace,GFGridSpace,GasRegolithDepth,GasRegolithPressure,GasDefaultGrads,GasRegolithContent,IsNeedAvgPointValue) Values ('3',25,25,100,0.2,0.01,2,0)");
             TestDatabase.Execute("Insert Into MineBorder_3 (SHAPE,NAME) Values ('POLYGON Z ((0 0 0, 0 200 0, 400 200 0, 400 0 0, 0 0 0))','边界')");
             TestDatabase.Execute("Insert Into GeologyUnit_3 (SHAPE,NAME) Values ('POLYGON Z ((0 0 0, 0 200 0, 200 200 0, 200 0 0, 0 0 0))','A'), "
                 + "('POLYGON Z ((200 0 0, 200 200 0, 400 200 0, 400 0 0, 200 0 0))','B')");
             TestDatabase.Execute("Insert Into PressureBore_3 (SHAPE,CH4PRESSURE,RELIABILITY,ELEVATION) Values ('POINT Z (300 100 0)',2.2,1,0)");
             MapLayersRefrence.OpenCoalSeamLayers("3");
-            // the seam's layers stay open for the whole run: give it this database's depth raster
-            MapLayersRefrence.DicDepthRaterLayer["3"] = OpenDepthRaster();
-        }
-
-        private static IRasterLayer OpenDepthRaster()
-        {
-            IRasterLayer pRasterLayer = new RasterLayerClass();
-            pRasterLayer.CreateFromDataset(((IRasterWorkspaceEx)SdeGDBManager.Instance.CurSdeWorkspace).OpenRasterDataset("LayerNameCoalSeamTopFloorDepth_3"));
-            ((ILayer)pRasterLayer).Name = "LayerNameCoalSeamTopFloorDepth_3";
-            return pRasterLayer;
         }
 
         /// <summary>The area of the pieces and their x range, by whether they are in the range.</summary>
@@ -57,11 +45,8 @@ namespace GAPClient.Tests
         public void DepthFillMarksThePiecesDeeperThanTheDepthAsTheBoreForecastCallsIt()
         {
             IMap pMap = new MapClass();
-            IFeatureLayer pGeoCellLayer = new FeatureLayerClass();
-            pGeoCellLayer.FeatureClass = ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("GeologyUnit_3");
-            ((ILayer)pGeoCellLayer).Name = "GeologyUnit_3";
-            pMap.AddLayer((ILayer)pGeoCellLayer);
-            pMap.AddLayer((ILayer)OpenDepthRaster());
+            pMap.AddLayer((ILayer)TestDatabase.OpenFeatureLayer("GeologyUnit_3"));
+            pMap.AddLayer((ILayer)TestDatabase.OpenRasterLayer("LayerNameCoalSeamTopFloorDepth_3"));
 
             IsoLineFillInitInfo pIsoLineFillInitInfo = new IsoLineFillInitInfo(550, 550, EnumFillRangeType.MoreThanSomeValue, EnumFillValueType.DepthFill,
                 EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState, "3", false);
@@ -77,12 +62,9 @@ namespace GAPClient.Tests
         {
             TestDatabase.Execute("Insert Into LayerNameGasPressureIsoFill_3 (SHAPE,UserID,ISFILLED) Values ('POLYGON Z ((0 0 0, 0 1 0, 1 1 0, 0 0 0))','"
                 + Environment.UserName.Replace("'", "''") + "',1), ('POLYGON Z ((0 0 0, 0 1 0, 1 1 0, 0 0 0))','other',1)");
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
-                ToolStripMenuItem mnuForecast = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "预测");
-                mnuForecast.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "瓦斯压力等值线填充...").PerformClick();
+                MainMenuItem(pMapMain, "预测", "瓦斯压力等值线填充...").PerformClick();
                 Form pForm = Application.OpenForms.Cast<Form>().Single(f => f.Text == "瓦斯压力等值线填充");
                 ((ComboBox)pForm.Controls["cboRangeType"]).SelectedIndex = 2;
                 pForm.Controls["txtFrom"].Text = "1.6";
@@ -92,7 +74,7 @@ namespace GAPClient.Tests
 
             // the 1.6 and 2.2 MPa isolines (x = 150, 300) cut A and B; this user's earlier row is replaced
             List<KeyValuePair<bool, IGeometry>> lstPieces = new List<KeyValuePair<bool, IGeometry>>();
-            IFeatureClass pFillClass = ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("LayerNameGasPressureIsoFill_3");
+            IFeatureClass pFillClass = TestDatabase.OpenFeatureClass("LayerNameGasPressureIsoFill_3");
             IQueryFilter pQueryFilter = new QueryFilterClass();
             pQueryFilter.WhereClause = "UserID<>'other'";
             IFeatureCursor pCursor = pFillClass.Search(pQueryFilter, false);

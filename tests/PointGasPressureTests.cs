@@ -1,18 +1,8 @@
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.Geodatabase;
-using ESRI.ArcGIS.Geometry;
-using ESRI.ArcGIS.SystemUI;
 using IXVOTEC.MSRP.GGMS.GAPClient;
-using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using IXVOTEC.MSRP.ZipName;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -28,15 +18,8 @@ namespace GAPClient.Tests
         public PointGasPressureTests()
         {
             TestDatabase.Create();
-            List<string> lstGround = new List<string>();
-            List<string> lstSeam = new List<string>();
-            for (int i = 0; i < 50; i++)
-            {
-                lstGround.Add("500");
-                lstSeam.Add((450 - 100 * (i % 10)).ToString(CultureInfo.InvariantCulture));
-            }
-            TestDatabase.Execute("Insert Into GDB_Rasters Values ('GroundRaster',0,0,100,10,5,-9999,'" + string.Join(" ", lstGround.ToArray()) + "'), "
-                + "('GeologyRaster_3',0,0,100,10,5,-9999,'" + string.Join(" ", lstSeam.ToArray()) + "')");
+            TestDatabase.AddRaster("GroundRaster", 0, 0, 10, 5, x => 500);
+            TestDatabase.AddRaster("GeologyRaster_3", 0, 0, 10, 5, x => 500 - x);
             TestDatabase.Execute("Insert Into GAP_ParameterSet Values ('3',25,25,100,0.2,0.01,2,0)");
             TestDatabase.Execute("Insert Into GeologyUnit_3 (SHAPE,NAME) Values ('POLYGON Z ((0 0 0, 0 200 0, 500 200 0, 500 0 0, 0 0 0))','A'), "
                 + "('POLYGON Z ((0 200 0, 0 400 0, 500 400 0, 500 200 0, 0 200 0))','B'), ('POLYGON Z ((500 0 0, 500 400 0, 950 400 0, 950 0 0, 500 0 0))','C'), "
@@ -54,64 +37,29 @@ namespace GAPClient.Tests
         /// </summary>
         private static IMap AddSeamLayers(IMap pMap)
         {
-            IWorkspace pWorkspace = SdeGDBManager.Instance.CurSdeWorkspace;
             pMap.ClearLayers();
             foreach (string strRaster in new[] { "GroundRaster", "GeologyRaster_3" })
             {
-                IRasterLayer pRasterLayer = new RasterLayerClass();
-                pRasterLayer.CreateFromDataset(((IRasterWorkspaceEx)pWorkspace).OpenRasterDataset(strRaster));
-                ((ILayer)pRasterLayer).Name = strRaster;
-                pMap.AddLayer((ILayer)pRasterLayer);
+                pMap.AddLayer((ILayer)TestDatabase.OpenRasterLayer(strRaster));
             }
             foreach (EnumLayerName eLayer in new[] { EnumLayerName.GeologyUnit, EnumLayerName.Tectonic, EnumLayerName.ForecastPotint })
             {
-                string strName = ZipClassName.GetLayerFullName(eLayer, "3", EnumGeometryType.POLYGON, EnumLayerDataSetType.dynamic);
-                IFeatureLayer pFeatureLayer = new FeatureLayerClass();
-                pFeatureLayer.FeatureClass = ((IFeatureWorkspace)pWorkspace).OpenFeatureClass(strName);
-                ((ILayer)pFeatureLayer).Name = strName;
-                pMap.AddLayer((ILayer)pFeatureLayer);
+                pMap.AddLayer((ILayer)TestDatabase.OpenFeatureLayer(ZipClassName.GetLayerFullName(eLayer, "3", EnumGeometryType.POLYGON, EnumLayerDataSetType.dynamic)));
             }
             IActiveView pActiveView = pMap as IActiveView;
             pActiveView.Extent = pActiveView.FullExtent;
             return pMap;
         }
 
-        private static IPoint NewPoint(double dblX, double dblY)
-        {
-            IPoint pPoint = new PointClass();
-            pPoint.X = dblX;
-            pPoint.Y = dblY;
-            return pPoint;
-        }
-
         [Fact]
         public void MainWindowShowsThePressureAtThePickedPoint()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
-                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
-                AddSeamLayers(pAxMapControl.Map);
-                ToolStripMenuItem mnuForecast = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "预测");
-                mnuForecast.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "点瓦斯压力...").PerformClick();
-
-                int nX, nY;
-                pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(NewPoint(800, 100), out nX, out nY);
-                string strMessage = null;
-                Timer pTimer = new Timer();
-                pTimer.Interval = 100;
-                pTimer.Tick += delegate
-                {
-                    Form pMessageBox = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (pMessageBox == null) return;
-                    pTimer.Stop();
-                    strMessage = (string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox);
-                    pMessageBox.Close();
-                };
-                pTimer.Start();
-                ((ITool)pAxMapControl.CurrentTool).OnMouseDown(1, 0, nX, nY);
-                pTimer.Dispose();
+                AddSeamLayers(pMapMain.EditorBus.CurEditMapCtrl.Map);
+                MainMenuItem(pMapMain, "预测", "点瓦斯压力...").PerformClick();
+                // (the tool shows one message box, the pressure)
+                string strMessage = Assert.Single(AnswerMessageBoxes(() => ClickMap(pMapMain, 800, 100)));
                 // C (fault end, deep side) borrows A's bores: gradient 0.004 from the deepest, (400, 1.6), to depth ≈ 800
                 Assert.Matches(@"的瓦斯压力: 3\.20 MPa$", strMessage);
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AxXtremePropertyGrid;
 using ESRI.ArcGIS.Carto;
@@ -11,11 +10,11 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.SystemUI;
 using IXVOTEC.MSRP.CommonUI;
-using IXVOTEC.MSRP.EditorFramework;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 using IXVOTEC.MSRP.MSRPCommonSupportLib;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -38,115 +37,20 @@ namespace GAPClient.Tests
 
         #region driving the dialog
 
-        private static frmPumpLogInfo OpenDialog(frmGGMSMapMain pMapMain)
-        {
-            pMapMain.Show();
-            pMapMain.OpenCoalSeamMapLayers("3");
-            ToolStripMenuItem mnuData = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "数据");
-            mnuData.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "抽放区域及抽放日志...").PerformClick();
-            return Application.OpenForms.OfType<frmPumpLogInfo>().Last();
-        }
-
-        private static T Find<T>(Form pForm, string strName) where T : Control
-        {
-            return (T)pForm.Controls.Find(strName, true).Single();
-        }
-
-        /// <summary>Clicks the toolbar button or toolbar menu item of that name.</summary>
-        private static void Press(Form pForm, string strName)
-        {
-            ToolStripItem pItem = Find<ToolStrip>(pForm, "toolStrip1").Items.Cast<ToolStripItem>()
-                .SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? ((ToolStripDropDownItem)i).DropDownItems.Cast<ToolStripItem>() : new ToolStripItem[0]))
-                .Single(i => i.Name == strName);
-            Assert.True(pItem.Enabled, strName + " is disabled");
-            pItem.PerformClick();
-        }
-
-        private static void Invoke(object pTarget, string strMethod, object objArgument)
-        {
-            pTarget.GetType().GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { objArgument.GetType() }, null)
-                .Invoke(pTarget, new[] { objArgument });
-        }
-
-        private static void ClickRow(DataGridView grd, int nRow)
-        {
-            grd.ClearSelection();
-            grd.Rows[nRow].Selected = true;
-            Invoke(grd, "OnClick", EventArgs.Empty);
-        }
-
-        /// <summary>Presses the "..." button of a property-grid item.</summary>
-        private static void PressItemButton(AxPropertyGrid pGrid, string strCaption)
-        {
-            DataGridView dgvItems = pGrid.Controls.OfType<DataGridView>().Single();
-            int nRow = dgvItems.Rows.Cast<DataGridViewRow>().Single(r => r.Tag == pGrid.FindItem(strCaption)).Index;
-            Invoke(dgvItems, "OnCellClick", new DataGridViewCellEventArgs(2, nRow));
-        }
-
-        /// <summary>Calls a mouse handler of the map tool at the pixel of the map point.</summary>
-        private static void Mouse(AxMapControl pAxMapControl, Action<int, int, int, int> pHandler, int nButton, double dblX, double dblY)
-        {
-            IPoint pPoint = new PointClass();
-            pPoint.PutCoords(dblX, dblY);
-            int nX, nY;
-            pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(pPoint, out nX, out nY);
-            pHandler(nButton, 0, nX, nY);
-        }
-
-        /// <summary>Runs the action, answering every message box it shows with Yes; returns their texts.</summary>
-        private static List<string> AnswerMessageBoxes(Action pAction)
-        {
-            List<string> lstMessages = new List<string>();
-            Timer pTimer = new Timer();
-            pTimer.Interval = 50;
-            pTimer.Tick += delegate
-            {
-                foreach (Form pMessageBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    lstMessages.Add((string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox));
-                    pMessageBox.DialogResult = DialogResult.Yes;
-                }
-            };
-            pTimer.Start();
-            try
-            {
-                pAction();
-            }
-            finally
-            {
-                pTimer.Dispose();
-            }
-            return lstMessages;
-        }
-
         /// <summary>Runs the action and returns the type of the modal dialog it shows, which is then closed.</summary>
         private static Type ModalDialogOf(Action pShow)
         {
             Type pType = null;
-            Timer pTimer = new Timer();
-            pTimer.Interval = 50;
-            pTimer.Tick += delegate
+            DriveModal(pShow, f => true, pDialog =>
             {
-                Form pDialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (pDialog == null) return;
-                pTimer.Stop();
                 pType = pDialog.GetType();
                 pDialog.Close();
-            };
-            pTimer.Start();
-            pShow();
-            pTimer.Dispose();
+            });
             return pType;
         }
 
-        private static object Value(string strSql)
-        {
-            object objValue = TestDatabase.Scalar(strSql);
-            return objValue is DBNull ? null : objValue;
-        }
-
         /// <summary>Selects 一区, opens its maintenance window, starts the edit tool and drags the corner 400,400 to 460,440.</summary>
-        private static frmPumpAreaProperty StartMaintainingAndDragTheCorner(frmPumpLogInfo pForm)
+        private static frmPumpAreaProperty StartMaintainingAndDragTheCorner(Form pForm)
         {
             ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
             Press(pForm, "tsbEditPumpArea");
@@ -162,24 +66,13 @@ namespace GAPClient.Tests
             return pProperty;
         }
 
-        private static ContextMenuStrip ContextMenu(ITool pTool, string strField)
-        {
-            return (ContextMenuStrip)typeof(EditorCmdToolBase).GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pTool);
-        }
-
-        private static IEnvelope AreaExtent(int nOID)
-        {
-            return ((IFeatureWorkspace)SdeGDBManager.Instance.CurSdeWorkspace).OpenFeatureClass("EL_CB02PumpArea_3").GetFeature(nOID).Shape.Envelope;
-        }
-
         #endregion
 
         [Fact]
         public void MaintainingAnAreaReshapesAndRenamesItsOwnFeatureAndItsLogs()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            InDialog("抽放区域及抽放日志...", (pMapMain, pForm) =>
             {
-                frmPumpLogInfo pForm = OpenDialog(pMapMain);
                 DataGridView dgvArea = Find<DataGridView>(pForm, "dgvPumpAreaInfo");
                 // the column holding the feature stays hidden once the dialog is shown (and rebound)
                 Assert.False(dgvArea.Columns["图元"].Visible);
@@ -191,7 +84,7 @@ namespace GAPClient.Tests
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
                 ITool pTool = (ITool)pAxMapControl.CurrentTool;
                 Mouse(pAxMapControl, pTool.OnMouseUp, 2, -60, 200);
-                ContextMenuStrip pMenu = ContextMenu(pTool, "m_pNotNearFeatureRBtn");
+                ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_pNotNearFeatureRBtn");
                 Assert.True(pMenu.Visible);
                 Assert.Equal(new[] { "缩放到编辑对象" }, pMenu.Items.OfType<ToolStripButton>().Select(i => i.Text));
                 pMenu.Close();
@@ -199,30 +92,27 @@ namespace GAPClient.Tests
 
                 Assert.Null(pAxMapControl.CurrentTool);
                 Assert.Equal(new object[] { "一区(扩)", "二区" }, dgvArea.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-                Assert.Equal(2L, Value("Select Count(*) From EL_CB02PumpArea_3"));
-                Assert.Equal("一区(扩)", Value("Select NAME From EL_CB02PumpArea_3 Where GlobalID='{A}'"));
-                IEnvelope pEnvelope = AreaExtent(1);
+                Assert.Equal(2L, TestDatabase.Value("Select Count(*) From EL_CB02PumpArea_3"));
+                Assert.Equal("一区(扩)", TestDatabase.Value("Select NAME From EL_CB02PumpArea_3 Where GlobalID='{A}'"));
+                IEnvelope pEnvelope = TestDatabase.FeatureExtent("EL_CB02PumpArea_3", 1);
                 Assert.InRange(pEnvelope.XMax, 457, 463);
                 Assert.InRange(pEnvelope.YMax, 437, 443);
-                Assert.Equal("一区(扩)", Value("Select PumpAreaName From GASPRD_PUMPLOG Where PumpAreaUID='{A}'"));
-                Assert.Equal("二区", Value("Select PumpAreaName From GASPRD_PUMPLOG Where PumpAreaUID='{B}'"));
-                pForm.Close();
-            }
+                Assert.Equal("一区(扩)", TestDatabase.Value("Select PumpAreaName From GASPRD_PUMPLOG Where PumpAreaUID='{A}'"));
+                Assert.Equal("二区", TestDatabase.Value("Select PumpAreaName From GASPRD_PUMPLOG Where PumpAreaUID='{B}'"));
+            });
         }
 
         [Fact]
         public void AResetShapeIsTheOneTheAreaWindowStores()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            InDialog("抽放区域及抽放日志...", (pMapMain, pForm) =>
             {
-                frmPumpLogInfo pForm = OpenDialog(pMapMain);
                 frmPumpAreaProperty pProperty = StartMaintainingAndDragTheCorner(pForm);
-                ContextMenu(pMapMain.EditorBus.CurEditMapCtrl.CurrentTool, "m_RightButton").Items.Cast<ToolStripItem>().Single(i => i.Text == "复位").PerformClick();
+                ToolContextMenu((ITool)pMapMain.EditorBus.CurEditMapCtrl.CurrentTool, "m_RightButton").Items.Cast<ToolStripItem>().Single(i => i.Text == "复位").PerformClick();
                 Find<Button>(pProperty, "btnOk").PerformClick();
-                Assert.Equal(400.0, AreaExtent(1).XMax, 6);
-                Assert.Equal(400.0, AreaExtent(1).YMax, 6);
-                pForm.Close();
-            }
+                Assert.Equal(400.0, TestDatabase.FeatureExtent("EL_CB02PumpArea_3", 1).XMax, 6);
+                Assert.Equal(400.0, TestDatabase.FeatureExtent("EL_CB02PumpArea_3", 1).YMax, 6);
+            });
         }
 
         [Fact]
@@ -237,8 +127,8 @@ namespace GAPClient.Tests
             pNewLog.PumpEndTime = new DateTime(2024, 3, 31);
             pNewLog.Qc = 12;
             Assert.True(pNewLog.SaveToDB());
-            long nRID = (long)Value("Select RID From GASPRD_PUMPLOG Where Qc=12");
-            Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(Value("Select RcdTime From GASPRD_PUMPLOG Where RID=" + nRID)).Date);
+            long nRID = (long)TestDatabase.Value("Select RID From GASPRD_PUMPLOG Where Qc=12");
+            Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(TestDatabase.Value("Select RcdTime From GASPRD_PUMPLOG Where RID=" + nRID)).Date);
 
             // an update finds the row by seam, area and RID together
             GAPPumpLogInfo pChangedLog = new GAPPumpLogInfo(false);
@@ -247,10 +137,10 @@ namespace GAPClient.Tests
             pChangedLog.PumpAreaUID = "{B}";
             pChangedLog.Qc = 13;
             Assert.True(pChangedLog.SaveToDB());
-            Assert.Equal(12.0, Value("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID));
+            Assert.Equal(12.0, TestDatabase.Value("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID));
             pChangedLog.PumpAreaUID = "{A}";
             Assert.True(pChangedLog.SaveToDB());
-            Assert.Equal(13.0, Value("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID));
+            Assert.Equal(13.0, TestDatabase.Value("Select Qc From GASPRD_PUMPLOG Where RID=" + nRID));
 
             // renaming and deleting an area's logs stay within the seam
             GAPPumpLogInfo pArea = new GAPPumpLogInfo(false);
@@ -258,20 +148,19 @@ namespace GAPClient.Tests
             pArea.PumpAreaUID = "{A}";
             pArea.PumpAreaName = "一区(新)";
             Assert.True(pArea.UpDatePumpAreaName());
-            Assert.Equal(2L, Value("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaName='一区(新)' And CoalSeamCode='3'"));
-            Assert.Equal("一区", Value("Select PumpAreaName From GASPRD_PUMPLOG Where CoalSeamCode='4'"));
+            Assert.Equal(2L, TestDatabase.Value("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaName='一区(新)' And CoalSeamCode='3'"));
+            Assert.Equal("一区", TestDatabase.Value("Select PumpAreaName From GASPRD_PUMPLOG Where CoalSeamCode='4'"));
             pChangedLog.Delete1RecordFromDBByRID();
-            Assert.Equal(1L, Value("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaUID='{A}' And CoalSeamCode='3'"));
+            Assert.Equal(1L, TestDatabase.Value("Select Count(*) From GASPRD_PUMPLOG Where PumpAreaUID='{A}' And CoalSeamCode='3'"));
             Assert.True(pArea.DeleteRecordFromDB());
-            Assert.Equal("{B}|3,{A}|4", Value("Select Group_Concat(PumpAreaUID || '|' || CoalSeamCode) From (Select * From GASPRD_PUMPLOG Order By RID)"));
+            Assert.Equal("{B}|3,{A}|4", TestDatabase.Value("Select Group_Concat(PumpAreaUID || '|' || CoalSeamCode) From (Select * From GASPRD_PUMPLOG Order By RID)"));
         }
 
         [Fact]
         public void ALogRowFillsTheEditorItemByItemAndNewOrChangedLogsAreSavedUnderTheArea()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            InDialog("抽放区域及抽放日志...", (pMapMain, pForm) =>
             {
-                frmPumpLogInfo pForm = OpenDialog(pMapMain);
                 DataGridView dgvLog = Find<DataGridView>(pForm, "dgvPumpLog");
                 AxPropertyGrid prgLog = Find<AxPropertyGrid>(pForm, "prgPumpLogInfo");
                 ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
@@ -283,7 +172,7 @@ namespace GAPClient.Tests
 
                 prgLog.FindItem("抽放混合量").Value = 11.0;
                 Assert.Equal(new[] { "保存成功！" }, AnswerMessageBoxes(() => Press(pForm, "tsbSavePumpLogInfo")));
-                Assert.Equal(11.0, Value("Select Qc From GASPRD_PUMPLOG Where PumpAreaUID='{A}'"));
+                Assert.Equal(11.0, TestDatabase.Value("Select Qc From GASPRD_PUMPLOG Where PumpAreaUID='{A}'"));
 
                 Press(pForm, "tsbCreatePumpLog");
                 Assert.Equal(30.0, prgLog.FindItem("标准状况下的温度").Value);
@@ -292,25 +181,22 @@ namespace GAPClient.Tests
                 Assert.Equal(2, dgvLog.Rows.Count);
                 Assert.True(dgvLog.Rows[1].Selected);
                 Assert.Equal(6.5, prgLog.FindItem("抽放混合量").Value);
-                Assert.Equal(30.0, Value("Select T0 From GASPRD_PUMPLOG Where Qc=6.5 And PumpAreaUID='{A}' And PumpAreaName='一区' And CoalSeamCode='3'"));
+                Assert.Equal(30.0, TestDatabase.Value("Select T0 From GASPRD_PUMPLOG Where Qc=6.5 And PumpAreaUID='{A}' And PumpAreaName='一区' And CoalSeamCode='3'"));
                 foreach (Form pTips in Application.OpenForms.Cast<Form>().Where(f => f.Text == "操作提示").ToArray()) pTips.Close();
-                pForm.Close();
-            }
+            });
         }
 
         [Fact]
         public void EachGridsHeaderItemChoosesColumnsAndItsQueryItemFiltersRows()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            InDialog("抽放区域及抽放日志...", (pMapMain, pForm) =>
             {
-                frmPumpLogInfo pForm = OpenDialog(pMapMain);
                 ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
                 Assert.Equal(typeof(frmGrdColSelect), ModalDialogOf(() => Press(pForm, "tsmFieldPumpArea")));
                 Assert.Equal(typeof(frmGrdColSelect), ModalDialogOf(() => Press(pForm, "tsmFieldPumpLog")));
                 Assert.Equal(typeof(frmFilterRow), ModalDialogOf(() => Press(pForm, "tsmFilterPumpArea")));
                 Assert.Equal(typeof(frmFilterRow), ModalDialogOf(() => Press(pForm, "tsmFilterPumpLog")));
-                pForm.Close();
-            }
+            });
         }
 
         [Fact]
@@ -329,34 +215,32 @@ namespace GAPClient.Tests
                 IWorkspaceEdit pWorkspaceEdit = (IWorkspaceEdit)SdeGDBManager.Instance.CurSdeWorkspace;
                 IGeometry pShape = pLayer.FeatureClass.GetFeature(1).ShapeCopy;
                 Assert.Null(pManager.InsertNewFeatureFieldValue(pWorkspaceEdit, prgArea, pLayer, pShape));
-                Assert.Equal(2L, Value("Select Count(*) From EL_CB02PumpArea_3"));
+                Assert.Equal(2L, TestDatabase.Value("Select Count(*) From EL_CB02PumpArea_3"));
 
                 prgArea.FindItem("煤的密度").Value = "1.45";
                 IFeature pFeature = pManager.InsertNewFeatureFieldValue(pWorkspaceEdit, prgArea, pLayer, pShape);
                 Assert.NotNull(pFeature);
                 // (Mono.Data.Sqlite reads a REAL column as a float)
-                Assert.Equal(2.5, Convert.ToDouble(Value("Select COALSEAMTHICKNESS From EL_CB02PumpArea_3 Where NAME='三区'")), 6);
-                Assert.Equal(1.45, Convert.ToDouble(Value("Select COALDENSITY From EL_CB02PumpArea_3 Where NAME='三区'")), 6);
-                Assert.NotNull(Value("Select GlobalID From EL_CB02PumpArea_3 Where NAME='三区'"));
+                Assert.Equal(2.5, Convert.ToDouble(TestDatabase.Value("Select COALSEAMTHICKNESS From EL_CB02PumpArea_3 Where NAME='三区'")), 6);
+                Assert.Equal(1.45, Convert.ToDouble(TestDatabase.Value("Select COALDENSITY From EL_CB02PumpArea_3 Where NAME='三区'")), 6);
+                Assert.NotNull(TestDatabase.Value("Select GlobalID From EL_CB02PumpArea_3 Where NAME='三区'"));
             }
         }
 
         [Fact]
         public void ADeletedAreaLeavesTheListAndItsTableWithItsFeatureAndOnlyItsLogs()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            InDialog("抽放区域及抽放日志...", (pMapMain, pForm) =>
             {
-                frmPumpLogInfo pForm = OpenDialog(pMapMain);
                 DataGridView dgvArea = Find<DataGridView>(pForm, "dgvPumpAreaInfo");
                 ClickRow(dgvArea, 0);
-                List<string> lstMessages = AnswerMessageBoxes(() => Press(pForm, "tsbDeletePumpArea"));
+                List<string> lstMessages = AnswerMessageBoxes(() => Press(pForm, "tsbDeletePumpArea"), DialogResult.Yes);
                 Assert.Equal("删除成功！", lstMessages.Last());
                 Assert.Equal(new object[] { "二区" }, dgvArea.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
                 Assert.Equal(new object[] { "二区" }, ((DataTable)dgvArea.DataSource).DefaultView.Cast<DataRowView>().Select(r => r[0]));
-                Assert.Equal("{B}", Value("Select Group_Concat(GlobalID) From EL_CB02PumpArea_3"));
-                Assert.Equal("{B}", Value("Select Group_Concat(PumpAreaUID) From GASPRD_PUMPLOG"));
-                pForm.Close();
-            }
+                Assert.Equal("{B}", TestDatabase.Value("Select Group_Concat(GlobalID) From EL_CB02PumpArea_3"));
+                Assert.Equal("{B}", TestDatabase.Value("Select Group_Concat(PumpAreaUID) From GASPRD_PUMPLOG"));
+            });
         }
     }
 }

@@ -2,17 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AxXtremePropertyGrid;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Controls;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using ESRI.ArcGIS.SystemUI;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.GGMS.GGMSSupport;
 using Xunit;
+using static GAPClient.Tests.TestUi;
 
 namespace GAPClient.Tests
 {
@@ -38,57 +36,11 @@ namespace GAPClient.Tests
 
         #region driving the dialogs
 
-        /// <summary>The dialog that the main window's 数据 menu item opens for seam 3.</summary>
-        private static Form OpenDialog(frmGGMSMapMain pMapMain, string strMenuItem)
-        {
-            pMapMain.Show();
-            pMapMain.OpenCoalSeamMapLayers("3");
-            ToolStripMenuItem mnuData = pMapMain.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "数据");
-            mnuData.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == strMenuItem).PerformClick();
-            Application.DoEvents();
-            return Application.OpenForms.Cast<Form>().Last(f => f.Owner == pMapMain);
-        }
-
-        /// <summary>Opens the main window and the dialog of the 数据 menu item, runs the job in it, closes both.</summary>
-        private static void InDialog(string strMenuItem, Action<frmGGMSMapMain, Form> pJob)
-        {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
-            {
-                Form pForm = OpenDialog(pMapMain, strMenuItem);
-                pJob(pMapMain, pForm);
-                pForm.Close();
-            }
-        }
-
         /// <summary>The annotation classes ("a,b") of the symbols linked to the layer's point with the name; "" for none.</summary>
         private static string Symbols(string strLayer, string strName)
         {
             return (string)TestDatabase.Scalar("Select Coalesce(Group_Concat(AnnotationClassID), '') From GGMSSymbol_3 Where ELEMENT Is Not Null And "
                 + "RelateFeatureUID=(Select GlobalID From " + strLayer + " Where NAME='" + strName + "')");
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection pItems)
-        {
-            foreach (ToolStripItem pItem in pItems)
-            {
-                yield return pItem;
-                ToolStripDropDownItem pDropDown = pItem as ToolStripDropDownItem;
-                if (pDropDown != null) foreach (ToolStripItem pChild in Items(pDropDown.DropDownItems)) yield return pChild;
-            }
-        }
-
-        /// <summary>Clicks the toolbar button (or toolbar menu item) with the text.</summary>
-        private static void Press(Form pForm, string strText)
-        {
-            ToolStrip pToolStrip = Find<ToolStrip>(pForm, "toolStrip1");
-            ToolStripItem pItem = Items(pToolStrip.Items).Single(i => i.Text == strText);
-            Assert.True(pItem.Enabled, strText + " is disabled");
-            pItem.PerformClick();
-        }
-
-        private static T Find<T>(Form pForm, string strName) where T : Control
-        {
-            return (T)pForm.Controls.Find(strName, true).Single();
         }
 
         private static DataGridView Grid(Form pForm)
@@ -115,103 +67,16 @@ namespace GAPClient.Tests
             }
         }
 
-        private static void Invoke(Control pControl, string strMethod, object objArgument)
-        {
-            MethodInfo pMethod = pControl.GetType().GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { objArgument.GetType() }, null);
-            pMethod.Invoke(pControl, new[] { objArgument });
-        }
-
         /// <summary>Clicks the row whose first cell holds the text.</summary>
         private static void ClickRow(Form pForm, string strFirstCell)
         {
             DataGridView grd = Grid(pForm);
-            grd.ClearSelection();
-            grd.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == strFirstCell).Selected = true;
-            Invoke(grd, "OnClick", EventArgs.Empty);
+            TestUi.ClickRow(grd, grd.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == strFirstCell).Index);
         }
 
         private static List<string> FirstCells(Form pForm)
         {
             return Grid(pForm).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToList();
-        }
-
-        /// <summary>Presses the "..." button of a property-grid item.</summary>
-        private static void PressItemButton(Form pForm, string strCaption)
-        {
-            AxPropertyGrid pGrid = PropertyGrid(pForm);
-            DataGridView dgvItems = pGrid.Controls.OfType<DataGridView>().Single();
-            int nRow = dgvItems.Rows.Cast<DataGridViewRow>().Single(r => r.Tag == pGrid.FindItem(strCaption)).Index;
-            Invoke(dgvItems, "OnCellClick", new DataGridViewCellEventArgs(2, nRow));
-        }
-
-        /// <summary>Clicks the map at the map point (with the map's current tool).</summary>
-        private static void ClickMap(frmGGMSMapMain pMapMain, double dblX, double dblY)
-        {
-            AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
-            IPoint pPoint = new PointClass();
-            pPoint.PutCoords(dblX, dblY);
-            int nX, nY;
-            pAxMapControl.ActiveView.ScreenDisplay.DisplayTransformation.FromMapPoint(pPoint, out nX, out nY);
-            ((ITool)pAxMapControl.CurrentTool).OnMouseDown(1, 0, nX, nY);
-        }
-
-        /// <summary>Runs the action, answering every message box it shows with OK; returns their texts.</summary>
-        private static List<string> AnswerMessageBoxes(Action pAction)
-        {
-            List<string> lstMessages = new List<string>();
-            Timer pTimer = new Timer();
-            pTimer.Interval = 50;
-            pTimer.Tick += delegate
-            {
-                foreach (Form pMessageBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    lstMessages.Add((string)pMessageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pMessageBox));
-                    pMessageBox.DialogResult = DialogResult.OK;
-                }
-            };
-            pTimer.Start();
-            try
-            {
-                pAction();
-            }
-            finally
-            {
-                pTimer.Dispose();
-            }
-            return lstMessages;
-        }
-
-        /// <summary>Runs the action that shows a modal dialog; a timer inside its message loop drives the dialog (which must end it).</summary>
-        private static void DriveModal(Action pShow, Func<Form, bool> pIsDialog, Action<Form> pDrive)
-        {
-            Exception pError = null;
-            Timer pTimer = new Timer();
-            pTimer.Interval = 50;
-            pTimer.Tick += delegate
-            {
-                Form pDialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && pIsDialog(f));
-                if (pDialog == null) return;
-                pTimer.Stop();
-                try
-                {
-                    pDrive(pDialog);
-                }
-                catch (Exception ex)
-                {
-                    pError = ex;
-                    pDialog.Close();
-                }
-            };
-            pTimer.Start();
-            pShow();
-            pTimer.Dispose();
-            if (pError != null) throw new Exception("while driving the dialog", pError);
-        }
-
-        private static object Value(string strSql)
-        {
-            object objValue = TestDatabase.Scalar(strSql);
-            return objValue is DBNull ? null : objValue;
         }
 
         /// <summary>A stored REAL as SQLite writes it (Mono.Data.Sqlite would read it as a float).</summary>
@@ -250,7 +115,7 @@ namespace GAPClient.Tests
             {
                 Press(pForm, "新建");
                 Enter(pForm, "名称", "煤样3", "煤层厚度", "4.5", "兰氏体积", "25.3", "兰氏压力", "0.9", "可靠性", "1");
-                PressItemButton(pForm, "图选...");
+                PressItemButton(PropertyGrid(pForm), "图选...");
                 ClickMap(pMapMain, 700, 450);
                 double dblX = (double)Item(pForm, "X");
                 Assert.InRange(dblX, 695, 705);
@@ -263,8 +128,8 @@ namespace GAPClient.Tests
                 // the default temperatures, and the coal-sample data type the related-sample chooser lists
                 Assert.Equal(25.0, Number("Select T From CoalSample_3 Where NAME='煤样3'"));
                 Assert.Equal(30.0, Number("Select TS From CoalSample_3 Where NAME='煤样3'"));
-                Assert.Equal(1L, Value("Select DATATYPE From CoalSample_3 Where NAME='煤样3'"));
-                string strShape = (string)Value("Select SHAPE From CoalSample_3 Where NAME='煤样3'");
+                Assert.Equal(1L, TestDatabase.Value("Select DATATYPE From CoalSample_3 Where NAME='煤样3'"));
+                string strShape = (string)TestDatabase.Value("Select SHAPE From CoalSample_3 Where NAME='煤样3'");
                 Assert.StartsWith("POINT Z (" + dblX.ToString("R", System.Globalization.CultureInfo.InvariantCulture) + " ", strShape.Replace("Z(", "Z ("));
                 Assert.EndsWith(" 0)", strShape);
                 Assert.Equal("1", Symbols("CoalSample_3", "煤样3"));
@@ -281,7 +146,7 @@ namespace GAPClient.Tests
                 Assert.Equal(new[] { "保存成功！" }, AnswerMessageBoxes(() => Press(pForm, "保存")));
                 Assert.Equal(2.95, Number("Select COALTHICK From CoalSample_3 Where GlobalID='{G2}'"));
                 Assert.Equal(0.55, Number("Select LOOSEFIRM From CoalSample_3 Where GlobalID='{G2}'"));
-                Assert.Equal("POINT Z (600 300 0)", ((string)Value("Select SHAPE From CoalSample_3 Where GlobalID='{G2}'")).Replace("Z(", "Z ("));
+                Assert.Equal("POINT Z (600 300 0)", ((string)TestDatabase.Value("Select SHAPE From CoalSample_3 Where GlobalID='{G2}'")).Replace("Z(", "Z ("));
                 Assert.Equal("1", Symbols("CoalSample_3", "煤样2"));
                 Assert.Equal("2.95", Grid(pForm).Rows[1].Cells["煤层厚度"].Value);
             });
@@ -294,9 +159,9 @@ namespace GAPClient.Tests
             {
                 ClickRow(pForm, "煤样1");
                 Assert.Equal(new[] { "此删除操作是不可逆的！确认删除吗？", "删除成功！" }, AnswerMessageBoxes(() => Press(pForm, "删除")));
-                Assert.Equal(0L, Value("Select Count(*) From CoalSample_3 Where GlobalID='{G1}'"));
-                Assert.Equal(0L, Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G1}'"));
-                Assert.Equal(1L, Value("Select Count(*) From GGMSSymbol_3"));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From CoalSample_3 Where GlobalID='{G1}'"));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G1}'"));
+                Assert.Equal(1L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3"));
                 Assert.Equal(new[] { "煤样2" }, FirstCells(pForm));
                 Assert.Equal("煤样2", Item(pForm, "名称"));
             });
@@ -313,7 +178,7 @@ namespace GAPClient.Tests
                 Press(pForm, "取消");
                 Assert.Equal("煤样2", Item(pForm, "名称"));
                 Assert.Equal(600.0, Item(pForm, "X"));
-                Assert.Equal(2L, Value("Select Count(*) From CoalSample_3"));
+                Assert.Equal(2L, TestDatabase.Value("Select Count(*) From CoalSample_3"));
             });
         }
 
@@ -450,14 +315,14 @@ namespace GAPClient.Tests
             {
                 Press(pForm, "新建");
                 Enter(pForm, "名称", "P2", "煤层瓦斯压力", "1.35", "标高", "-520.5", "可靠性", "1");
-                PressItemButton(pForm, "图选...");
+                PressItemButton(PropertyGrid(pForm), "图选...");
                 // a click a few units off 煤样1 snaps to it
                 ClickMap(pMapMain, 203, 202);
                 Assert.Equal(200.0, Item(pForm, "X"));
                 Assert.Equal(200.0, Item(pForm, "Y"));
 
                 List<string> lstListed = null;
-                DriveModal(() => PressItemButton(pForm, "测压钻孔关联的煤样"), f => f is frmRelatedCoalSampleManageData, pDialog =>
+                DriveModal(() => PressItemButton(PropertyGrid(pForm), "测压钻孔关联的煤样"), f => f is frmRelatedCoalSampleManageData, pDialog =>
                 {
                     lstListed = FirstCells(pDialog);
                     ClickRow(pDialog, "煤样2");
@@ -465,14 +330,14 @@ namespace GAPClient.Tests
                     pDialog.Close();
                 });
                 Assert.Equal(new[] { "煤样1", "煤样2" }, lstListed);
-                string strRelated = Value("Select OBJECTID From CoalSample_3 Where GlobalID='{G2}'").ToString();
+                string strRelated = TestDatabase.Value("Select OBJECTID From CoalSample_3 Where GlobalID='{G2}'").ToString();
                 Assert.Equal(strRelated, Item(pForm, "测压钻孔关联的煤样"));
 
                 Assert.Equal(new[] { "保存成功！" }, AnswerMessageBoxes(() => Press(pForm, "保存")));
                 Assert.Equal(1.35, Number("Select CH4PRESSURE From PressureBore_3 Where NAME='P2'"));
                 Assert.Equal(-520.5, Number("Select ELEVATION From PressureBore_3 Where NAME='P2'"));
-                Assert.Equal(strRelated, Value("Select RELATECOALSAMPLE From PressureBore_3 Where NAME='P2'"));
-                Assert.Equal("POINT Z (200 200 0)", ((string)Value("Select SHAPE From PressureBore_3 Where NAME='P2'")).Replace("Z(", "Z ("));
+                Assert.Equal(strRelated, TestDatabase.Value("Select RELATECOALSAMPLE From PressureBore_3 Where NAME='P2'"));
+                Assert.Equal("POINT Z (200 200 0)", ((string)TestDatabase.Value("Select SHAPE From PressureBore_3 Where NAME='P2'")).Replace("Z(", "Z ("));
                 Assert.Equal("0", Symbols("PressureBore_3", "P2"));
             });
         }
@@ -484,8 +349,8 @@ namespace GAPClient.Tests
             {
                 ClickRow(pForm, "P1");
                 Assert.Equal(new[] { "此删除操作是不可逆的！确认删除吗？", "删除成功！" }, AnswerMessageBoxes(() => Press(pForm, "删除")));
-                Assert.Equal(0L, Value("Select Count(*) From PressureBore_3"));
-                Assert.Equal(0L, Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G3}'"));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From PressureBore_3"));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G3}'"));
                 Assert.Empty(FirstCells(pForm));
             });
         }
@@ -493,12 +358,10 @@ namespace GAPClient.Tests
         [Fact]
         public void RelatedCoalSamplesStayChosenThroughSortingAndFiltering()
         {
-            using (frmGGMSMapMain pMapMain = new frmGGMSMapMain())
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
-                pMapMain.Show();
-                pMapMain.OpenCoalSeamMapLayers("3");
-                int nOID1 = Convert.ToInt32(Value("Select OBJECTID From CoalSample_3 Where GlobalID='{G1}'"));
-                int nOID2 = Convert.ToInt32(Value("Select OBJECTID From CoalSample_3 Where GlobalID='{G2}'"));
+                int nOID1 = Convert.ToInt32(TestDatabase.Value("Select OBJECTID From CoalSample_3 Where GlobalID='{G1}'"));
+                int nOID2 = Convert.ToInt32(TestDatabase.Value("Select OBJECTID From CoalSample_3 Where GlobalID='{G2}'"));
                 List<int> lstRelated = null;
                 DriveModal(() => lstRelated = frmRelatedCoalSampleManageData.ShowForm(pMapMain.EditorBus.CurEditMapCtrl, MapLayersRefrence.DicCoalSampleFeatureLayer["3"], new List<int> { nOID1 }, pMapMain),
                     f => f is frmRelatedCoalSampleManageData, pDialog =>
@@ -533,7 +396,7 @@ namespace GAPClient.Tests
                 Press(pForm, "新建");
                 Press(pForm, "取消");
                 Enter(pForm, "名称", "突2", "突出煤量", "120", "涌出瓦斯量", "15000", "发生日期", new DateTime(2010, 3, 4));
-                PressItemButton(pForm, "图选...");
+                PressItemButton(PropertyGrid(pForm), "图选...");
                 ClickMap(pMapMain, 420, 310);
                 Assert.Equal(new[] { "保存成功！" }, AnswerMessageBoxes(() => Press(pForm, "保存")));
                 Enter(pForm, "突出煤量", "130");
@@ -542,12 +405,12 @@ namespace GAPClient.Tests
                 Assert.Equal(new[] { "突2" }, FirstCells(pForm));
                 Assert.Equal(130.0, Number("Select COALTUN From ObrtAcidPoint_3"));
                 Assert.Equal(15000.0, Number("Select GASPUSH From ObrtAcidPoint_3"));
-                Assert.Equal(new DateTime(2010, 3, 4), Convert.ToDateTime(Value("Select OCUDATE From ObrtAcidPoint_3")));
+                Assert.Equal(new DateTime(2010, 3, 4), Convert.ToDateTime(TestDatabase.Value("Select OCUDATE From ObrtAcidPoint_3")));
                 Assert.Equal("3", Symbols("ObrtAcidPoint_3", "突2"));
 
                 Assert.Equal(new[] { "此删除操作是不可逆的！确认删除吗？", "删除成功！" }, AnswerMessageBoxes(() => Press(pForm, "删除")));
-                Assert.Equal(0L, Value("Select Count(*) From ObrtAcidPoint_3"));
-                Assert.Equal(2L, Value("Select Count(*) From GGMSSymbol_3"));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From ObrtAcidPoint_3"));
+                Assert.Equal(2L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3"));
             });
         }
 
@@ -560,16 +423,16 @@ namespace GAPClient.Tests
                 Press(pForm, "新建");
                 Assert.Equal("地堪钻孔采样数据", Item(pForm, "数据类型"));
                 Enter(pForm, "名称", "ZK2", "标高", "135.5", "煤层厚度", "2.4");
-                PressItemButton(pForm, "图选...");
+                PressItemButton(PropertyGrid(pForm), "图选...");
                 ClickMap(pMapMain, 300, 650);
                 Assert.InRange((double)Item(pForm, "X"), 295, 305);
                 Press(pForm, "保存");
                 Assert.Equal(new[] { "ZK1", "ZK2" }, FirstCells(pForm));
-                Assert.Equal(2L, Value("Select DATATYPE From GeologicBoreSampleData_3 Where NAME='ZK2'"));
-                Assert.Equal(Environment.UserName, Value("Select USERID From GeologicBoreSampleData_3 Where NAME='ZK2'"));
+                Assert.Equal(2L, TestDatabase.Value("Select DATATYPE From GeologicBoreSampleData_3 Where NAME='ZK2'"));
+                Assert.Equal(Environment.UserName, TestDatabase.Value("Select USERID From GeologicBoreSampleData_3 Where NAME='ZK2'"));
                 Assert.Equal(135.5, Number("Select ELEVATION From GeologicBoreSampleData_3 Where NAME='ZK2'"));
                 pForm.Close();
-                Form pReopened = OpenDialog(pMapMain, "地质钻孔数据...");
+                Form pReopened = OpenDataDialog(pMapMain, "地质钻孔数据...");
                 Assert.Equal(new[] { "ZK1", "ZK2" }, FirstCells(pReopened));
                 pReopened.Close();
             });
@@ -589,7 +452,7 @@ namespace GAPClient.Tests
                 Assert.True(pMap.FeatureSelection.CanCopy());
 
                 Press(pForm, "删除");
-                Assert.Equal(0L, Value("Select Count(*) From GeologicBoreSampleData_3 Where NAME='ZK1'"));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From GeologicBoreSampleData_3 Where NAME='ZK1'"));
                 Assert.Empty(FirstCells(pForm));
             });
         }
@@ -619,7 +482,7 @@ namespace GAPClient.Tests
             pPressureBore.set_Value(pPressureBore.Fields.FindField("RELIABILITY"), DBNull.Value);
             pPressureBore.Store();
             GGMSSymbolManage.DrawPressBoreSysmbol(pSymbolLayer, pPressureBore);
-            Assert.Equal(0L, Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G3}'"));
+            Assert.Equal(0L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G3}'"));
             pPressureBore.set_Value(pPressureBore.Fields.FindField("RELIABILITY"), 1);
             GGMSSymbolManage.DrawPressBoreSysmbol(pSymbolLayer, pPressureBore);
             Assert.Equal("0", Symbols("PressureBore_3", "P1"));

@@ -45,10 +45,8 @@ namespace XtremePropertyGrid
     {
         string Caption { get; }
         object Value { get; set; }
-        bool ReadOnly { get; set; }
         bool Expanded { get; set; }
         PropertyItemFlags Flags { get; set; }
-        PropertyGridItems Childs { get; }
         PropertyGridItem AddChildItem(PropertyItemType eType, string strCaption, object objValue);
     }
 
@@ -57,8 +55,6 @@ namespace XtremePropertyGrid
     /// </summary>
     public interface IPropertyGridItems
     {
-        int Count { get; }
-        PropertyGridItem this[int nIndex] { get; }
         void Clear();
     }
 

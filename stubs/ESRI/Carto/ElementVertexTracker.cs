@@ -70,12 +70,6 @@ namespace ESRI.ArcGIS.Carto
                 if (m_bDragging && m_pDragGeometry != null) return NtsBridge.FromNts(m_pDragGeometry);
                 return m_pElement.Geometry;
             }
-            set
-            {
-                m_bDragging = false;
-                m_pElement.Geometry = value;
-                Redraw();
-            }
         }
 
         public void OnMouseDown(int button, int shift, int x, int y)

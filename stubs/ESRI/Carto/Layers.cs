@@ -1,6 +1,6 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto): the view draw phases, layers and feature layers.
 // A feature layer shows one feature class of the geodatabase stand-in; the map control draws the
-// shapes of its features (annotation features: their element) when the layer is visible.
+// shapes of its features (annotation features: their element).
 using ESRI.ArcGIS.Geodatabase;
 
 namespace ESRI.ArcGIS.Carto
@@ -17,7 +17,6 @@ namespace ESRI.ArcGIS.Carto
     public interface ILayer
     {
         string Name { get; set; }
-        bool Visible { get; set; }
     }
 
     public interface IFeatureLayer : ILayer
@@ -25,23 +24,16 @@ namespace ESRI.ArcGIS.Carto
         IFeatureClass FeatureClass { get; set; }
     }
 
-    /// <summary>A layer of features; a new one is visible, without name or feature class.</summary>
+    /// <summary>A layer of features; a new one has no name or feature class.</summary>
     public class FeatureLayerClass : IFeatureLayer, ILayer
     {
         private string m_strName = "";
-        private bool m_bVisible = true;
         private IFeatureClass m_pFeatureClass = null;
 
         public string Name
         {
             get { return m_strName; }
             set { m_strName = value; }
-        }
-
-        public bool Visible
-        {
-            get { return m_bVisible; }
-            set { m_bVisible = value; }
         }
 
         public IFeatureClass FeatureClass

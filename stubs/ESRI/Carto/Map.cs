@@ -1,7 +1,7 @@
 // Stand-in for ArcGIS Engine (ESRI.ArcGIS.Carto): the map. It holds the layers (index 0 is the top
 // layer, as AddLayer puts a new layer on top), the selected features, the graphics container and the
 // screen display with the current extent. As the active view it draws itself (see DrawView) on the
-// map control that shows it: the visible feature layers (from the bottom layer up), the selected
+// map control that shows it: the feature layers (from the bottom layer up), the selected
 // features, then the graphics elements. Refresh and PartialRefresh ask the control to draw again.
 // When nothing has set an extent, the extent is the full extent of the layers' features.
 using System;
@@ -33,7 +33,7 @@ namespace ESRI.ArcGIS.Carto
     {
         /// <summary>The visible extent; setting it shows the given extent fitted into the control.</summary>
         IEnvelope Extent { get; set; }
-        /// <summary>The extent of all features of the visible feature layers (empty without features).</summary>
+        /// <summary>The extent of all features of the feature layers (empty without features).</summary>
         IEnvelope FullExtent { get; }
         IGraphicsContainer GraphicsContainer { get; }
         IScreenDisplay ScreenDisplay { get; }
@@ -289,7 +289,7 @@ namespace ESRI.ArcGIS.Carto
         }
 
         /// <summary>
-        /// Sets the extent to the full extent of the visible feature layers with a margin of 5% (if they
+        /// Sets the extent to the full extent of the feature layers with a margin of 5% (if they
         /// have features).
         /// </summary>
         internal void SetFullExtent()
@@ -301,13 +301,12 @@ namespace ESRI.ArcGIS.Carto
             m_pScreenDisplay.Transformation.SetExtent(pFull.MinX - dblMargin, pFull.MinY - dblMargin, pFull.MaxX + dblMargin, pFull.MaxY + dblMargin);
         }
 
-        /// <summary>The envelope of the features of the visible feature layers (null envelope without any).</summary>
+        /// <summary>The envelope of the features of the feature layers (null envelope without any).</summary>
         private Envelope ComputeFullExtent()
         {
             Envelope pFull = new Envelope();
             foreach (ILayer pLayer in m_lstLayers)
             {
-                if (!pLayer.Visible) continue;
                 IFeatureLayer pFeatureLayer = pLayer as IFeatureLayer;
                 if (pFeatureLayer == null || pFeatureLayer.FeatureClass == null) continue;
                 try
@@ -356,7 +355,6 @@ namespace ESRI.ArcGIS.Carto
             for (int i = m_lstLayers.Count - 1; i >= 0; i--)
             {
                 ILayer pLayer = m_lstLayers[i];
-                if (!pLayer.Visible) continue;
                 IFeatureLayer pFeatureLayer = pLayer as IFeatureLayer;
                 if (pFeatureLayer == null || pFeatureLayer.FeatureClass == null) continue;
                 try

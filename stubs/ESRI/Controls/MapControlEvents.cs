@@ -2,17 +2,14 @@
 // control's after-draw event, as the ActiveX wrapper (AxMapControl) declares them.
 namespace ESRI.ArcGIS.Controls
 {
-    /// <summary>Arguments of AxMapControl.OnAfterDraw: the display drawn on and the phase just drawn.</summary>
+    /// <summary>Arguments of AxMapControl.OnAfterDraw: the phase just drawn.</summary>
     public class IMapControlEvents2_OnAfterDrawEvent
     {
-        /// <summary>The screen display (query it for IDisplay / IScreenDisplay).</summary>
-        public object display;
         /// <summary>The phase just drawn, an esriViewDrawPhase value.</summary>
         public int viewDrawPhase;
 
-        public IMapControlEvents2_OnAfterDrawEvent(object display, int viewDrawPhase)
+        public IMapControlEvents2_OnAfterDrawEvent(int viewDrawPhase)
         {
-            this.display = display;
             this.viewDrawPhase = viewDrawPhase;
         }
     }

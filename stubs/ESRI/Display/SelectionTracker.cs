@@ -19,7 +19,7 @@ namespace ESRI.ArcGIS.Display
         /// <summary>Whether the vertex handles are shown.</summary>
         bool ShowHandles { get; set; }
         /// <summary>The tracked shape (during a drag, the shape as dragged so far).</summary>
-        IGeometry Geometry { get; set; }
+        IGeometry Geometry { get; }
         void OnMouseDown(int button, int shift, int x, int y);
         void OnMouseMove(int button, int shift, int x, int y);
         void OnMouseUp(int button, int shift, int x, int y);

@@ -92,13 +92,12 @@ namespace ESRI.ArcGIS.Geodatabase
     }
 
     /// <summary>
-    /// The geometry definition of a geometry field: geometry type, Z, M and spatial reference.
+    /// The geometry definition of a geometry field: geometry type, Z and spatial reference.
     /// </summary>
     public class GeometryDefClass : IGeometryDef, IGeometryDefEdit
     {
         private esriGeometryType m_eGeometryType;
         private bool m_bHasZ;
-        private bool m_bHasM;
         private ISpatialReference m_pSpatialReference;
 
         public esriGeometryType GeometryType
@@ -109,11 +108,6 @@ namespace ESRI.ArcGIS.Geodatabase
         public bool HasZ
         {
             get { return m_bHasZ; }
-        }
-
-        public bool HasM
-        {
-            get { return m_bHasM; }
         }
 
         public ISpatialReference SpatialReference
@@ -131,9 +125,10 @@ namespace ESRI.ArcGIS.Geodatabase
             set { m_bHasZ = value; }
         }
 
+        /// <summary>M values are not kept: nothing here reads them.</summary>
         public bool HasM_2
         {
-            set { m_bHasM = value; }
+            set { }
         }
 
         public ISpatialReference SpatialReference_2

@@ -33,7 +33,7 @@ namespace ESRI.ArcGIS.Geodatabase
             m_nOID = Convert.ToInt32(arrValues[pFeatureClass.OIDIndex], CultureInfo.InvariantCulture);
         }
 
-        #region IRowBuffer, IRow, IObject
+        #region IRowBuffer, IRow
 
         public IFields Fields
         {
@@ -43,16 +43,6 @@ namespace ESRI.ArcGIS.Geodatabase
         public int OID
         {
             get { return m_nOID; }
-        }
-
-        public ITable Table
-        {
-            get { return m_pFeatureClass; }
-        }
-
-        public IObjectClass Class
-        {
-            get { return m_pFeatureClass; }
         }
 
         /// <summary>
@@ -229,7 +219,7 @@ namespace ESRI.ArcGIS.Geodatabase
             string strWkt = m_arrValues[nShapeIndex] as string;
             if (string.IsNullOrEmpty(strWkt) || strWkt.Trim().Length == 0) return null;
             IGeometry pGeometry = NtsBridge.FromWkt(strWkt);
-            if (pGeometry != null && m_pFeatureClass.SpatialReference_Internal != null) pGeometry.SpatialReference = m_pFeatureClass.SpatialReference_Internal;
+            if (pGeometry != null && m_pFeatureClass.SpatialReference != null) pGeometry.SpatialReference = m_pFeatureClass.SpatialReference;
             return pGeometry;
         }
 

@@ -16,7 +16,7 @@ namespace ESRI.ArcGIS.Geodatabase
     /// A feature class on one table. Annotation classes (esriFTAnnotation) hand out annotation features whose
     /// element is kept in the column ELEMENT.
     /// </summary>
-    internal class GdbFeatureClass : IFeatureClass, ITable, IDataset, IGeoDataset
+    internal class GdbFeatureClass : IFeatureClass, IDataset, IGeoDataset
     {
         internal const string CShapeColumn = "SHAPE";
         internal const string COIDColumn = "OBJECTID";
@@ -57,14 +57,11 @@ namespace ESRI.ArcGIS.Geodatabase
 
         #region internal state used by the features
 
-        internal GdbWorkspace Workspace { get { return m_pWorkspace; } }
-        internal string TableName { get { return m_strTableName; } }
         internal int OIDIndex { get { return m_nOIDIndex; } }
         internal int ShapeIndex { get { return m_nShapeIndex; } }
-        internal int GlobalIDIndex { get { return m_nGlobalIDIndex; } }
         internal int ElementIndex { get { return m_nElementIndex; } }
         internal int AnnotationClassIDIndex { get { return m_nAnnotationClassIDIndex; } }
-        internal ISpatialReference SpatialReference_Internal { get { return m_pSpatialReference; } }
+        internal ISpatialReference SpatialReference { get { return m_pSpatialReference; } }
 
         /// <summary>Whether the class holds annotation (GDB_Items.FeatureType 11).</summary>
         internal bool IsAnnotationClass
@@ -239,11 +236,6 @@ namespace ESRI.ArcGIS.Geodatabase
             get { return m_eFeatureType; }
         }
 
-        public string ShapeFieldName
-        {
-            get { return m_nShapeIndex >= 0 ? m_pFields.get_Field(m_nShapeIndex).Name : ""; }
-        }
-
         /// <summary>
         /// The features that pass the filter (null: all), read when the search runs.
         /// </summary>
@@ -271,20 +263,6 @@ namespace ESRI.ArcGIS.Geodatabase
             List<object[]> lstRows = SelectRows(GdbWorkspace.QuoteName(m_pFields.get_Field(m_nOIDIndex).Name) + " = @p0", ID);
             if (lstRows.Count == 0) throw new COMException("A feature with object ID " + ID.ToString(CultureInfo.InvariantCulture) + " was not found in " + m_strTableName + ".");
             return NewFeature(lstRows[0], true);
-        }
-
-        public int FeatureCount(IQueryFilter QueryFilter)
-        {
-            if (!(QueryFilter is ISpatialFilter) || ((ISpatialFilter)QueryFilter).Geometry == null)
-            {
-                string strSql = "SELECT COUNT(*) FROM " + GdbWorkspace.QuoteName(m_strTableName);
-                if (QueryFilter != null && !string.IsNullOrEmpty(QueryFilter.WhereClause) && QueryFilter.WhereClause.Trim().Length > 0)
-                {
-                    strSql += " WHERE " + QueryFilter.WhereClause;
-                }
-                return Convert.ToInt32(m_pWorkspace.ExecuteScalar(strSql), CultureInfo.InvariantCulture);
-            }
-            return Select(QueryFilter).Count;
         }
 
         #endregion
@@ -318,11 +296,6 @@ namespace ESRI.ArcGIS.Geodatabase
                 if (m_pSpatialReference != null) pEnvelope.SpatialReference = m_pSpatialReference;
                 return pEnvelope;
             }
-        }
-
-        public ISpatialReference SpatialReference
-        {
-            get { return m_pSpatialReference; }
         }
 
         #endregion

@@ -28,15 +28,13 @@ namespace ESRI.ArcGIS.Geodatabase
         private static readonly Dictionary<string, GdbWorkspace> m_dicFileWorkspaces = new Dictionary<string, GdbWorkspace>(StringComparer.OrdinalIgnoreCase);
 
         private readonly SqliteConnection m_pConnection;
-        private readonly string m_strPathName;
         private readonly string m_strName;
         private readonly Dictionary<string, GdbFeatureClass> m_dicFeatureClasses = new Dictionary<string, GdbFeatureClass>(StringComparer.OrdinalIgnoreCase);
         private bool m_bIsBeingEdited;
         private bool m_bInEditOperation;
 
-        private GdbWorkspace(string strDataSource, string strPathName, string strName)
+        private GdbWorkspace(string strDataSource, string strName)
         {
-            m_strPathName = strPathName;
             m_strName = strName;
             SqliteConnectionStringBuilder pBuilder = new SqliteConnectionStringBuilder();
             pBuilder.DataSource = strDataSource;
@@ -66,7 +64,7 @@ namespace ESRI.ArcGIS.Geodatabase
             {
                 if (m_dicFileWorkspaces.TryGetValue(strPath, out pWorkspace)) return pWorkspace;
                 if (!File.Exists(strPath)) throw new COMException("The geodatabase file does not exist: " + strPath);
-                pWorkspace = new GdbWorkspace(strPath, strPath, Path.GetFileNameWithoutExtension(strPath));
+                pWorkspace = new GdbWorkspace(strPath, Path.GetFileNameWithoutExtension(strPath));
                 m_dicFileWorkspaces.Add(strPath, pWorkspace);
             }
             return pWorkspace;
@@ -77,21 +75,9 @@ namespace ESRI.ArcGIS.Geodatabase
         /// </summary>
         internal static GdbWorkspace CreateInMemory(string strName)
         {
-            GdbWorkspace pWorkspace = new GdbWorkspace(":memory:", "", strName ?? "");
+            GdbWorkspace pWorkspace = new GdbWorkspace(":memory:", strName ?? "");
             pWorkspace.ExecuteNonQuery(CMetadataTablesSql);
             return pWorkspace;
-        }
-
-        /// <summary>The SQLite connection of the workspace.</summary>
-        internal SqliteConnection Connection
-        {
-            get { return m_pConnection; }
-        }
-
-        /// <summary>The database file ("" for an in-memory workspace).</summary>
-        internal string PathName
-        {
-            get { return m_strPathName; }
         }
 
         #region IDataset
@@ -400,11 +386,6 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             if (m_nIndex >= m_lstDatasets.Count) return null;
             return m_lstDatasets[m_nIndex++];
-        }
-
-        public void Reset()
-        {
-            m_nIndex = 0;
         }
     }
 

@@ -51,14 +51,12 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IEnumDataset
     {
         IDataset Next();
-        void Reset();
     }
 
-    /// <summary>A dataset with an extent and a spatial reference.</summary>
+    /// <summary>A dataset with an extent.</summary>
     public interface IGeoDataset
     {
         IEnvelope Extent { get; }
-        ISpatialReference SpatialReference { get; }
     }
 
     /// <summary>A class of rows: its fields.</summary>
@@ -75,21 +73,14 @@ namespace ESRI.ArcGIS.Geodatabase
         string AliasName { get; }
     }
 
-    /// <summary>A table.</summary>
-    public interface ITable : IClass
-    {
-    }
-
     /// <summary>A feature class.</summary>
     public interface IFeatureClass : IObjectClass
     {
         esriGeometryType ShapeType { get; }
         esriFeatureType FeatureType { get; }
-        string ShapeFieldName { get; }
         IFeatureCursor Search(IQueryFilter filter, bool Recycling);
         IFeature CreateFeature();
         IFeature GetFeature(int ID);
-        int FeatureCount(IQueryFilter QueryFilter);
     }
 
     /// <summary>The values of a row.</summary>
@@ -104,19 +95,12 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IRow : IRowBuffer
     {
         int OID { get; }
-        ITable Table { get; }
         void Store();
         void Delete();
     }
 
-    /// <summary>A row of an object class.</summary>
-    public interface IObject : IRow
-    {
-        IObjectClass Class { get; }
-    }
-
     /// <summary>A feature: a row with a shape.</summary>
-    public interface IFeature : IObject
+    public interface IFeature : IRow
     {
         IGeometry Shape { get; set; }
         IGeometry ShapeCopy { get; }
@@ -166,7 +150,6 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         esriGeometryType GeometryType { get; }
         bool HasZ { get; }
-        bool HasM { get; }
         ISpatialReference SpatialReference { get; }
     }
 

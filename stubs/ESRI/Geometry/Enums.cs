@@ -3,7 +3,6 @@ namespace ESRI.ArcGIS.Geometry
 {
     public enum esriGeometryType
     {
-        esriGeometryNull = 0,
         esriGeometryPoint = 1,
         esriGeometryMultipoint = 2,
         esriGeometryPolyline = 3,

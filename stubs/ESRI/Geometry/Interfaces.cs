@@ -100,7 +100,6 @@ namespace ESRI.ArcGIS.Geometry
 
     public interface ITopologicalOperator
     {
-        bool IsKnownSimple { get; }
         void Simplify();
         IGeometry Boundary { get; }
         IGeometry Buffer(double distance);
@@ -112,7 +111,7 @@ namespace ESRI.ArcGIS.Geometry
 
     public interface ITopologicalOperator2 : ITopologicalOperator
     {
-        new bool IsKnownSimple { get; set; }
+        bool IsKnownSimple { get; set; }
     }
 
     public interface IRelationalOperator

@@ -80,11 +80,6 @@ namespace ESRI.ArcGIS.Geodatabase
         {
             get { return m_pRaster.Extent; }
         }
-
-        public ISpatialReference SpatialReference
-        {
-            get { return null; }
-        }
     }
 
     /// <summary>A raster: the grid that surfaces, contouring and layers work on.</summary>
@@ -114,11 +109,6 @@ namespace ESRI.ArcGIS.Geodatabase
                 pEnvelope.YMax = m_pGrid.YMax;
                 return pEnvelope;
             }
-        }
-
-        public ISpatialReference SpatialReference
-        {
-            get { return null; }
         }
     }
 }

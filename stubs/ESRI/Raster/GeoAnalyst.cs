@@ -17,8 +17,6 @@ namespace ESRI.ArcGIS.GeoAnalyst
     /// <summary>How an environment setting is taken (documented values).</summary>
     public enum esriRasterEnvSettingEnum
     {
-        esriRasterEnvMaxOf = 1,
-        esriRasterEnvMinOf = 2,
         esriRasterEnvValue = 3
     }
 
@@ -26,8 +24,7 @@ namespace ESRI.ArcGIS.GeoAnalyst
     public enum esriRasterVerifyEnum
     {
         esriRasterVerifyOff = 1,
-        esriRasterVerifyOn = 2,
-        esriRasterVerifyError = 3
+        esriRasterVerifyOn = 2
     }
 
     /// <summary>Surface operations on rasters.</summary>
@@ -125,7 +122,6 @@ namespace ESRI.ArcGIS.GeoAnalyst
             IGeometryDefEdit pGeometryDefEdit = new GeometryDefClass();
             pGeometryDefEdit.GeometryType_2 = esriGeometryType.esriGeometryPolyline;
             pGeometryDefEdit.HasZ_2 = false;
-            pGeometryDefEdit.HasM_2 = false;
             pFieldEdit = new FieldClass();
             pFieldEdit.Name_2 = "Shape";
             pFieldEdit.Type_2 = esriFieldType.esriFieldTypeGeometry;
@@ -154,12 +150,6 @@ namespace ESRI.ArcGIS.GeoAnalyst
 
         public void SetCellSize(esriRasterEnvSettingEnum envType, ref object cellSizeProvider)
         {
-            if (envType != esriRasterEnvSettingEnum.esriRasterEnvValue)
-            {
-                // MaxOf / MinOf of the inputs: point inputs give none, so the default applies
-                m_pSettings.CellSize = double.NaN;
-                return;
-            }
             RasterGrid pGrid = GridOf(cellSizeProvider);
             if (pGrid != null) m_pSettings.CellSize = pGrid.CellSize;
             else m_pSettings.CellSize = Convert.ToDouble(cellSizeProvider, CultureInfo.InvariantCulture);
@@ -168,11 +158,6 @@ namespace ESRI.ArcGIS.GeoAnalyst
 
         public void SetExtent(esriRasterEnvSettingEnum envType, ref object extentProvider, ref object snapRasterData)
         {
-            if (envType != esriRasterEnvSettingEnum.esriRasterEnvValue)
-            {
-                m_pSettings.Extent = null;
-                return;
-            }
             IEnvelope pEnvelope = extentProvider as IEnvelope;
             if (pEnvelope == null && extentProvider is IGeoDataset) pEnvelope = ((IGeoDataset)extentProvider).Extent;
             if (pEnvelope == null || pEnvelope.IsEmpty) throw new ArgumentException("The extent must be an envelope or a dataset.", "extentProvider");
@@ -281,11 +266,6 @@ namespace ESRI.ArcGIS.GeoAnalyst
         public IEnvelope Extent
         {
             get { return ((IGeoDataset)m_pFeatureClass).Extent; }
-        }
-
-        public ISpatialReference SpatialReference
-        {
-            get { return ((IGeoDataset)m_pFeatureClass).SpatialReference; }
         }
 
         /// <summary>The points (the vertices of point and multipoint shapes) whose field value is not null.</summary>

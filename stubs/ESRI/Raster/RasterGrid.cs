@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace ESRI.ArcGIS.Geodatabase
 {
     /// <summary>
-    /// 栅格数据: 左下角原点、像元大小、列数、行数、无值标记; 像元值自上而下逐行存放, 无值像元为 NaN.
+    /// 栅格数据: 左下角原点、像元大小、列数、行数; 像元值自上而下逐行存放, 无值像元为 NaN.
     /// </summary>
     internal class RasterGrid
     {
@@ -16,7 +16,6 @@ namespace ESRI.ArcGIS.Geodatabase
         private readonly double m_dblCellSize;
         private readonly int m_nColumnCount;
         private readonly int m_nRowCount;
-        private readonly double m_dblNoData;
         private readonly double[] m_arrCells;
 
         /// <summary>
@@ -35,7 +34,6 @@ namespace ESRI.ArcGIS.Geodatabase
             m_dblCellSize = dblCellSize;
             m_nColumnCount = nColumnCount;
             m_nRowCount = nRowCount;
-            m_dblNoData = dblNoData;
             m_arrCells = new double[arrCells.Length];
             for (int i = 0; i < arrCells.Length; i++)
             {
@@ -47,9 +45,6 @@ namespace ESRI.ArcGIS.Geodatabase
         public double OriginX { get { return m_dblOriginX; } }
         public double OriginY { get { return m_dblOriginY; } }
         public double CellSize { get { return m_dblCellSize; } }
-        public int ColumnCount { get { return m_nColumnCount; } }
-        public int RowCount { get { return m_nRowCount; } }
-        public double NoData { get { return m_dblNoData; } }
         public double XMax { get { return m_dblOriginX + m_nColumnCount * m_dblCellSize; } }
         public double YMax { get { return m_dblOriginY + m_nRowCount * m_dblCellSize; } }
 

@@ -21,19 +21,12 @@ namespace ESRI.ArcGIS.Carto
     public class RasterLayerClass : IRasterLayer, ILayer
     {
         private string m_strName = "";
-        private bool m_bVisible = true;
         private IRaster m_pRaster = null;
 
         public string Name
         {
             get { return m_strName; }
             set { m_strName = value; }
-        }
-
-        public bool Visible
-        {
-            get { return m_bVisible; }
-            set { m_bVisible = value; }
         }
 
         public IRaster Raster

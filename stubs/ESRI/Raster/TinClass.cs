@@ -27,7 +27,6 @@ namespace ESRI.ArcGIS.Geodatabase
         private bool m_bLoaded = true;
         private string m_strName = "";
         private IEnvelope m_pExtent = null;
-        private ISpatialReference m_pSpatialReference = null;
         private bool m_bIsEditing = false;
 
         public TinClass()
@@ -94,11 +93,6 @@ namespace ESRI.ArcGIS.Geodatabase
             }
         }
 
-        public ISpatialReference SpatialReference
-        {
-            get { return m_pSpatialReference; }
-        }
-
         #endregion
 
         #region ITinEdit
@@ -124,9 +118,9 @@ namespace ESRI.ArcGIS.Geodatabase
             m_bIsEditing = false;
         }
 
+        /// <summary>The TIN keeps no spatial reference: nothing here reads it.</summary>
         public void SetSpatialReference(ISpatialReference pSpatialReference)
         {
-            m_pSpatialReference = pSpatialReference;
         }
 
         public void AddPointZ(IPoint pPoint, int TagValue)

@@ -1,14 +1,8 @@
-// Stand-in for ArcGIS Engine (ESRI.ArcGIS.SystemUI): the command and tool interfaces. A tool set as
+// Stand-in for ArcGIS Engine (ESRI.ArcGIS.SystemUI): the tool interface. A tool set as
 // AxMapControl.CurrentTool receives the control's mouse and key events (pixel positions of the control,
 // ArcGIS button and shift codes) and gives the control its cursor.
 namespace ESRI.ArcGIS.SystemUI
 {
-    /// <summary>A command: created once with its hook (the map control).</summary>
-    public interface ICommand
-    {
-        void OnCreate(object hook);
-    }
-
     /// <summary>
     /// A tool of the map control. Buttons: 1 left, 2 right, 4 middle; shift: 1 Shift, 2 Ctrl, 4 Alt;
     /// x, y in pixels of the control; keyCode a Windows virtual-key code (13 Enter, 27 Esc).

@@ -7,10 +7,10 @@ using ESRI.ArcGIS.SystemUI;
 namespace IXVOTEC.MSRP.BaseCommandAndTool
 {
     /// <summary>
-    /// 地图工具基类: 作为地图控件的当前工具(ITool/ICommand),
+    /// 地图工具基类: 作为地图控件的当前工具(ITool),
     /// OnCreate时记住地图控件及其地图, 鼠标键盘事件及光标由子类覆盖
     /// </summary>
-    public abstract class BaseTool : ICommand, ITool
+    public abstract class BaseTool : ITool
     {
         /// <summary>
         /// 工具所在的地图控件(AxMapControl)
@@ -20,8 +20,6 @@ namespace IXVOTEC.MSRP.BaseCommandAndTool
         /// 地图控件当前的地图
         /// </summary>
         protected IMap m_pMap = null;
-
-        #region ICommand
 
         /// <summary>
         /// 创建工具, hook为地图控件
@@ -34,32 +32,6 @@ namespace IXVOTEC.MSRP.BaseCommandAndTool
             m_pMapControl = pAxMapControl;
             m_pMap = pAxMapControl.Map;
         }
-
-        public virtual void OnClick()
-        {
-        }
-
-        public virtual bool Enabled
-        {
-            get { return m_pMapControl != null; }
-        }
-
-        public virtual bool Checked
-        {
-            get { return false; }
-        }
-
-        public virtual string Caption
-        {
-            get { return ""; }
-        }
-
-        public virtual string Name
-        {
-            get { return GetType().Name; }
-        }
-
-        #endregion
 
         #region ITool
 

@@ -11,7 +11,6 @@ namespace IXVOTEC.MSRP.CommonUI
     /// </summary>
     public partial class frmFilterRow : Form
     {
-        private DataGridView m_pDataGridView = null;
         private DataView m_pDataView = null;
         private List<DataGridViewColumn> m_lstColumns = new List<DataGridViewColumn>();
 
@@ -53,7 +52,6 @@ namespace IXVOTEC.MSRP.CommonUI
         private frmFilterRow(DataGridView pDataGridView, DataView pDataView)
         {
             InitializeComponent();
-            m_pDataGridView = pDataGridView;
             m_pDataView = pDataView;
 
             foreach (DataGridViewColumn pColumn in pDataGridView.Columns)

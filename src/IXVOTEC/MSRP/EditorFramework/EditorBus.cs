@@ -71,14 +71,6 @@ namespace IXVOTEC.MSRP.EditorFramework
         #region 事件
 
         public event EditedFeatureChangedEventHandler OnEditedFeatureChanged;
-        public event EditedFeatureEventHandler OnEditedFeatureDeleted;
-        public event EditedFeatureEventHandler OnEditEntityFeatureCreated;
-        public event ModifyGeometryEventHandler OnModifyGeometry;
-        public event VertexNodeEventHandler OnAddVertexNode;
-        public event VertexNodeEventHandler OnInsertVertexNode;
-        public event VertexNodeEventHandler OnDeleteVertexNode;
-        public event VertexNodeEventHandler OnModifyVertexNode;
-        public event SelectVertexNodeEventHandler OnSelectVertexNode;
 
         /// <summary>
         /// 要素选中状态改变, 同时记下当前命令的选中状态
@@ -90,52 +82,38 @@ namespace IXVOTEC.MSRP.EditorFramework
                 pHandler(pSender, pNewFeat, pOldFeat, eEnumFeatureSelectedState);
         }
 
+        // 以下消息没有接收者(编辑组件只接收要素选中状态改变)
+
         public void RaiseEditedFeatureDeleted(IEditorComponent pSender, IFeature pFeature)
         {
-            foreach (EditedFeatureEventHandler pHandler in GetReceivers(OnEditedFeatureDeleted, pSender))
-                pHandler(pSender, pFeature);
         }
 
         public void RaiseEditEntityFeatureCreated(IEditorComponent pSender, IFeature pFeature)
         {
-            foreach (EditedFeatureEventHandler pHandler in GetReceivers(OnEditEntityFeatureCreated, pSender))
-                pHandler(pSender, pFeature);
         }
 
         public void RaiseModifyGeometry(IEditorComponent pSender, IFeature pFeature, IGeometry pNewGeometry)
         {
-            foreach (ModifyGeometryEventHandler pHandler in GetReceivers(OnModifyGeometry, pSender))
-                pHandler(pSender, pFeature, pNewGeometry);
         }
 
         public void RaiseAddVertexNode(IEditorComponent pSender, IPoint pPoint, int VertexIndex)
         {
-            foreach (VertexNodeEventHandler pHandler in GetReceivers(OnAddVertexNode, pSender))
-                pHandler(pSender, pPoint, VertexIndex);
         }
 
         public void RaiseInsertVertexNode(IEditorComponent pSender, IPoint pPoint, int VertexIndex)
         {
-            foreach (VertexNodeEventHandler pHandler in GetReceivers(OnInsertVertexNode, pSender))
-                pHandler(pSender, pPoint, VertexIndex);
         }
 
         public void RaiseDeleteVertexNode(IEditorComponent pSender, IPoint pPoint, int VertexIndex)
         {
-            foreach (VertexNodeEventHandler pHandler in GetReceivers(OnDeleteVertexNode, pSender))
-                pHandler(pSender, pPoint, VertexIndex);
         }
 
         public void RaiseModifyVertexNode(IEditorComponent pSender, IPoint pPoint, int VertexIndex)
         {
-            foreach (VertexNodeEventHandler pHandler in GetReceivers(OnModifyVertexNode, pSender))
-                pHandler(pSender, pPoint, VertexIndex);
         }
 
         public void RaiseSelectVertexNode(IEditorComponent pSender, int SelectVertexIndex)
         {
-            foreach (SelectVertexNodeEventHandler pHandler in GetReceivers(OnSelectVertexNode, pSender))
-                pHandler(pSender, SelectVertexIndex);
         }
 
         /// <summary>

@@ -9,22 +9,6 @@ namespace IXVOTEC.MSRP.EditorFramework
     /// 编辑要素改变
     /// </summary>
     public delegate void EditedFeatureChangedEventHandler(IEditorComponent CurEditorComponent, IFeature pNewFeat, IFeature pOldFeat, EnumFeatureSelectedState eEnumFeatureSelectedState);
-    /// <summary>
-    /// 要素创建或删除
-    /// </summary>
-    public delegate void EditedFeatureEventHandler(IEditorComponent CurEditorComponent, IFeature pFeature);
-    /// <summary>
-    /// 要素图形整体修改
-    /// </summary>
-    public delegate void ModifyGeometryEventHandler(IEditorComponent CurEditorComponent, IFeature pFeature, IGeometry pNewGeometry);
-    /// <summary>
-    /// 结点添加、插入、删除、修改
-    /// </summary>
-    public delegate void VertexNodeEventHandler(IEditorComponent CurEditorComponent, IPoint pPoint, int VertexIndex);
-    /// <summary>
-    /// 结点选中
-    /// </summary>
-    public delegate void SelectVertexNodeEventHandler(IEditorComponent CurEditorComponent, int SelectVertexIndex);
 
     /// <summary>
     /// 编辑总线: 主地图窗口的编辑控制器、地图控件、捕捉环境, 以及编辑命令之间的消息
@@ -58,14 +42,6 @@ namespace IXVOTEC.MSRP.EditorFramework
         IFeatureLayer CurCmdEditedFeatureLayer { get; set; }
 
         event EditedFeatureChangedEventHandler OnEditedFeatureChanged;
-        event EditedFeatureEventHandler OnEditedFeatureDeleted;
-        event EditedFeatureEventHandler OnEditEntityFeatureCreated;
-        event ModifyGeometryEventHandler OnModifyGeometry;
-        event VertexNodeEventHandler OnAddVertexNode;
-        event VertexNodeEventHandler OnInsertVertexNode;
-        event VertexNodeEventHandler OnDeleteVertexNode;
-        event VertexNodeEventHandler OnModifyVertexNode;
-        event SelectVertexNodeEventHandler OnSelectVertexNode;
 
         void RaiseEditedFeatureChanged(IEditorComponent pSender, IFeature pNewFeat, IFeature pOldFeat, EnumFeatureSelectedState eEnumFeatureSelectedState);
         void RaiseEditedFeatureDeleted(IEditorComponent pSender, IFeature pFeature);

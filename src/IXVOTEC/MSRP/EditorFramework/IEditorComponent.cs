@@ -5,9 +5,5 @@ namespace IXVOTEC.MSRP.EditorFramework
     /// </summary>
     public interface IEditorComponent
     {
-        /// <summary>
-        /// 组件所连接的编辑总线
-        /// </summary>
-        IEditorBus CurEditorBus { get; }
     }
 }

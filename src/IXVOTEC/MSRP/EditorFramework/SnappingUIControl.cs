@@ -95,7 +95,7 @@ namespace IXVOTEC.MSRP.EditorFramework
             for (int i = 0; i < pMap.LayerCount; i++)
             {
                 IFeatureLayer pFeatureLayer = pMap.get_Layer(i) as IFeatureLayer;
-                if (pFeatureLayer == null || pFeatureLayer.FeatureClass == null || !pFeatureLayer.Visible)
+                if (pFeatureLayer == null || pFeatureLayer.FeatureClass == null)
                     continue;
 
                 ISpatialFilter pSpatialFilter = new SpatialFilterClass();

@@ -9,22 +9,18 @@ namespace IXVOTEC.MSRP.GGMS.IsolineBuilder
     {
         private IPolyline m_pResultLine = null;
         private double m_dblIsoValue = 0;
-        private bool m_IsValidLine = true;
-        private bool m_IsNeedSave = true;
 
         /// <summary>
         /// 构造等值线结果
         /// </summary>
         /// <param name="pResultLine">等值线</param>
         /// <param name="dblIsoValue">等值</param>
-        /// <param name="IsValidLine">是否为有效的等值线</param>
-        /// <param name="IsNeedSave">是否需要保存到等值线图层</param>
+        /// <param name="IsValidLine">是否为有效的等值线(不保存, 无人读取)</param>
+        /// <param name="IsNeedSave">是否需要保存到等值线图层(不保存, 无人读取)</param>
         public IsolineResultInfo(IPolyline pResultLine, double dblIsoValue, bool IsValidLine, bool IsNeedSave)
         {
             m_pResultLine = pResultLine;
             m_dblIsoValue = dblIsoValue;
-            m_IsValidLine = IsValidLine;
-            m_IsNeedSave = IsNeedSave;
         }
 
         /// <summary>

@@ -26,6 +26,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// </summary>
         private string m_strCoalSeamCode = "";
         private IEditorBus m_pEditorBus;
+        /// <summary>
+        /// 预测菜单, 各预测共用
+        /// </summary>
+        private ToolStripMenuItem m_mnuForecast;
 
         public frmGGMSMapMain()
         {
@@ -40,6 +44,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             this.MainMenuStrip = m_pMainMenu;
             InitCoalSeamMenu();
             InitDataMenu();
+            m_mnuForecast = new ToolStripMenuItem("预测");
+            m_pMainMenu.Items.Add(m_mnuForecast);
             InitPointGasPMenu();
             InitGasIsoLineMenu();
             InitAreaDangerMenu();
@@ -168,13 +174,19 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// </summary>
         private void ShowForCoalSeam(Func<Form> pCreateForm)
         {
-            if (m_strCoalSeamCode == "")
-            {
-                MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
+            if (!IsCoalSeamOpen()) return;
             Form pForm = pCreateForm();
             pForm.Show(this);
+        }
+
+        /// <summary>
+        /// 是否已打开煤层; 未打开时提示先选择煤层
+        /// </summary>
+        private bool IsCoalSeamOpen()
+        {
+            if (m_strCoalSeamCode != "") return true;
+            MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return false;
         }
         #endregion
 
@@ -184,14 +196,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// </summary>
         private void InitPointGasPMenu()
         {
-            ToolStripMenuItem mnuForecast = new ToolStripMenuItem("预测");
-            mnuForecast.DropDownItems.Add("点瓦斯压力...", null, delegate
+            m_mnuForecast.DropDownItems.Add("点瓦斯压力...", null, delegate
             {
-                if (m_strCoalSeamCode == "")
-                {
-                    MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    return;
-                }
+                if (!IsCoalSeamOpen()) return;
                 SelectPointInMap pSelectPointInMap = new SelectPointInMap();
                 pSelectPointInMap.SnappingUIControl = m_pEditorBus.CurSnappingUIControl;
                 pSelectPointInMap.OnGetPoint += delegate (ESRI.ArcGIS.Geometry.IPoint pPoint)
@@ -202,7 +209,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 pSelectPointInMap.OnCreate(m_pAxMapControl);
                 m_pAxMapControl.CurrentTool = pSelectPointInMap;
             });
-            m_pMainMenu.Items.Add(mnuForecast);
         }
         #endregion
 
@@ -225,21 +231,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         private static readonly string[] m_arrGasIsoLineStateNames = { "原始态", "钻孔卸压态", "被保护煤层回采态", "开采态" };
 
         /// <summary>
-        /// 预测菜单(已有时加入其中)中加入"瓦斯等值线..."
+        /// 预测菜单中加入"瓦斯等值线..."
         /// </summary>
         private void InitGasIsoLineMenu()
         {
-            ToolStripMenuItem mnuForecast = null;
-            foreach (ToolStripItem mnuItem in m_pMainMenu.Items)
-            {
-                if (mnuItem.Text == "预测") mnuForecast = mnuItem as ToolStripMenuItem;
-            }
-            if (mnuForecast == null)
-            {
-                mnuForecast = new ToolStripMenuItem("预测");
-                m_pMainMenu.Items.Add(mnuForecast);
-            }
-            mnuForecast.DropDownItems.Add("瓦斯等值线...", null, delegate { ShowForCoalSeam(CreateGasIsoLineForm); });
+            m_mnuForecast.DropDownItems.Add("瓦斯等值线...", null, delegate { ShowForCoalSeam(CreateGasIsoLineForm); });
         }
 
         /// <summary>
@@ -309,42 +305,23 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
         #region 区域突出危险性预测
         /// <summary>
-        /// 预测菜单, 各预测共用(主菜单中已有"预测"时即为该项)
-        /// </summary>
-        private ToolStripMenuItem m_mnuForecast;
-
-        /// <summary>
         /// 预测菜单中加入"区域突出危险性预测": 每种预测方法(瓦斯压力的来源)下每种预测状态一项, 为当前煤层分区并写入区域危险性结果图层
         /// </summary>
         private void InitAreaDangerMenu()
         {
-            foreach (ToolStripItem mnuItem in m_pMainMenu.Items)
-            {
-                if (m_mnuForecast == null && mnuItem.Text == "预测") m_mnuForecast = mnuItem as ToolStripMenuItem;
-            }
-            if (m_mnuForecast == null)
-            {
-                m_mnuForecast = new ToolStripMenuItem("预测");
-                m_pMainMenu.Items.Add(m_mnuForecast);
-            }
-            EnumGasValueForecastMethod[] arrMethods = { EnumGasValueForecastMethod.GasPDirectForecast, EnumGasValueForecastMethod.GasPFromCByAdsorbConstant };
-            string[] arrMethodNames = { "由测压钻孔直接预测", "由含量测定钻孔按吸附常数计算" };
-            string[] arrStateNames = { "原始态", "钻孔卸压态", "被保护煤层回采态", "开采态" };
+            //瓦斯压力的两种预测方法, 同瓦斯压力等值线
+            EnumGasValueForecastMethod[] arrMethods = m_arrGasIsoLineMethods[0];
             ToolStripMenuItem mnuAreaDanger = new ToolStripMenuItem("区域突出危险性预测");
             for (int i = 0; i < arrMethods.Length; i++)
             {
-                ToolStripMenuItem mnuMethod = new ToolStripMenuItem(arrMethodNames[i]);
-                for (int j = 0; j < arrStateNames.Length; j++)
+                ToolStripMenuItem mnuMethod = new ToolStripMenuItem(m_arrGasIsoLineMethodNames[0][i]);
+                for (int j = 0; j < m_arrGasIsoLineStates.Length; j++)
                 {
                     EnumGasValueForecastMethod eMethod = arrMethods[i];
-                    EnumGAPGasValueForecastState eState = (EnumGAPGasValueForecastState)j;
-                    mnuMethod.DropDownItems.Add(arrStateNames[j], null, delegate
+                    EnumGAPGasValueForecastState eState = m_arrGasIsoLineStates[j];
+                    mnuMethod.DropDownItems.Add(m_arrGasIsoLineStateNames[j], null, delegate
                     {
-                        if (m_strCoalSeamCode == "")
-                        {
-                            MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            return;
-                        }
+                        if (!IsCoalSeamOpen()) return;
                         new StaticAreaDangerForecast(m_pAxMapControl.Map, m_strCoalSeamCode, this).ExecuteStaictAreaDangerForecast(eMethod, eState);
                     });
                 }
@@ -361,15 +338,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// </summary>
         private void InitIsoLineFillMenu()
         {
-            foreach (ToolStripItem mnuItem in m_pMainMenu.Items)
-            {
-                if (m_mnuForecast == null && mnuItem.Text == "预测") m_mnuForecast = mnuItem as ToolStripMenuItem;
-            }
-            if (m_mnuForecast == null)
-            {
-                m_mnuForecast = new ToolStripMenuItem("预测");
-                m_pMainMenu.Items.Add(m_mnuForecast);
-            }
             m_mnuForecast.DropDownItems.Add("瓦斯压力等值线填充...", null, delegate { ShowForCoalSeam(CreateIsoLineFillForm); });
         }
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using NetTopologySuite.Algorithm;
 using NetTopologySuite.Geometries;
+using NetTopologySuite.Geometries.Implementation;
 using NetTopologySuite.Geometries.Prepared;
 using NetTopologySuite.Geometries.Utilities;
 using NetTopologySuite.IO;
@@ -18,8 +19,11 @@ namespace ESRI.ArcGIS.Geometry
 {
     internal static class NtsBridge
     {
-        /// <summary>Floating precision, no SRID; coordinates carry Z (CoordinateZ).</summary>
-        internal static readonly GeometryFactory Factory = new GeometryFactory();
+        /// <summary>
+        /// Floating precision, no SRID; sequences keep X, Y and Z in arrays, so an overlay can set the Z of the
+        /// plain coordinates that NetTopologySuite computes at intersections.
+        /// </summary>
+        internal static readonly GeometryFactory Factory = new GeometryFactory(new PrecisionModel(), 0, new DotSpatialAffineCoordinateSequenceFactory(Ordinates.XYZ));
 
         /// <summary>Segments per quarter circle in buffers.</summary>
         internal const int BufferQuadrantSegments = 16;

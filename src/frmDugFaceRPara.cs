@@ -57,20 +57,20 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             LoadMiningZoneToCbo(false);
 
             this.txtWKName.Text = m_pDugFaceGasRParaInfo.WorkFaceName;
-            this.txtCoalThick.Text = m_pDugFaceGasRParaInfo.CoalThick.ToString("0.00");
-            this.txtDepth.Text = m_pDugFaceGasRParaInfo.Depth.ToString("0.00");
-            this.txtA.Text = m_pDugFaceGasRParaInfo.A.ToString("0.00");
-            this.txtDugV.Text = m_pDugFaceGasRParaInfo.DugV.ToString("0.00");
-            this.txtTunnLength.Text = m_pDugFaceGasRParaInfo.TunnLength.ToString("0.00");
-            this.txtTunnWidth.Text = m_pDugFaceGasRParaInfo.TunnWidth.ToString("0.00");
-            this.txtTunnHeight.Text = m_pDugFaceGasRParaInfo.TunnHeight.ToString("0.00");
-            this.txtTunnArea.Text = m_pDugFaceGasRParaInfo.TunnArea.ToString("0.00");
-            this.txtVadf.Text = m_pDugFaceGasRParaInfo.Vadf.ToString("0.00");
-            this.txtSrcGasC.Text = m_pDugFaceGasRParaInfo.SrcGasC.ToString("0.00");
-            this.txtLeftGasC.Text = m_pDugFaceGasRParaInfo.LeftGasC.ToString("0.00");
-            this.txtARD.Text = m_pDugFaceGasRParaInfo.ARD.ToString("0.00");
-            this.txtX.Text = m_pDugFaceGasRParaInfo.PosX.ToString("0.00");
-            this.txtY.Text = m_pDugFaceGasRParaInfo.PosY.ToString("0.00");
+            this.txtCoalThick.Text = m_pDugFaceGasRParaInfo.CoalThick.ToString();
+            this.txtDepth.Text = m_pDugFaceGasRParaInfo.Depth.ToString();
+            this.txtA.Text = m_pDugFaceGasRParaInfo.A.ToString();
+            this.txtDugV.Text = m_pDugFaceGasRParaInfo.DugV.ToString();
+            this.txtTunnLength.Text = m_pDugFaceGasRParaInfo.TunnLength.ToString();
+            this.txtTunnWidth.Text = m_pDugFaceGasRParaInfo.TunnWidth.ToString();
+            this.txtTunnHeight.Text = m_pDugFaceGasRParaInfo.TunnHeight.ToString();
+            this.txtTunnArea.Text = m_pDugFaceGasRParaInfo.TunnArea.ToString();
+            this.txtVadf.Text = m_pDugFaceGasRParaInfo.Vadf.ToString();
+            this.txtSrcGasC.Text = m_pDugFaceGasRParaInfo.SrcGasC.ToString();
+            this.txtLeftGasC.Text = m_pDugFaceGasRParaInfo.LeftGasC.ToString();
+            this.txtARD.Text = m_pDugFaceGasRParaInfo.ARD.ToString();
+            this.txtX.Text = m_pDugFaceGasRParaInfo.PosX.ToString();
+            this.txtY.Text = m_pDugFaceGasRParaInfo.PosY.ToString();
             this.txtQRelatively.Text = m_pDugFaceGasRParaInfo.QRelatively.ToString("0.00");
         }
 

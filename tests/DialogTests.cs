@@ -45,12 +45,12 @@ namespace GAPClient.Tests
                 pNew.Show();
                 Assert.Equal("一采区", Find<ComboBox>(pNew, "cboToMiningZone").Text);
                 SetTexts(pNew, "txtWKName", "1302运输巷", "txtCoalThick", "3", "txtDepth", "300", "txtA", "1440",
-                    "txtDugV", "4", "txtTunnLength", "400", "txtTunnWidth", "4", "txtTunnHeight", "3", "txtTunnArea", "0",
+                    "txtDugV", "0.005", "txtTunnLength", "400", "txtTunnWidth", "4", "txtTunnHeight", "3", "txtTunnArea", "0",
                     "txtVadf", "0", "txtSrcGasC", "6.25", "txtLeftGasC", "2", "txtARD", "1.4", "txtX", "100", "txtY", "200");
                 Find<Button>(pNew, "btnSave").PerformClick();
                 Assert.Equal(DialogResult.OK, pNew.DialogResult);
-                // 1440 × 2 × 4 × 0.026 × 2√99 / 1440
-                Assert.Equal(4.14, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where WorkFaceName='1302运输巷' And CoalSeamCode='3' And ToMiningZone=7 And PosX=100")), 5);
+                // 1440 × 2 × 0.005 × 0.026 × 2√79999 / 1440
+                Assert.Equal(0.15, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where WorkFaceName='1302运输巷' And CoalSeamCode='3' And ToMiningZone=7 And PosX=100")), 5);
 
                 long nCode = (long)TestDatabase.Scalar("Select DugFaceCode From GGMS3D_WorkFaceGasRelatively");
                 frmDugFaceRPara pChange = new frmDugFaceRPara((int)nCode, pMapMain, "3");
@@ -58,10 +58,10 @@ namespace GAPClient.Tests
                 Assert.Equal("1302运输巷", Find<TextBox>(pChange, "txtWKName").Text);
                 Find<TextBox>(pChange, "txtSrcGasC").Text = "12.5";
                 Find<Button>(pChange, "btnCal").PerformClick();
-                Assert.Equal("8.28", Find<TextBox>(pChange, "txtQRelatively").Text);
+                Assert.Equal("0.29", Find<TextBox>(pChange, "txtQRelatively").Text);
                 Find<Button>(pChange, "btnSave").PerformClick();
                 Assert.Equal(DialogResult.OK, pChange.DialogResult);
-                Assert.Equal(8.28, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where DugFaceCode=" + nCode)), 5);
+                Assert.Equal(0.29, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where DugFaceCode=" + nCode)), 5);
                 Assert.Equal(1L, (long)TestDatabase.Scalar("Select Count(*) From GGMS3D_WorkFaceGasRelatively"));
             }
         }

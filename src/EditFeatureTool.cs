@@ -151,9 +151,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             if (m_pElement == null || m_pElement.Geometry == null || m_pElement.Geometry.IsEmpty)
                 return;
             IPointCollection pPointCollection = (IPointCollection)m_pElement.Geometry;
-            // Polygons need at least three vertices to stay closed, so the menu refuses a removal
-            // at three or fewer points.
-            if (pPointCollection.PointCount <= 3)
+            // A polygon's point collection counts its closing point, so a polygon keeps at least three
+            // vertices (four points) and a line at least three points.
+            if (pPointCollection.PointCount <= (m_pElement.Geometry is IPolygon ? 4 : 3))
             {
                 MessageBox.Show("结点过少不能再进行删除!");
                 return;

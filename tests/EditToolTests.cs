@@ -87,5 +87,31 @@ namespace GAPClient.Tests
                 Assert.InRange(pEnvelope.YMax, 897, 903);
             }
         }
+
+        [Fact]
+        public void DeletingAVertexOfATriangleIsRefusedAndItsShapeStaysATriangle()
+        {
+            TestDatabase.Execute("Update Goaf_3 Set SHAPE='POLYGON Z ((200 200 0, 200 800 0, 800 200 0, 200 200 0))'");
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
+            {
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = StartTool(pMapMain, "编辑要素");
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 300, 300);
+                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 300, 300);
+                pTool.OnDblClick();
+                Mouse(pAxMapControl, pTool.OnMouseMove, 0, 800, 200);
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 800, 200);
+                ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_RightButton");
+                ToolStripItem mnuDeleteNode = pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除结点");
+                Assert.True(mnuDeleteNode.Enabled);
+                Assert.Equal(new[] { "结点过少不能再进行删除!" }, AnswerMessageBoxes(mnuDeleteNode.PerformClick));
+                pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "完成").PerformClick();
+                pMenu.Close();
+
+                IPointCollection pStored = (IPointCollection)TestDatabase.OpenFeatureClass("Goaf_3").GetFeature(1).ShapeCopy;
+                Assert.Equal(4, pStored.PointCount);
+                Assert.Equal(800, ((IGeometry)pStored).Envelope.XMax);
+            }
+        }
     }
 }

@@ -188,6 +188,16 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             MessageBox.Show("请先在“煤层”菜单中选择煤层!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
         }
+
+        /// <summary>
+        /// 记录当前煤层的一次预测, 操作员为当前用户
+        /// </summary>
+        private void SaveForecastLog(EnumGAPForecastTaskType eTaskType, EnumGasValueType eType, EnumGasValueForecastMethod eMethod, EnumGAPGasValueForecastState eState)
+        {
+            GAPForecastLogInfo pGAPForecastLogInfo = new GAPForecastLogInfo(m_strCoalSeamCode, eTaskType, eType, eMethod, eState);
+            pGAPForecastLogInfo.OperatorID = Environment.UserName;
+            pGAPForecastLogInfo.SaveToDB();
+        }
         #endregion
 
         #region 点瓦斯压力预测
@@ -204,6 +214,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 pSelectPointInMap.OnGetPoint += delegate (ESRI.ArcGIS.Geometry.IPoint pPoint)
                 {
                     double dblGasP = new PointGasPForecast(m_pAxMapControl.Map, m_strCoalSeamCode).ExcuteGasPForecast(pPoint);
+                    SaveForecastLog(EnumGAPForecastTaskType.PoingGasValueForecast, EnumGasValueType.GasPressure, EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState);
                     MessageBox.Show("点(" + pPoint.X.ToString("0.00") + ", " + pPoint.Y.ToString("0.00") + ")的瓦斯压力: " + dblGasP.ToString("0.00") + " MPa", "点瓦斯压力");
                 };
                 pSelectPointInMap.OnCreate(m_pAxMapControl);
@@ -294,6 +305,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 GasValuesDirectIsolineBuilder pBuilder = new GasValuesDirectIsolineBuilder(m_strCoalSeamCode, this);
                 pBuilder.ReLoadTin(eType, eState, eMethod);
                 pBuilder.CreateIsoLine(dblInterval, eType, eMethod, eState);
+                SaveForecastLog(EnumGAPForecastTaskType.CreateGasValueIsoline, eType, eMethod, eState);
                 Cursor.Current = Cursors.Default;
                 pForm.Close();
             };
@@ -323,6 +335,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     {
                         if (!IsCoalSeamOpen()) return;
                         new StaticAreaDangerForecast(m_pAxMapControl.Map, m_strCoalSeamCode, this).ExecuteStaictAreaDangerForecast(eMethod, eState);
+                        SaveForecastLog(EnumGAPForecastTaskType.AreaDangerForecast, EnumGasValueType.GasPressure, eMethod, eState);
                     });
                 }
                 mnuAreaDanger.DropDownItems.Add(mnuMethod);
@@ -386,6 +399,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 try
                 {
                     new IsoLineFillExecutor(pIsoLineFillInitInfo, "", m_pAxMapControl.Map, Environment.UserName).ExectuIsoLineFill(true);
+                    SaveForecastLog(EnumGAPForecastTaskType.FillGasIsolineArea, EnumGasValueType.GasPressure, EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState);
                 }
                 catch (Exception ex)
                 {

@@ -69,6 +69,8 @@ namespace GAPClient.Tests
             TestDatabase.Execute("Insert Into AreaDangerResult_3 (SHAPE,NAME,DNGGRADE) Values ('POLYGON Z ((0 0 0, 0 1 0, 1 1 0, 0 0 0))','旧',4)");
             SortedDictionary<string, IEnvelope> dicZones = RunFromMenu();
 
+            Assert.Equal(1L, TestDatabase.ForecastLogCount(EnumGAPForecastTaskType.AreaDangerForecast, EnumGasValueType.GasPressure,
+                EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState));
             Assert.Equal(new[] { "1 非突出危险区", "2 突出威胁区", "3 突出危险区" }, dicZones.Keys);
             // no danger above the shallowest outburst point with a depth (350)
             Assert.Equal(99.9, dicZones["1 非突出危险区"].XMin, 6);

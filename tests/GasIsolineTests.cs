@@ -101,6 +101,8 @@ namespace GAPClient.Tests
                 Assert.Empty(AnswerMessageBoxes(pForm.Controls.OfType<Button>().Single().PerformClick));
                 Assert.True(pForm.IsDisposed);
             }
+            Assert.Equal(1L, TestDatabase.ForecastLogCount(EnumGAPForecastTaskType.CreateGasValueIsoline, EnumGasValueType.GasPressure,
+                EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState));
             // P = 0.005·H − 0.75 through the bores: the line of P lies at depth (P + 0.75)/0.005, i.e. x = 2·(H − 200)
             SortedDictionary<double, List<IPointCollection>> dicLines = TestDatabase.ReadIsolines(TestDatabase.OpenFeatureClass("LayerNameGasPressureIsoline_3"));
             Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0, 2.5 }, dicLines.Keys.OrderBy(v => v));

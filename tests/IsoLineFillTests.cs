@@ -71,6 +71,8 @@ namespace GAPClient.Tests
                 pForm.Controls["txtTo"].Text = "2.2";
                 ((Button)pForm.Controls["btnOK"]).PerformClick();
             }
+            Assert.Equal(1L, TestDatabase.ForecastLogCount(EnumGAPForecastTaskType.FillGasIsolineArea, EnumGasValueType.GasPressure,
+                EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState));
 
             // the 1.6 and 2.2 MPa isolines (x = 150, 300) cut A and B; this user's earlier row is replaced
             List<KeyValuePair<bool, IGeometry>> lstPieces = new List<KeyValuePair<bool, IGeometry>>();

@@ -62,6 +62,8 @@ namespace GAPClient.Tests
                 string strMessage = Assert.Single(AnswerMessageBoxes(() => ClickMap(pMapMain, 800, 100)));
                 // C (fault end, deep side) borrows A's bores: gradient 0.004 from the deepest, (400, 1.6), to depth ≈ 800
                 Assert.Matches(@"的瓦斯压力: 3\.20 MPa$", strMessage);
+                Assert.Equal(1L, TestDatabase.ForecastLogCount(EnumGAPForecastTaskType.PoingGasValueForecast, EnumGasValueType.GasPressure,
+                    EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState));
             }
         }
 

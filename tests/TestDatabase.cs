@@ -114,6 +114,13 @@ namespace GAPClient.Tests
             }
         }
 
+        /// <summary>The forecast runs of seam "3" that this user logged with the task type, value type, method and state.</summary>
+        public static long ForecastLogCount(EnumGAPForecastTaskType eTaskType, EnumGasValueType eType, EnumGasValueForecastMethod eMethod, EnumGAPGasValueForecastState eState)
+        {
+            return (long)Scalar(string.Format("Select Count(*) From GAPForecastLog Where CoalSeamCode='3' And TaskType={0} And GasValueType={1} And GasValueForecastMethod={2} "
+                + "And GAPGasValueForecastState={3} And OperatorID='{4}'", (int)eTaskType, (int)eType, (int)eMethod, (int)eState, Environment.UserName.Replace("'", "''")));
+        }
+
         /// <summary>The feature class of that name in the program's workspace.</summary>
         public static IFeatureClass OpenFeatureClass(string strName)
         {

@@ -109,7 +109,7 @@ namespace Crownwood.Magic.Controls
             m_pnlButtons.Controls.Add(m_btnNext);
             m_pnlButtons.Controls.Add(m_btnFinish);
             m_pnlButtons.Controls.Add(m_btnCancel);
-            m_pnlButtons.Resize += new EventHandler(pnlButtons_Resize);
+            m_pnlButtons.Layout += new LayoutEventHandler(pnlButtons_Layout);
 
             // Docking goes from the last added control to the first: header and buttons first, the pages fill the rest.
             Controls.Add(m_pnlPages);
@@ -284,7 +284,7 @@ namespace Crownwood.Magic.Controls
             m_btnBack.Location = new Point(nLeft, nTop);
         }
 
-        private void pnlButtons_Resize(object sender, EventArgs e)
+        private void pnlButtons_Layout(object sender, LayoutEventArgs e)
         {
             LayoutButtons();
         }

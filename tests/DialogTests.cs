@@ -98,16 +98,19 @@ namespace GAPClient.Tests
         public void MiningZoneForecastShowsThePickedZonesEmission()
         {
             InsertZonesAndFaces();
-            string strResult = "";
+            List<string> lstResults = new List<string>();
             DriveModal(frmMiningZoneGasRForecast.ShowMe, f => f is frmMiningZoneGasRForecast, pForm =>
             {
-                Find<ComboBox>(pForm, "cboMiningZone").SelectedItem = "二采区";
-                Find<Button>(pForm, "btnCal").PerformClick();
-                strResult = Find<TextBox>(pForm, "txtQRelatively").Text;
+                foreach (string strZone in new[] { "一采区", "二采区" })
+                {
+                    Find<ComboBox>(pForm, "cboMiningZone").SelectedItem = strZone;
+                    Find<Button>(pForm, "btnCal").PerformClick();
+                    lstResults.Add(Find<TextBox>(pForm, "txtQRelatively").Text);
+                }
                 pForm.Close();
             });
-            // 1 × 2 × 1000 / 1000
-            Assert.Equal("2.00", strResult);
+            // the heading and coal faces weighed by their outputs: 1.2 × (3 × 2000 + 2.5 × 40) / 2000; 1 × 2 × 1000 / 1000
+            Assert.Equal(new[] { "3.66", "2.00" }, lstResults);
         }
 
         [Fact]

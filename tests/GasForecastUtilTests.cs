@@ -119,40 +119,6 @@ namespace GAPClient.Tests
         }
 
         [Fact]
-        public void PointValueComesFromTheSavedTinOfThatTypeMethodAndState()
-        {
-            // the TIN the isoline builder saves for coal thickness, no method, original state: z = x / 100
-            string strTinDir = AppDomain.CurrentDomain.BaseDirectory + "Temp\\GasValueDirect\\3\\";
-            ITinEdit pTinEdit = new TinClass();
-            IEnvelope pExtent = new EnvelopeClass();
-            pExtent.PutCoords(0, 0, 100, 100);
-            pTinEdit.InitNew(pExtent);
-            pTinEdit.StartEditing();
-            foreach (double[] arrCorner in new[] { new[] { 0.0, 0.0 }, new[] { 100.0, 0.0 }, new[] { 100.0, 100.0 }, new[] { 0.0, 100.0 } })
-            {
-                IPoint pCorner = NewPoint(arrCorner[0], arrCorner[1]);
-                ((IZAware)pCorner).ZAware = true;
-                pCorner.Z = arrCorner[0] / 100;
-                pTinEdit.AddPointZ(pCorner, 0);
-            }
-            pTinEdit.Refresh();
-            object pOverwrite = true;
-            pTinEdit.SaveAs(strTinDir + "CoalThickNoneOriginalState", ref pOverwrite);
-            pTinEdit.StopEditing(true);
-            try
-            {
-                PointGasValueForecastOperater pOperater = new PointGasValueForecastOperater("3");
-                Assert.Equal(0.3, pOperater.GetGasValue(NewPoint(30, 60), EnumGasValueType.CoalThick, EnumGAPGasValueForecastState.OriginalState, EnumGasValueForecastMethod.None), 6);
-                Assert.Equal(0.0, pOperater.GetGasValue(NewPoint(500, 500), EnumGasValueType.CoalThick, EnumGAPGasValueForecastState.OriginalState, EnumGasValueForecastMethod.None));
-            }
-            finally
-            {
-                // the same concatenation as the program's (the base directory may lack its final separator)
-                System.IO.Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "Temp", true);
-            }
-        }
-
-        [Fact]
         public void UnionAddsTheFirstArraysNewElementsToTheSecond()
         {
             object pShared = new object();

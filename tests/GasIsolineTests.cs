@@ -227,6 +227,8 @@ namespace GAPClient.Tests
             Assert.Equal(9.0, new SeparateSourceGasQForecast("3").DoGasQForecast(700), 9);
             TestDatabase.Execute("Insert Into GasQPostions (CoalSeamCode,QRelatively,Depth) Values ('3',10,700)");
             Assert.Equal(0.0125 * 900 + 1.0833333333333, new SeparateSourceGasQForecast("3").DoGasQForecast(900), 6);
+            // no record of the seam: no forecast
+            Assert.Equal(0.0, new SeparateSourceGasQForecast("9").DoGasQForecast(900));
         }
     }
 }

@@ -37,16 +37,27 @@ namespace GAPClient.Tests
 
         #region driving the dialog
 
-        /// <summary>Runs the action and returns the type of the modal dialog it shows, which is then closed.</summary>
-        private static Type ModalDialogOf(Action pShow)
+        /// <summary>Unchecks the column in the column choice that the toolbar item opens.</summary>
+        private static void HideColumn(Form pForm, string strItem, string strColumn)
         {
-            Type pType = null;
-            DriveModal(pShow, f => true, pDialog =>
+            DriveModal(() => Press(pForm, strItem), f => f is frmGrdColSelect, pDialog =>
             {
-                pType = pDialog.GetType();
-                pDialog.Close();
+                CheckedListBox clbColumns = Find<CheckedListBox>(pDialog, "clbColumns");
+                clbColumns.SetItemChecked(clbColumns.Items.IndexOf(strColumn), false);
+                Find<Button>(pDialog, "btnOK").PerformClick();
             });
-            return pType;
+        }
+
+        /// <summary>Filters the rows in the query that the toolbar item opens: the column, the operator's index, the value.</summary>
+        private static void FilterRows(Form pForm, string strItem, string strColumn, int nOperator, string strValue)
+        {
+            DriveModal(() => Press(pForm, strItem), f => f is frmFilterRow, pDialog =>
+            {
+                Find<ComboBox>(pDialog, "cboField").SelectedItem = strColumn;
+                Find<ComboBox>(pDialog, "cboOperator").SelectedIndex = nOperator;
+                Find<Control>(pDialog, "txtValue").Text = strValue;
+                Find<Button>(pDialog, "btnOK").PerformClick();
+            });
         }
 
         /// <summary>Selects 一区, opens its maintenance window, starts the edit tool and drags the corner 400,400 to 460,440.</summary>
@@ -191,11 +202,22 @@ namespace GAPClient.Tests
         {
             InDialog("抽放区域及抽放日志...", (pMapMain, pForm) =>
             {
-                ClickRow(Find<DataGridView>(pForm, "dgvPumpAreaInfo"), 0);
-                Assert.Equal(typeof(frmGrdColSelect), ModalDialogOf(() => Press(pForm, "tsmFieldPumpArea")));
-                Assert.Equal(typeof(frmGrdColSelect), ModalDialogOf(() => Press(pForm, "tsmFieldPumpLog")));
-                Assert.Equal(typeof(frmFilterRow), ModalDialogOf(() => Press(pForm, "tsmFilterPumpArea")));
-                Assert.Equal(typeof(frmFilterRow), ModalDialogOf(() => Press(pForm, "tsmFilterPumpLog")));
+                DataGridView dgvArea = Find<DataGridView>(pForm, "dgvPumpAreaInfo");
+                DataGridView dgvLog = Find<DataGridView>(pForm, "dgvPumpLog");
+                ClickRow(dgvArea, 0);
+                HideColumn(pForm, "tsmFieldPumpArea", "煤的密度");
+                HideColumn(pForm, "tsmFieldPumpLog", "记录时间");
+                Assert.False(dgvArea.Columns["煤的密度"].Visible);
+                Assert.True(dgvArea.Columns["煤层厚度"].Visible);
+                Assert.False(dgvLog.Columns["记录时间"].Visible);
+                Assert.True(dgvLog.Columns["抽放混合量"].Visible);
+
+                // 一区's log (Qc 10) is not under 5; the areas keep only 二区
+                FilterRows(pForm, "tsmFilterPumpLog", "抽放混合量", 4, "5");
+                Assert.Equal(0, dgvLog.Rows.Count);
+                Assert.Equal(2, dgvArea.Rows.Count);
+                FilterRows(pForm, "tsmFilterPumpArea", "名称", 0, "二区");
+                Assert.Equal(new object[] { "二区" }, dgvArea.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["名称"].Value));
             });
         }
 

@@ -120,7 +120,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     "DisNearLayer2To,NearLayer2CoalThick,NearLayer2SrcC,NearLayer2Vadf,NearLayer3Location,DisNearLayer3To,NearLayer3CoalThick," +
                     "NearLayer3SrcC,NearLayer3Vadf,QRelatively,PosX,PosY,ToMiningZone,AvgDayOutput,NearLayer1CoalType,NearLayer2CoalType,NearLayer3CoalType "+
                     ",NearLayer4SrcC,NearLayer4Vadf,NearLayer4Location,DisNearLayer4To,NearLayer4CoalThick,NearLayer4CoalType,NearLayer5SrcC,NearLayer5Vadf,NearLayer5Location,DisNearLayer5To,NearLayer5CoalThick,NearLayer5CoalType"+
-                    ",NearLayer6SrcC,NearLayer6Vadf,NearLayer6Location,DisNearLayer6To,NearLayer6CoalThick,NearLayer6CoalType,Depth From " +
+                    ",NearLayer6SrcC,NearLayer6Vadf,NearLayer6Location,DisNearLayer6To,NearLayer6CoalThick,NearLayer6CoalType,Depth,MiningPartedLayer From " +
                     ZipClassName.GetLayerFullName(EnumLayerName.LN_GAPARASCOALFACE) + " Where CoalFaceCode=" + nWorkFaceCode + "";
                 cnMSRP.Open();
                 SqlCommand beginCommand = new SqlCommand(strSql, cnMSRP);
@@ -206,8 +206,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     this.m_dblDisNearLayer6To = dataReader.IsDBNull(56) ? 0 : dataReader.GetDouble(56);
                     this.m_dblNearLayer6CoalThick = dataReader.IsDBNull(57) ? 0 : dataReader.GetDouble(57);
                     this.m_nNearLayer6CoalType = dataReader.IsDBNull(58) ? 0 : dataReader.GetInt32(58);
-                    // Depth is last in the select list, so it sits at ordinal 59.
                     this.m_dblDepth = dataReader.IsDBNull(59) ? 0 : dataReader.GetDouble(59);
+                    this.m_nMiningPartedLayer = dataReader.IsDBNull(60) ? 1 : dataReader.GetInt32(60);
                 }
                 else
                 {
@@ -435,8 +435,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 switch(this.m_nLayeredCount)
                 {
                     case 2:  
-                        // MiningPartedLayer is never read from the database, so on a loaded object
-                        // it holds its field default of 1 unless set.
                         switch(this.m_nMiningPartedLayer)
                         {
                             case 1://上层

@@ -31,20 +31,24 @@ namespace GAPClient.Tests
             pInfo.SrcC = 8;
             pInfo.LeftGasC = 3;
             pInfo.NearLayerCount = 0;
-            // 1.3 × 1/0.95 × 1 × 3/3 × (8 − 3)
-            Assert.Equal(6.8421, pInfo.CalQRelatively(), 4);
+            pInfo.IsLayered = true;
+            pInfo.LayeredCount = 3;
+            pInfo.MiningPartedLayer = 2;
+            // 1.3 × 1/0.95 × 1 × 0.692 (中分层 of three) × (8 − 3)
+            Assert.Equal(4.7347, pInfo.CalQRelatively(), 4);
             Assert.True(pInfo.SaveToDB());
 
             long nCode = (long)TestDatabase.Scalar("Select CoalFaceCode From LN_GAPARASCOALFACE Where WorkFaceName='1301' And CoalSeamCode='3'");
             CoalFaceGasRParaInfo pLoaded = new CoalFaceGasRParaInfo((int)nCode);
             Assert.Equal("1301", pLoaded.WorkFaceName);
-            Assert.Equal(6.84, pLoaded.QRelatively, 5);
+            Assert.Equal(4.73, pLoaded.QRelatively, 5);
             Assert.Equal(0.95, pLoaded.MiningRate, 5);
+            Assert.Equal(4.7347, pLoaded.CalQRelatively(), 4);
 
             pLoaded.SrcC = 9;
             pLoaded.CalQRelatively();
             Assert.True(pLoaded.SaveToDB());
-            Assert.Equal(8.21, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From LN_GAPARASCOALFACE Where CoalFaceCode=" + nCode)), 5);
+            Assert.Equal(5.68, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From LN_GAPARASCOALFACE Where CoalFaceCode=" + nCode)), 5);
             Assert.Equal(1L, (long)TestDatabase.Scalar("Select Count(*) From LN_GAPARASCOALFACE"));
         }
 

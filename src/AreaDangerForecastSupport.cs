@@ -127,6 +127,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     }
                     catch (Exception)
                     {
+                        pArray.Add(pPolygon1);
                     }
                 }
                 pArrayAllPolygons = pArray; //赋值为新生成的多边形
@@ -136,19 +137,22 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             pArrayAllPolygons = GAPCommonUtil.UnionTwoArray(pArrayPolygons, pArrayAllPolygons);
 
             IArray pArrayPolygonFix = new ArrayClass();
-            // Multipart results are split into one polygon per ring; a ring that is not a Ring
-            // geometry or is empty is dropped.
+            // Multipart results are split into one polygon per exterior ring, each keeping its
+            // interior rings; a ring that is not a Ring geometry or is empty is dropped.
             for (int i = 0; i < pArrayAllPolygons.Count; i++)
             {
                 IGeometryCollection pCollection = pArrayAllPolygons.get_Element(i) as IGeometryCollection;
                 for (int j = 0; j < pCollection.GeometryCount; j++)
                 {
-                    if ((pCollection.get_Geometry(j) != null) && !pCollection.get_Geometry(j).IsEmpty && (pCollection.get_Geometry(j).GeometryType == esriGeometryType.esriGeometryRing))
+                    if ((pCollection.get_Geometry(j) != null) && !pCollection.get_Geometry(j).IsEmpty && (pCollection.get_Geometry(j).GeometryType == esriGeometryType.esriGeometryRing) && ((IRing)pCollection.get_Geometry(j)).IsExterior)
                     {
                         IGeometryCollection pTargetCollection = new PolygonClass();
                         object t1 = Type.Missing;
                         object t2 = Type.Missing;
                         pTargetCollection.AddGeometry(pCollection.get_Geometry(j), ref t1, ref t2);
+                        IGeometryCollection pInteriorRings = ((IPolygon4)pCollection).get_InteriorRingBag((IRing)pCollection.get_Geometry(j)) as IGeometryCollection;
+                        if (pInteriorRings != null)
+                            pTargetCollection.AddGeometryCollection(pInteriorRings);
                         pArrayPolygonFix.Add(pTargetCollection);
                     }
                 }

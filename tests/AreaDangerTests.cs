@@ -122,6 +122,26 @@ namespace GAPClient.Tests
         }
 
         [Fact]
+        public void ALoopOfTheDepthContourLeavesTheRestOfTheBorderWithAHole()
+        {
+            // depth 100 but 500 in the cell at (450,250): the contour at 300 is a loop inside the border, and the pieces
+            // cover the border once
+            TestDatabase.Execute("Update GDB_Rasters Set Cells='" + string.Join(" ", Enumerable.Range(0, 50).Select(i => i == 24 ? "500" : "100"))
+                + "' Where Name='LayerNameCoalSeamTopFloorDepth_3'");
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
+            {
+                IPolygon pBorder = MapLayersRefrence.DicMineBorederFeaturelLayer["3"].FeatureClass.GetFeature(1).ShapeCopy as IPolygon;
+                ESRI.ArcGIS.esriSystem.IArray arrayHigher, arrayLower;
+                new AreaDangerForecastSupport().CutAndClassCoalSeamByDepth(300, pBorder, out arrayHigher, out arrayLower, MapLayersRefrence.DicDepthRaterLayer["3"]);
+                Assert.Equal(1, arrayHigher.Count);
+                Assert.Equal(1, arrayLower.Count);
+                double dblLoopArea = ((IArea)arrayHigher.get_Element(0)).Area;
+                Assert.InRange(dblLoopArea, 1000, 20000);
+                Assert.Equal(240000 - dblLoopArea, ((IArea)arrayLower.get_Element(0)).Area, 6);
+            }
+        }
+
+        [Fact]
         public void WithoutOutburstPointsNoDangerEndsWhereACellsPressureFirstReaches074()
         {
             // A reaches 0.74 at depth 235, B at 640: the bisection's depth within 0.001 MPa (0.25 in depth)

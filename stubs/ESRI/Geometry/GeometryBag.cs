@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace ESRI.ArcGIS.Geometry
 {
-    public class GeometryBagClass : GeometryBase, IGeometryCollection, IEnumGeometry
+    public class GeometryBagClass : GeometryBase, IGeometryBag, IGeometryCollection, IEnumGeometry
     {
         private readonly List<IGeometry> m_lstGeometries = new List<IGeometry>();
         private int m_nEnumIndex;
@@ -81,6 +81,12 @@ namespace ESRI.ArcGIS.Geometry
             if (bBefore) m_lstGeometries.Insert(Convert.ToInt32(before), inGeometry);
             else if (bAfter) m_lstGeometries.Insert(Convert.ToInt32(after) + 1, inGeometry);
             else m_lstGeometries.Add(inGeometry);
+        }
+
+        /// <summary>Adds each geometry of the collection at the end.</summary>
+        public void AddGeometryCollection(IGeometryCollection newGeometries)
+        {
+            for (int i = 0; i < newGeometries.GeometryCount; i++) m_lstGeometries.Add(newGeometries.get_Geometry(i));
         }
 
         #endregion

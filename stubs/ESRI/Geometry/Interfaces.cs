@@ -70,6 +70,21 @@ namespace ESRI.ArcGIS.Geometry
     {
     }
 
+    public interface IPolygon4 : IPolygon
+    {
+        IGeometryBag ExteriorRingBag { get; }
+        IGeometryBag get_InteriorRingBag(IRing exteriorRing);
+    }
+
+    public interface IRing : IGeometry
+    {
+        bool IsExterior { get; }
+    }
+
+    public interface IGeometryBag : IGeometry
+    {
+    }
+
     public interface IPointCollection
     {
         int PointCount { get; }
@@ -90,6 +105,7 @@ namespace ESRI.ArcGIS.Geometry
         int GeometryCount { get; }
         IGeometry get_Geometry(int Index);
         void AddGeometry(IGeometry inGeometry, ref object before, ref object after);
+        void AddGeometryCollection(IGeometryCollection newGeometries);
     }
 
     public interface IEnumGeometry

@@ -268,6 +268,13 @@ namespace ESRI.ArcGIS.Geometry
             m_lstParts.InsertRange(nAt, lstNewParts);
         }
 
+        /// <summary>Adds (copies of) the parts of each geometry of the collection, at the end.</summary>
+        public void AddGeometryCollection(IGeometryCollection newGeometries)
+        {
+            object o = Type.Missing;
+            for (int i = 0; i < newGeometries.GeometryCount; i++) AddGeometry(newGeometries.get_Geometry(i), ref o, ref o);
+        }
+
         #endregion
 
         #region ICurve / IPolycurve
@@ -611,7 +618,7 @@ namespace ESRI.ArcGIS.Geometry
         public override esriGeometryType GeometryType { get { return esriGeometryType.esriGeometryPolyline; } }
     }
 
-    public class PolygonClass : PolycurveBase, IPolygon, IArea
+    public class PolygonClass : PolycurveBase, IPolygon4, IArea
     {
         internal override bool IsAreal { get { return true; } }
 
@@ -622,6 +629,47 @@ namespace ESRI.ArcGIS.Geometry
         public double Area { get { return NtsBridge.AreaOf(this); } }
 
         public IPoint LabelPoint { get { return NtsBridge.LabelPointOf(this); } }
+
+        /// <summary>The exterior ring of each polygon that the rings make, as copies.</summary>
+        public IGeometryBag ExteriorRingBag
+        {
+            get
+            {
+                GeometryBagClass pBag = new GeometryBagClass();
+                object o = Type.Missing;
+                foreach (PolygonClass pPiece in Pieces()) pBag.AddGeometry(pPiece.get_Geometry(0), ref o, ref o);
+                return pBag;
+            }
+        }
+
+        /// <summary>The holes of the polygon whose exterior ring is the given ring, as copies (none when no polygon has that ring).</summary>
+        public IGeometryBag get_InteriorRingBag(IRing exteriorRing)
+        {
+            GeometryBagClass pBag = new GeometryBagClass();
+            object o = Type.Missing;
+            NetTopologySuite.Geometries.Geometry pExterior = NtsBridge.ToNts(exteriorRing);
+            foreach (PolygonClass pPiece in Pieces())
+            {
+                if (!NtsBridge.ToNts(pPiece.get_Geometry(0)).EqualsTopologically(pExterior)) continue;
+                for (int i = 1; i < pPiece.GeometryCount; i++) pBag.AddGeometry(pPiece.get_Geometry(i), ref o, ref o);
+            }
+            return pBag;
+        }
+
+        /// <summary>One polygon per polygon that the rings make: its exterior ring first, then its holes.</summary>
+        private List<PolygonClass> Pieces()
+        {
+            List<PolygonClass> lstPieces = new List<PolygonClass>();
+            NetTopologySuite.Geometries.Geometry pPolygonal = ToNtsGeometry();
+            for (int i = 0; i < pPolygonal.NumGeometries; i++)
+            {
+                PolygonClass pPiece = new PolygonClass();
+                CopyPropertiesTo(pPiece);
+                pPiece.SetFromNts(pPolygonal.GetGeometryN(i));
+                if (!pPiece.IsEmpty) lstPieces.Add(pPiece);
+            }
+            return lstPieces;
+        }
     }
 
     /// <summary>One part of a polyline.</summary>
@@ -635,9 +683,19 @@ namespace ESRI.ArcGIS.Geometry
     }
 
     /// <summary>One ring of a polygon.</summary>
-    internal sealed class RingClass : PolycurveBase
+    internal sealed class RingClass : PolycurveBase, IRing
     {
         internal override bool IsAreal { get { return true; } }
+
+        /// <summary>A clockwise ring is exterior, as the engine orients them.</summary>
+        public bool IsExterior
+        {
+            get
+            {
+                NetTopologySuite.Geometries.Polygon pPolygon = ToNtsGeometry() as NetTopologySuite.Geometries.Polygon;
+                return pPolygon != null && !pPolygon.IsEmpty && !NetTopologySuite.Algorithm.Orientation.IsCCW(pPolygon.ExteriorRing.CoordinateSequence);
+            }
+        }
 
         internal override PolycurveBase NewPartGeometry() { return new RingClass(); }
 

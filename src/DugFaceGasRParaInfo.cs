@@ -96,7 +96,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 {
                     // Numbers are concatenated with the current culture's formatting; only the
                     // name and seam code are parameters. On update the seam code is not written.
-                    strSql = "Insert Into " + ZipClassName.GetLayerFullName(EnumLayerName.GGMS3D_WorkFaceGasRelatively) + "(WorkFaceName,CoalThick,Depth,DugV,TunnLength,TunnWidth,TunnHeight,Vadf,SrcGasC,TunnArea,ARD,LeftGasC,A,QRelatively,PosX,PosY,CoalSeamCode,ToMiningZone)Values (@WorkFaceName," + m_dblCoalThick + "," + m_dblDepth + "," + m_dblDugV + "," + m_dblTunnLength + "," + m_dblTunnWidth + "," + m_dblTunnHeight + "," + m_dblVadf + "," + m_dblSrcGasC + "," + m_dblTunnArea + "," + m_dblARD + "," + m_dblLeftGasC + "," + m_dblA + "," + m_dblQRelatively + "," + m_dblPosX + "," + m_dblPosY + ",@CoalSeamCode," + m_nToMiningZone + ")";
+                    strSql = "Insert Into " + ZipClassName.GetLayerFullName(EnumLayerName.GGMS3D_WorkFaceGasRelatively) + " WITH (TABLOCKX)(WorkFaceName,CoalThick,Depth,DugV,TunnLength,TunnWidth,TunnHeight,Vadf,SrcGasC,TunnArea,ARD,LeftGasC,A,QRelatively,PosX,PosY,CoalSeamCode,ToMiningZone)Values (@WorkFaceName," + m_dblCoalThick + "," + m_dblDepth + "," + m_dblDugV + "," + m_dblTunnLength + "," + m_dblTunnWidth + "," + m_dblTunnHeight + "," + m_dblVadf + "," + m_dblSrcGasC + "," + m_dblTunnArea + "," + m_dblARD + "," + m_dblLeftGasC + "," + m_dblA + "," + m_dblQRelatively + "," + m_dblPosX + "," + m_dblPosY + ",@CoalSeamCode," + m_nToMiningZone + ")";
                 }
                 else
                 {
@@ -105,15 +105,19 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 using (SqlConnection pConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
                     pConn.Open();
-                    SqlCommand pCmd = new SqlCommand(strSql, pConn);
+                    SqlTransaction pTrans = pConn.BeginTransaction();
+                    SqlCommand pCmd = new SqlCommand(strSql, pConn, pTrans);
                     pCmd.Parameters.AddWithValue("@WorkFaceName", m_strWorkFaceName ?? "");
                     pCmd.Parameters.AddWithValue("@CoalSeamCode", m_strCoalSeamCode ?? "");
-                    pCmd.ExecuteNonQuery();
+                    int nRows = pCmd.ExecuteNonQuery();
+                    if (nRows == 0 && m_bIsNew == false)
+                        return false;
                     // The new code is taken as the table's maximum DugFaceCode, which matches this
-                    // insert only if no other insert happens in between.
+                    // insert because the insert's table lock keeps other inserts out until commit.
                     strSql = "Select Max(DugFaceCode) From " + ZipClassName.GetLayerFullName(EnumLayerName.GGMS3D_WorkFaceGasRelatively);
-                    pCmd = new SqlCommand(strSql, pConn);
+                    pCmd = new SqlCommand(strSql, pConn, pTrans);
                     object v = pCmd.ExecuteScalar();
+                    pTrans.Commit();
                     // A Max over an empty table returns DBNull rather than null, so this branch
                     // still runs and Convert.ToInt32 would throw.
                     if (v != null)
@@ -154,8 +158,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 t = 2 * m_dblTunnHeight + m_dblTunnWidth;
             }
             // For example, with t = 2, DugV = 4, length 400 and Q1 = 0.1, this gives 2 * 4 * 0.1 *
-            // 2 * sqrt(99), about 15.92.
-            double Q11 = t * m_dblDugV * Q1 * (2 * Math.Sqrt(m_dblTunnLength / m_dblDugV - 1));
+            // (2 * sqrt(100) - 1), that is 15.2.
+            double Q11 = t * m_dblDugV * Q1 * (2 * Math.Sqrt(m_dblTunnLength / m_dblDugV) - 1);
             //单位时间内从落煤中涌出的瓦斯量
             double Q22 = m_dblTunnArea * m_dblDugV * m_dblARD * (m_dblSrcGasC - m_dblLeftGasC);
             double v11 = Q11 + Q22;

@@ -49,7 +49,7 @@ namespace GAPClient.Tests
                     "txtVadf", "0", "txtSrcGasC", "6.25", "txtLeftGasC", "2", "txtARD", "1.4", "txtX", "100", "txtY", "200");
                 Find<Button>(pNew, "btnSave").PerformClick();
                 Assert.Equal(DialogResult.OK, pNew.DialogResult);
-                // 1440 × 2 × 0.005 × 0.026 × 2√79999 / 1440
+                // 1440 × 2 × 0.005 × 0.026 × (2√80000 − 1) / 1440
                 Assert.Equal(0.15, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where WorkFaceName='1302运输巷' And CoalSeamCode='3' And ToMiningZone=7 And PosX=100")), 5);
 
                 long nCode = (long)TestDatabase.Scalar("Select DugFaceCode From GGMS3D_WorkFaceGasRelatively");
@@ -63,6 +63,14 @@ namespace GAPClient.Tests
                 Assert.Equal(DialogResult.OK, pChange.DialogResult);
                 Assert.Equal(0.29, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From GGMS3D_WorkFaceGasRelatively Where DugFaceCode=" + nCode)), 5);
                 Assert.Equal(1L, (long)TestDatabase.Scalar("Select Count(*) From GGMS3D_WorkFaceGasRelatively"));
+
+                // the wall term is 2√(L/v) − 1: 2 × 4 × 0.052 × (2√100 − 1) = 7.904
+                frmDugFaceRPara pFaster = new frmDugFaceRPara((int)nCode, pMapMain, "3");
+                pFaster.Show();
+                Find<TextBox>(pFaster, "txtDugV").Text = "4";
+                Find<Button>(pFaster, "btnCal").PerformClick();
+                Assert.Equal("7.90", Find<TextBox>(pFaster, "txtQRelatively").Text);
+                pFaster.Close();
             }
         }
 

@@ -38,6 +38,16 @@ namespace System.Data.SqlClient
             }
         }
 
+        /// <summary>
+        /// A transaction on this connection; if it is not committed, it is rolled back when the connection closes.
+        /// </summary>
+        public SqlTransaction BeginTransaction()
+        {
+            SqlTransaction pTransaction = new SqlTransaction(m_pConnection.BeginTransaction());
+            m_pOpenObjects.Add(pTransaction);
+            return pTransaction;
+        }
+
         public void Close()
         {
             for (int i = m_pOpenObjects.Count - 1; i >= 0; i--)
@@ -52,6 +62,29 @@ namespace System.Data.SqlClient
         {
             Close();
             m_pConnection.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// A transaction of a connection.
+    /// </summary>
+    public sealed class SqlTransaction : IDisposable
+    {
+        internal SqliteTransaction m_pTransaction;
+
+        internal SqlTransaction(SqliteTransaction pTransaction)
+        {
+            m_pTransaction = pTransaction;
+        }
+
+        public void Commit()
+        {
+            m_pTransaction.Commit();
+        }
+
+        public void Dispose()
+        {
+            m_pTransaction.Dispose();
         }
     }
 
@@ -99,6 +132,7 @@ namespace System.Data.SqlClient
     {
         private static readonly Regex s_pTopRegex = new Regex(@"^\s*Select\s+Top\s+(\d+)\s+", RegexOptions.IgnoreCase);
         private static readonly Regex s_pGetDateRegex = new Regex(@"getdate\(\)", RegexOptions.IgnoreCase);
+        private static readonly Regex s_pTableLockRegex = new Regex(@"\s*WITH\s*\(\s*TABLOCKX\s*\)", RegexOptions.IgnoreCase);
 
         internal SqliteCommand m_pCommand;
         private SqlConnection m_pConnection;
@@ -110,6 +144,11 @@ namespace System.Data.SqlClient
             m_pParameters = new SqlParameterCollection(m_pCommand);
             CommandText = strCommandText;
             Connection = pConnection;
+        }
+
+        public SqlCommand(string strCommandText, SqlConnection pConnection, SqlTransaction pTransaction) : this(strCommandText, pConnection)
+        {
+            m_pCommand.Transaction = pTransaction.m_pTransaction;
         }
 
         public string CommandText
@@ -135,12 +174,14 @@ namespace System.Data.SqlClient
         }
 
         /// <summary>
-        /// T-SQL to SQLite: "Select Top n ..." becomes "Select ... Limit n", getdate() the local time.
+        /// T-SQL to SQLite: "Select Top n ..." becomes "Select ... Limit n", getdate() the local time. The hint
+        /// WITH (TABLOCKX) is dropped: in SQLite a transaction that writes keeps every other writer out until it ends.
         /// </summary>
         private static string ToSqlite(string strSql)
         {
             if (strSql == null) return null;
             strSql = s_pGetDateRegex.Replace(strSql, "datetime('now','localtime')");
+            strSql = s_pTableLockRegex.Replace(strSql, "");
             Match pMatch = s_pTopRegex.Match(strSql);
             if (pMatch.Success)
             {

@@ -75,13 +75,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         public static GAPForecastLogInfo GetLatestForecastLogInfo(string CoalSeamCode, EnumGAPForecastTaskType pEnumGAPForecastTaskType, EnumGasValueType pEnumGasValueType)
         {
             GAPForecastLogInfo pLogInfo = new GAPForecastLogInfo();
-            // The lookup filters only on gas kind and task kind; CoalSeamCode never reaches the
-            // query, so the newest run across all seams and mines is returned.
-            string selectSQL = "Select Top 1 TaskType ,GasValueType,GasValueForecastMethod,CoalSeamCode,ForecastTime,OperatorID, GAPGasValueForecastState From " + ZipClassName.GetLayerFullName(EnumLayerName.GAPForecastLog) + " Where  GasValueType=" + Convert.ToInt32(pEnumGasValueType) + " And TaskType=" + Convert.ToInt32(pEnumGAPForecastTaskType) + " Order By ForecastTime Desc";
+            // The lookup filters on seam, gas kind and task kind; the mine is not filtered, so the
+            // newest run for this seam code across all mines is returned.
+            string selectSQL = "Select Top 1 TaskType ,GasValueType,GasValueForecastMethod,CoalSeamCode,ForecastTime,OperatorID, GAPGasValueForecastState From " + ZipClassName.GetLayerFullName(EnumLayerName.GAPForecastLog) + " Where  GasValueType=" + Convert.ToInt32(pEnumGasValueType) + " And TaskType=" + Convert.ToInt32(pEnumGAPForecastTaskType) + " And CoalSeamCode=@CoalSeamCode Order By ForecastTime Desc";
             using (SqlConnection pSqlConnection = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
             {
                 pSqlConnection.Open();
                 SqlCommand pSqlCommand = new SqlCommand(selectSQL, pSqlConnection);
+                pSqlCommand.Parameters.AddWithValue("@CoalSeamCode", CoalSeamCode ?? string.Empty);
                 SqlDataReader dataReader = pSqlCommand.ExecuteReader();
                 if (dataReader.Read())
                 {
@@ -101,7 +102,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 }
                 else
                 {
-                    // Null means no run of this task and gas kind has been logged yet; callers
+                    // Null means no run of this task and gas kind for this seam has been logged yet; callers
                     // must check for it.
                     pLogInfo = null;
                 }

@@ -55,7 +55,8 @@ namespace GAPClient.Tests
         [Fact]
         public void LatestForecastLogIsTheNewestOfItsKind()
         {
-            TestDatabase.Execute("Insert Into GAPForecastLog (TaskType,GasValueType,GasValueForecastMethod,GAPGasValueForecastState,CoalSeamCode,ForecastTime) Values (1,1,2,0,'3','2020-01-01 08:00:00')");
+            // a newer run of another seam is not this seam's
+            TestDatabase.Execute("Insert Into GAPForecastLog (TaskType,GasValueType,GasValueForecastMethod,GAPGasValueForecastState,CoalSeamCode,ForecastTime) Values (1,1,2,0,'3','2020-01-01 08:00:00'), (1,1,2,0,'4','2099-01-01 08:00:00')");
             new GAPForecastLogInfo("3", EnumGAPForecastTaskType.PoingGasValueForecast, EnumGasValueType.GasPressure,
                 EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.OriginalState).SaveToDB();
 

@@ -168,6 +168,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         public GasValuesDirectIsolineBuilder(String strCoalSeamCode)
         {
             m_strCoalSeamCode = strCoalSeamCode;
+            m_DicTin = new Dictionary<string, ITin>();
 
             m_pMineBorederFeature = MapLayersRefrence.DicMineBorederFeaturelLayer[m_strCoalSeamCode].FeatureClass.Search(null, false).NextFeature();
             m_pTectocPolygonFeatureLayer = MapLayersRefrence.DicTectocPolygonFeatureLayer[m_strCoalSeamCode];
@@ -574,12 +575,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             ITopologicalOperator pMineBoundTopoOperator = m_pMineBorederFeature.ShapeCopy as ITopologicalOperator;
             IProximityOperator pMineBoundProximityOper = pMineBoundTopoOperator.Boundary as IProximityOperator;
 
-            // Grid cell indices are stored in a fixed 1000 by 1000 table, so the sampling grid
-            // must stay within 1000 columns and 1000 rows. For example, an envelope 20000 units
-            // wide with a grid space of 20 gives 1000 columns, which is the limit. Each entry
+            // Grid cell indices are stored in a table sized to the columns and rows of the
+            // sampling grid. Each entry
             // holds the point's index in the multipoint, or -1 when the grid node falls outside
             // the mine boundary.
-            int[,] pPointIndexArray = new int[1000, 1000];
+            int[,] pPointIndexArray = new int[Math.Max(0, nXmax - nXmin) / nGap + 1, Math.Max(0, nYmax - nYmin) / nGap + 1];
             Int32 nResXCount = 0;
             for (Int32 x = nXmin; x <= nXmax; x += nGap)
             {
@@ -618,10 +618,28 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
             //获取有实际意义的范围。
             ITopologicalOperator pMultiPointTopOperator = pGasPointColl1 as ITopologicalOperator;
-            // The Intersect keeps only points that lie on the boundary geometry. Its output order
-            // may differ from the insertion order, which lstPointLocation and pPointIndexArray
-            // assume.
-            pGasPointColl1 = pMultiPointTopOperator.Intersect(m_pMineBorederFeature.ShapeCopy, esriGeometryDimension.esriGeometry0Dimension) as IPointCollection;
+            // Only points that lie on the boundary geometry are kept. They stay in insertion
+            // order, and lstPointLocation and pPointIndexArray are updated to match.
+            IPointCollection pKeptPointColl = new MultipointClass();
+            (pKeptPointColl as IZAware).ZAware = true;
+            List<GridPointLocationInfo> lstKeptPointLocation = new List<GridPointLocationInfo>();
+            for (Int32 i = 0; i < pGasPointColl1.PointCount; ++i)
+            {
+                IPoint pKeptPoint = pGasPointColl1.get_Point(i);
+                GridPointLocationInfo pKeptLocation = lstPointLocation[i];
+                if (pRelationOperator.Disjoint(pKeptPoint))
+                {
+                    pPointIndexArray[pKeptLocation.ArrayXIdx, pKeptLocation.ArrayYIdx] = -1;
+                }
+                else
+                {
+                    pKeptPointColl.AddPoint(pKeptPoint, ref pValue, ref pValue);
+                    lstKeptPointLocation.Add(pKeptLocation);
+                    pPointIndexArray[pKeptLocation.ArrayXIdx, pKeptLocation.ArrayYIdx] = pKeptPointColl.PointCount - 1;
+                }
+            }
+            pGasPointColl1 = pKeptPointColl;
+            lstPointLocation = lstKeptPointLocation;
 
             ////进行插值，获取瓦斯参数值+++开始++++
             IRasterSurface pRasterSurface = new RasterSurfaceClass();
@@ -689,9 +707,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             Int32 nArrayTX = nArrayXidx + nXGrid;
                             Int32 nArrayTY = nArrayYidx + nYGrid;
                             // An entry of 0 is skipped along with -1, so the first grid point
-                            // added never counts as a neighbour. Indices beyond the upper edge of
-                            // the table are not checked here and depend on the 1000 limit above.
-                            if (nArrayTX >= 0 && nArrayTY >= 0 && pPointIndexArray[nArrayTX, nArrayTY] > 0)
+                            // added never counts as a neighbour. Indices beyond the edges of the
+                            // table are skipped.
+                            if (nArrayTX >= 0 && nArrayTY >= 0 && nArrayTX < pPointIndexArray.GetLength(0) && nArrayTY < pPointIndexArray.GetLength(1) && pPointIndexArray[nArrayTX, nArrayTY] > 0)
                             {
                                 Int32 nCurIDIdx = pPointIndexArray[nArrayTX, nArrayTY];
                                 Double dbCurGasValue = newPointCollection.get_Point(nCurIDIdx).Z;
@@ -758,8 +776,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     //在边界设置一个缓冲，缓冲后保存许多许多的点，然后利用瓦斯压力插值的方法得到这些点的压力值。
                     ITopologicalOperator pBufferedPolygonTopOperator = pFeature.ShapeCopy as ITopologicalOperator;
                     // The buffer is densified at one grid space, and each vertex gets depth from
-                    // the surface and then a predicted value. For GasRush the forecast object is
-                    // null here.
+                    // the surface and then a predicted value. For GasRush the emission forecast
+                    // of the chosen method is used.
                     IPointCollection pBufferPointCollection1 = pBufferedPolygonTopOperator.Buffer(m_pGAPForecastRuleSettingInfo.GFGridSpace / 2) as IPointCollection;
                     IPolygon pBufferPolygon1 = pBufferPointCollection1 as IPolygon;
                     pBufferPolygon1.Densify(m_pGAPForecastRuleSettingInfo.GFGridSpace, m_pGAPForecastRuleSettingInfo.GFGridSpace);
@@ -772,7 +790,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     {
                         IPoint pPoint = pBufferPointCollection1.get_Point(i);
 
-                        double dbGasValue = pGasPointGasValueForecast.GetPointGasValue(0, pPoint.Z, pPoint, m_eEnumGasValueType, m_eEnumGasValueForecastMethod);
+                        double dbGasValue = 0;
+                        if (pGasPointGasValueForecast != null)
+                            dbGasValue = pGasPointGasValueForecast.GetPointGasValue(0, pPoint.Z, pPoint, m_eEnumGasValueType, m_eEnumGasValueForecastMethod);
+                        else if (pMineStatGasQWkInfo != null)
+                            dbGasValue = pMineStatGasQWkInfo.DoGasQForecast(pPoint.Z);
+                        else if (pSeparateSourceGasQForecast != null)
+                            dbGasValue = pSeparateSourceGasQForecast.DoGasQForecast(pPoint.Z);
                         pPoint.Z = dbGasValue;
                         pVertextGasPointCollection.AddPoint(pPoint, ref pValue, ref pValue);
                     }
@@ -1004,7 +1028,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     for (Int32 i = 0; i < pBufferPointCollection1.PointCount; ++i)
                     {
                         IPoint pPoint = pBufferPointCollection1.get_Point(i);
-                        Double dbGasValue = pGasPointGasValueForecast.GetPointGasValue(0, pPoint.Z, pPoint, m_eEnumGasValueType, m_eEnumGasValueForecastMethod);
+                        Double dbGasValue = 0;
+                        if (pGasPointGasValueForecast != null)
+                            dbGasValue = pGasPointGasValueForecast.GetPointGasValue(0, pPoint.Z, pPoint, m_eEnumGasValueType, m_eEnumGasValueForecastMethod);
+                        else if (pMineStatGasQWkInfo != null)
+                            dbGasValue = pMineStatGasQWkInfo.DoGasQForecast(pPoint.Z);
+                        else if (pSeparateSourceGasQForecast != null)
+                            dbGasValue = pSeparateSourceGasQForecast.DoGasQForecast(pPoint.Z);
                         pPoint.Z = dbGasValue;
                         pVertextGasPointCollection.AddPoint(pPoint, ref pValue, ref pValue);
                     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.esriSystem;
@@ -28,8 +29,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         private EnumGasValueForecastMethod m_pEnumGasValueForecastMethod;
         /// <summary>
         /// Reads depth from a depth raster surface at each point. Points missing the fields the
-        /// method needs are skipped, so their slots in the depth and value arrays stay at zero and
-        /// still join the sort.
+        /// method needs are skipped and left out of the depth and value arrays.
         /// </summary>
         public GeoCellMAndFParaPoints(IFeature pFeatureGeoCell, IArray pArrayFPPoints, GAPForecastRuleSettingInfo pGAPForecastRuleSettingInfo, EnumGasValueForecastMethod pEnumGasValueForecastMethod, IRasterLayer pRasterLayerGround, IRasterLayer pRasterLayerCoalSeam, IRasterLayer pRasterLayerDepth)
         {
@@ -54,6 +54,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             pRasterSurface.PutRaster(m_pRasterLayerDepth.Raster, 0);
             ISurface pSurface = pRasterSurface as ISurface;
             int i;
+            int n = 0;
             IFeature pFeature;
             // With no points the arrays stay null, and any later CalGasPByDepth call fails.
             if (pArrayFPPoints.Count > 0)
@@ -84,7 +85,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             break;
                     }
                     double depth=pSurface.GetElevation(pFeature.ShapeCopy as IPoint);
-                    m_FPPointDepth[i] = depth;
+                    m_FPPointDepth[n] = depth;
                     double P = 0;
                     switch (pEnumGasValueForecastMethod)
                     {
@@ -100,15 +101,19 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             P = (double)pFeature.get_Value(pFeature.Fields.FindField("AMENDGASCONTENT"));
                             break;
                     }
-                    m_FPPointP[i] = P;
+                    m_FPPointP[n] = P;
+                    n++;
                 }
-                SortDepthAndCalM();
+                Array.Resize(ref m_FPPointDepth, n);
+                Array.Resize(ref m_FPPointP, n);
+                if (n > 0)
+                    SortDepthAndCalM();
             }
         }
 
         /// <summary>
-        /// Depth here comes from the ground and coal-seam rasters instead of a depth raster, and no
-        /// point is skipped for missing values.
+        /// Depth here comes from the ground and coal-seam rasters instead of a depth raster, and
+        /// points with no value are skipped.
         /// </summary>
         public GeoCellMAndFParaPoints(IFeature pFeatureGeoCell, IArray pArrayFPPoints, Dictionary<int, GAPKeyPointInfo> DicGAPKeyPointInfo, GAPForecastRuleSettingInfo pGAPForecastRuleSettingInfo, EnumGasValueForecastMethod pEnumGasValueForecastMethod, IRasterLayer pRasterLayerGround, IRasterLayer pRasterLayerCoalSeam)
         {
@@ -128,6 +133,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             m_pArrayFPPoint = pArrayFPPoints;
             m_DicGAPKeyPointInfo = DicGAPKeyPointInfo;
             int i;
+            int n = 0;
             IFeature pFeature;
             if (pArrayFPPoints.Count > 0)
             {
@@ -137,8 +143,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 for (i = 0; i < m_pArrayFPPoint.Count; i++)
                 {
                     pFeature = m_pArrayFPPoint.get_Element(i) as IFeature;
+                    if (IsValueMissing(pFeature))
+                        continue;
                     double depth = SpatialOpUtil.GetPointDepth(pFeature.ShapeCopy as IPoint, m_pRasterLayerGround, m_pRasterLayerCoalSeam);
-                    m_FPPointDepth[i] = depth;
+                    m_FPPointDepth[n] = depth;
                     double P = 0;
                     switch (pEnumGasValueForecastMethod)
                     {
@@ -152,9 +160,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             P = (double)pFeature.get_Value(pFeature.Fields.FindField("AMENDGASCONTENT"));
                             break;
                     }
-                    m_FPPointP[i] = P;
+                    m_FPPointP[n] = P;
+                    n++;
                 }
-                SortDepthAndCalM();
+                Array.Resize(ref m_FPPointDepth, n);
+                Array.Resize(ref m_FPPointP, n);
+                if (n > 0)
+                    SortDepthAndCalM();
             }
         }
 
@@ -199,10 +211,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             if (iCaled > 0)
             {
-                // M is not resized here, so it must already hold at least iCaled + 1 entries or
-                // SortDepthAndCalM runs past its end.
+                // M is resized with the points, holding iCaled + 1 entries.
                 m_FPPointDepth = new double[iCaled];
                 m_FPPointP = new double[iCaled];
+                m_FPPointM = new double[iCaled + 1];
                 iCaled = 0;
                 for (int i = 0; i < m_KeyPoints.Count; i++)
                 {
@@ -240,11 +252,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             m_FPPointM = new double[m_pArrayFPPoint.Count + m_KeyPoints.Count + 1];
             int i;
             IFeature pFeature;
+            int n = 0;
             for (i = 0; i < m_pArrayFPPoint.Count; i++)
             {
                 pFeature = m_pArrayFPPoint.get_Element(i) as IFeature;
+                if (IsValueMissing(pFeature))
+                    continue;
                 double depth = SpatialOpUtil.GetPointDepth(pFeature.ShapeCopy as IPoint, m_pRasterLayerGround, m_pRasterLayerCoalSeam);
-                m_FPPointDepth[i] = depth;
+                m_FPPointDepth[n] = depth;
                 double P = 0;
                 switch (m_pEnumGasValueForecastMethod)
                 {
@@ -258,17 +273,38 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                         P = (double)pFeature.get_Value(pFeature.Fields.FindField("AMENDGASCONTENT"));
                         break;
                 }
-                m_FPPointP[i] = P;
+                m_FPPointP[n] = P;
+                n++;
             }
             for (int j = 0; j < m_KeyPoints.Count; j++)
             {
-                // i carries on from the first loop, so key points are placed after the measured
+                // n carries on from the first loop, so key points are placed after the measured
                 // points.
-                m_FPPointDepth[i] = m_DicGAPKeyPointInfo[m_KeyPoints[j]].Depth;
-                m_FPPointP[i] = m_DicGAPKeyPointInfo[m_KeyPoints[j]].GasP;
-                i++;
+                m_FPPointDepth[n] = m_DicGAPKeyPointInfo[m_KeyPoints[j]].Depth;
+                m_FPPointP[n] = m_DicGAPKeyPointInfo[m_KeyPoints[j]].GasP;
+                n++;
             }
+            Array.Resize(ref m_FPPointDepth, n);
+            Array.Resize(ref m_FPPointP, n);
             SortDepthAndCalM();
+        }
+
+        /// <summary>
+        /// True when the value field the method uses is empty.
+        /// </summary>
+        private bool IsValueMissing(IFeature pFeature)
+        {
+            switch (m_pEnumGasValueForecastMethod)
+            {
+                case EnumGasValueForecastMethod.GasPDirectForecast:
+                case EnumGasValueForecastMethod.GasCFromPByCoalSampleParameter:
+                case EnumGasValueForecastMethod.GasCFromPByAdsorbConstant:
+                    return Convert.ToString(pFeature.get_Value(pFeature.Fields.FindField("CH4PRESSURE"))) == "";
+                case EnumGasValueForecastMethod.GasPFromCByAdsorbConstant:
+                case EnumGasValueForecastMethod.GasCDirectForecast:
+                    return Convert.ToString(pFeature.get_Value(pFeature.Fields.FindField("AMENDGASCONTENT"))) == "";
+            }
+            return false;
         }
 
         /// <summary>

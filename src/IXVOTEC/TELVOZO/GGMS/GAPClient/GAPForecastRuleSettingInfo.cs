@@ -44,7 +44,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         public GAPForecastRuleSettingInfo(string strCoalSeamCode)
         {
             // Any failure, such as a bad connection string, a missing table or a column of the
-            // wrong type, is swallowed here, so the object keeps the defaults of 0 and false.
+            // wrong type, is passed on to the caller instead of leaving defaults of 0 and false.
             try
             {
                 using (SqlConnection conn = new SqlConnection(IXVOTEC.MSRP.SystemConfig.MSRPBaseConfig.Instance.MSRPDBConnString))
@@ -64,7 +64,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     if (sdr.Read())
                     {
                         // Both grid spacings are read with GetInt32, so the column must hold an
-                        // integer type or the exception is swallowed and later fields stay unread;
+                        // integer type or an exception is thrown to the caller;
                         // a value of 25 becomes 25.0.
                         m_AFGridSpace = sdr.IsDBNull(0) ? 0 : sdr.GetInt32(0);
                         m_GFGridSpace = sdr.IsDBNull(1) ? 0 : sdr.GetInt32(1);
@@ -81,6 +81,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -546,6 +546,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     }
                     catch (Exception ex)
                     {
+                        pTmpPolygonArrayThi.Add(pTmpPolygon);
                     }
 
 
@@ -567,7 +568,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         }
 
         /// <summary>
-        /// Splits one cell by contour lines and returns one result per single-ring piece. When
+        /// Splits one cell by contour lines and returns one result per outer-ring piece. When
         /// classifying, each piece is returned with class 0 and the caller numbers it. Otherwise
         /// each piece is flagged in or out of range by a majority vote of grid nodes. For non-depth
         /// fills, unless IsForceCreateDepthIsoline is true, the passed line array is ignored and
@@ -770,15 +771,16 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
             IArray pTmpIsolineCliperedArray = new ESRI.ArcGIS.esriSystem.ArrayClass();
 
-            // Multipart results from cutting are exploded into one single-ring polygon per part.
-            // Each part then gets its own classification and its own saved feature. An interior
-            // ring also becomes a separate polygon here, because every ring is handled the same
-            // way.
+            // Multipart results from cutting are exploded into one polygon per outer ring, which
+            // keeps the interior rings that lie inside it. Each part then gets its own
+            // classification and its own saved feature.
             for (int i = 0; i < pIsolineCliperedArray.Count; i++)
             {
                 IPolygon pTmpIsolineCliperedPolygon = pIsolineCliperedArray.get_Element(i) as IPolygon;
 
-                IGeometryCollection pTmpIsolineCliperedPolygonPointCollection = pTmpIsolineCliperedPolygon as IGeometryCollection;
+                IPolygon4 pTmpIsolineCliperedPolygon4 = pTmpIsolineCliperedPolygon as IPolygon4;
+
+                IGeometryCollection pTmpIsolineCliperedPolygonPointCollection = pTmpIsolineCliperedPolygon4.ExteriorRingBag as IGeometryCollection;
 
                 for (int j = 0; j < pTmpIsolineCliperedPolygonPointCollection.GeometryCount; j++)
                 {
@@ -791,6 +793,13 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     // Type.Missing for both positional arguments appends the ring at the end of
                     // the new polygon.
                     pTmpGeometry.AddGeometry(pGeometry,ref o,ref o);
+
+                    IGeometryCollection pInteriorRingBag = pTmpIsolineCliperedPolygon4.get_InteriorRingBag(pGeometry as IRing) as IGeometryCollection;
+
+                    for (int k = 0; k < pInteriorRingBag.GeometryCount; k++)
+                    {
+                        pTmpGeometry.AddGeometry(pInteriorRingBag.get_Geometry(k), ref o, ref o);
+                    }
 
                     pTmpIsolineCliperedArray.Add(pTmpGeometry);
                 }

@@ -152,9 +152,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             {
                 // Any point above the regolith depth gets the fixed regolith value. Pressure
                 // methods return pressure; content methods return content.
-                // GasPFromCByAdsorbConstant and unknown methods fall to 0.
+                // Unknown methods fall to 0.
                 switch (m_eEnumGasValueForecastMethod)
                 {
+                    case EnumGasValueForecastMethod.GasPFromCByAdsorbConstant:
                     case EnumGasValueForecastMethod.GasPDirectForecast:
                         return m_pGAPForecastRuleSettingInfo.GasRegolithPressure;
                     case EnumGasValueForecastMethod.GasCFromPByAdsorbConstant:

@@ -52,7 +52,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
       #region 构造函数
        /// <summary>
        /// Layer lookups by coal-seam code must succeed for the fields that follow. Any exception is
-       /// caught, so fields after the failing step stay null.
+       /// passed on to the caller.
        /// </summary>
        public PointGasValueForecast(string CoalSeamCode, EnumGasValueForecastMethod eEnumGasValueForecastMethod)
        {
@@ -95,6 +95,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
            }
            catch (Exception)
            {
+               throw;
            }
        }
       #endregion
@@ -119,8 +120,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
        public double GetPointGasValue(IPoint pPoint)
        {
            double dblDepth = SpatialOpUtil.GetPointDepth(pPoint, m_pGroundRasterLayer, m_pCoalSeamRasterLayer);
-           // Z is written back onto the caller's point, and the zone lookup later reads it from
-           // there.
+           // Z is written back onto the caller's point, and the same depth is passed on to the
+           // zone lookup.
            pPoint.Z = dblDepth;
            //深度不存在
            if (dblDepth == 0)
@@ -147,9 +148,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                if (!IsDisjoint)
                {
                    nFitCount++;
-                   // The depth comes from pPoint.Z, so the caller must have set Z before this
-                   // call; the public overload does this.
-                   dblGasValue = m_DicMiningZoneGasParaInfo[nLoop].CalGasP(pPoint.Z);
+                   // The depth comes from dblDepth as passed by the caller.
+                   dblGasValue = m_DicMiningZoneGasParaInfo[nLoop].CalGasP(dblDepth);
                }
            }
            // A value is returned only when exactly one zone polygon intersects the point. A point

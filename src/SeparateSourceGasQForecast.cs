@@ -118,6 +118,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             x2 = dr.IsDBNull(0) ? 0 : dr.GetDouble(0);
                             y2 = dr.IsDBNull(1) ? 0 : dr.GetDouble(1);
                         }
+                        else
+                        {
+                            x2 = x1;
+                            y2 = y1;
+                        }
 
                         // The gradient here is depth change per unit of Q. Equal Q values leave it
                         // at 0, so the forecast returns 0.

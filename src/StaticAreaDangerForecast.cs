@@ -145,6 +145,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             // closes.
             frmProgressDlg.ProgressBar.Step = 25;
             frmProgressDlg.ProgressBar.Minimum = 0;
+            IWorkspaceEdit pSDEWorkspaceEdit = null;
+            bool blnEditOperationOpen = false;
             #region
             try
             {
@@ -428,10 +430,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     pStaticAreaDangerFResultInfoList4.Add(pStaticAreaDangerFResultInfo);
                 }
 
-                IWorkspaceEdit pSDEWorkspaceEdit = SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEdit;
+                pSDEWorkspaceEdit = SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEdit;
                 // Deleting old results and storing new ones share this single edit operation. It
                 // is stopped only after every feature has been stored.
                 pSDEWorkspaceEdit.StartEditOperation();
+                blnEditOperationOpen = true;
 
                 //先写实际的区域计算结果
                 string strDeleteWherecaluse = "";
@@ -501,6 +504,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 frmProgressDlg.ProgressBar.Value = frmProgressDlg.ProgressBar.Maximum;
                 frmProgressDlg.Close();
                 pSDEWorkspaceEdit.StopEditOperation();
+                blnEditOperationOpen = false;
 
                 //通知更新
                 this.NotifyAppMapUpdate();
@@ -510,6 +514,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 MessageBox.Show("可能是由于数据的完整性问题或者操作系统环境问题，" +
                     "操作失败!请您在检查数据的完整性后重试" + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 frmProgressDlg.Close();
+                if (blnEditOperationOpen)
+                {
+                    pSDEWorkspaceEdit.AbortEditOperation();
+                }
             }
         }
         #endregion
@@ -572,11 +580,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     pHavgPOFeature = pHavgPOFeatureCursor.NextFeature();
 
                 }
-                IZAware pIZAware = pGasHurlPoint as IZAware;
-                pIZAware.ZAware = true;
+                if (pGasHurlPoint != null)
+                {
+                    IZAware pIZAware = pGasHurlPoint as IZAware;
+                    pIZAware.ZAware = true;
 
-                // Z is set on the chosen point's copy, so the feature itself is not changed.
-                pGasHurlPoint.Z = dblDepePo;
+                    // Z is set on the chosen point's copy, so the feature itself is not changed.
+                    pGasHurlPoint.Z = dblDepePo;
+                }
             }
             else
             {

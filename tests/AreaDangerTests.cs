@@ -147,6 +147,10 @@ namespace GAPClient.Tests
             // A reaches 0.74 at depth 235, B at 640: the bisection's depth within 0.001 MPa (0.25 in depth)
             TestDatabase.Execute("Delete From ObrtAcidPoint_3");
             Assert.InRange(RunFromMenu()["1 非突出危险区"].XMax, 135.1 - 0.25, 135.1);
+
+            // and so with outburst points off the depth raster
+            TestDatabase.Execute("Insert Into ObrtAcidPoint_3 (SHAPE,DEPTHVALUE) Values ('POINT Z (1500 250 0)',350)");
+            Assert.InRange(RunFromMenu()["1 非突出危险区"].XMax, 135.1 - 0.25, 135.1);
         }
     }
 }

@@ -261,7 +261,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 		{
 			if (m_pCurEditedFeature != null)
 			{
-				if (!(m_pfrmGGMSMapMain.Visible || MessageBox.Show("当前操作需要打开地图操作界面，是否打开?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No))
+				if (!(m_pfrmGGMSMapMain.Visible || MessageBox.Show("当前操作需要打开地图操作界面，是否打开?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes))
 				{
 					return;
 				}
@@ -323,7 +323,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 			{
 				if (e.item.Caption == "图选...")
 				{
-					if (!(m_pfrmGGMSMapMain.Visible || MessageBox.Show("当前操作需要打开地图操作界面，是否打开?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No))
+					if (!(m_pfrmGGMSMapMain.Visible || MessageBox.Show("当前操作需要打开地图操作界面，是否打开?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes))
 					{
 						return;
 					}
@@ -571,10 +571,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 						grdFeatureBasicParameter.DataSource = grdFeatureBasicParameter.DataSource;
 
 						m_pCurEditedFeature = pNewFeature;
-						// The new row is taken to be the last grid row, which is where the
-						// DataTable append places it.
+						// The new row is found by its feature, since a sorted grid may not place
+						// it last.
 						m_SelectRowIdx = grdFeatureBasicParameter.Rows.Count - 1;
-						grdFeatureBasicParameter.Rows[grdFeatureBasicParameter.Rows.Count - 1].Selected = true;
+						foreach (DataGridViewRow pRow in grdFeatureBasicParameter.Rows)
+						{
+							if (pRow.Cells["图元"].Value == (object)pNewFeature) m_SelectRowIdx = pRow.Index;
+						}
+						grdFeatureBasicParameter.Rows[m_SelectRowIdx].Selected = true;
 						m_IsNewRecord = false;
 
 						GGMSSymbolManage.DrawCoalSampleSysmbol(MapLayersRefrence.DicGGMSSymbolFeatureLayer[m_strCoalSeamCode],m_pCurEditedFeature);

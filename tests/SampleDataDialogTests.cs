@@ -188,7 +188,10 @@ namespace GAPClient.Tests
             InDialog("煤样数据...", (pMapMain, pForm) =>
             {
                 ClickRow(pForm, "煤样2");
-                Press(pForm, "定位到图元");
+                // with the map window hidden, answering Yes opens it
+                pMapMain.Hide();
+                AnswerMessageBoxes(() => Press(pForm, "定位到图元"), DialogResult.Yes);
+                Assert.True(pMapMain.Visible);
                 IEnvelope pExtent = pMapMain.EditorBus.CurEditMapCtrl.ActiveView.Extent;
                 Assert.Equal(600, (pExtent.XMin + pExtent.XMax) / 2, 6);
                 Assert.Equal(300, (pExtent.YMin + pExtent.YMax) / 2, 6);

@@ -193,7 +193,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             catch (System.Exception e)
             {
-
+                MessageBox.Show(e.Message);
             }
 
         }

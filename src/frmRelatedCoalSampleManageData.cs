@@ -549,6 +549,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             tsmRelateTo.Enabled = false;
             //使得属性表控件变成就绪状态
             propFeatureBasicParameter.Enabled = true;
+            m_IsNewRecord = true;
             try
             {
                 //清空属性表中的所有内容

@@ -442,10 +442,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     // added or changed.
                     this.grdFeatureBasicParameter.DataSource = this.grdFeatureBasicParameter.DataSource;
                     m_pCurEditedFeature = pNewCreatedFeature;
-                    // This assumes the inserted record shows up as the grid's last row. The new
-                    // index and selection are set from that.
+                    // The new row is found by its feature, since a sorted grid may not place it
+                    // last.
                     m_SelectRowIdx = this.grdFeatureBasicParameter.Rows.Count - 1;
-                    grdFeatureBasicParameter.Rows[grdFeatureBasicParameter.Rows.Count - 1].Selected = true;
+                    foreach (DataGridViewRow pRow in grdFeatureBasicParameter.Rows)
+                    {
+                        if (pRow.Cells["图元"].Value == (object)pNewCreatedFeature) m_SelectRowIdx = pRow.Index;
+                    }
+                    grdFeatureBasicParameter.Rows[m_SelectRowIdx].Selected = true;
                     m_IsNewRecord = false;
                 }
                 else

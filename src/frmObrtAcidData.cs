@@ -440,10 +440,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     grdFeatureBasicParameter.DataSource = grdFeatureBasicParameter.DataSource; //更新DataGridView中的数据
 
                     m_pCurEditedFeature = pFeature;
-                    // This assumes the new row appears at the end of the grid. While a sort is
-                    // active, it may instead select another record.
+                    // The new row is found by its feature, since a sorted grid may not place it
+                    // last.
                     m_SelectRowIdx = grdFeatureBasicParameter.Rows.Count - 1;
-                    grdFeatureBasicParameter.Rows[grdFeatureBasicParameter.Rows.Count - 1].Selected = true;
+                    foreach (DataGridViewRow pRow in grdFeatureBasicParameter.Rows)
+                    {
+                        if (pRow.Cells["图元"].Value == (object)pFeature) m_SelectRowIdx = pRow.Index;
+                    }
+                    grdFeatureBasicParameter.Rows[m_SelectRowIdx].Selected = true;
                     m_IsNewRecord = false;
 
 

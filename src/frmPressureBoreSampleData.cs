@@ -634,10 +634,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     grdFeatureBasicParameter.DataSource = grdFeatureBasicParameter.DataSource;
 
                     m_pCurEditedFeature = pNewFeature;
-                    // This assumes the new row lands at the end of the grid. After a column sort
-                    // the last visible row may be a different record.
+                    // The new row is found by its feature, since a sorted grid may not place it
+                    // last.
                     m_SelectRowIdx = grdFeatureBasicParameter.Rows.Count - 1;
-                    grdFeatureBasicParameter.Rows[grdFeatureBasicParameter.Rows.Count - 1].Selected = true;
+                    foreach (DataGridViewRow pRow in grdFeatureBasicParameter.Rows)
+                    {
+                        if (pRow.Cells["图元"].Value == (object)pNewFeature) m_SelectRowIdx = pRow.Index;
+                    }
+                    grdFeatureBasicParameter.Rows[m_SelectRowIdx].Selected = true;
                     m_IsNewRecord = false;
 
 

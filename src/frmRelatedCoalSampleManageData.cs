@@ -601,10 +601,14 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     // the table.
                     this.grdFeatureBasicParameter.DataSource = this.grdFeatureBasicParameter.DataSource;
                     m_pCurEditedFeature = pFeature;//新插入的记录成为当前记录
-                    // The new record is assumed to be appended as the last grid row. This holds
-                    // only while the grid is unsorted.
+                    // The new row is found by its feature, since a sorted grid may not place it
+                    // last.
                     m_SelectRowIdx = this.grdFeatureBasicParameter.Rows.Count - 1;
-                    this.grdFeatureBasicParameter.Rows[this.grdFeatureBasicParameter.Rows.Count - 1].Selected = true;
+                    foreach (DataGridViewRow pRow in this.grdFeatureBasicParameter.Rows)
+                    {
+                        if (pRow.Cells["图元"].Value == (object)pFeature) m_SelectRowIdx = pRow.Index;
+                    }
+                    this.grdFeatureBasicParameter.Rows[m_SelectRowIdx].Selected = true;
                     m_IsNewRecord = false;
                 }
                 else

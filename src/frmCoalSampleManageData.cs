@@ -52,8 +52,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 			{
 				m_pfrmGGMSMapMain = pfrmGGMSMapMain;
 				m_strCoalSeamCode = CoalSeamCode;
-				// The lookup throws if the seam has no coal sample layer. The empty catch below
-				// swallows that and leaves the form partly initialised.
+				// The lookup throws if the seam has no coal sample layer. The catch below shows
+				// that message, and the form stays partly initialised.
 				m_pFeatureLayer = MapLayersRefrence.DicCoalSampleFeatureLayer[CoalSeamCode];
 				#region 模块要入载的属性字段列表
 				m_lstNeedLoadFiledNames = new List<string>();
@@ -157,8 +157,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 				rgtLocateInDrawing.Enabled = false;
 				propFeatureBasicParameter.Enabled = false;
 			}
-			catch (System.Exception)
+			catch (System.Exception e)
 			{
+				MessageBox.Show(e.Message);
 			}
 		}
 

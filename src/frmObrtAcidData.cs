@@ -28,8 +28,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 m_pfrmGGMSMapMain = pfrmGGMSMapMain;
                 m_strCoalSeamCode = CoalSeamCode;
                 // The indexer throws when the layer dictionary has no entry for this seam code.
-                // That exception ends the constructor in the empty catch, so the grid stays
-                // unfilled and the buttons keep their designer state.
+                // The catch shows that message; the grid stays unfilled and the buttons keep
+                // their designer state.
                 m_pFeatureLayer = MapLayersRefrence.DicObrtAcidFeatureLayer[CoalSeamCode];
                 m_lstNeedLoadFiledNames = new List<string>();
                 m_lstNeedLoadFiledNames.Add("NAME");
@@ -107,9 +107,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 rgtLocateInDrawing.Enabled = false;
                 this.propFeatureBasicParameter.Enabled = false;
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
-                
+                MessageBox.Show(e.Message);
             }
         }
         private bool NotifyAppMapUpdate()

@@ -247,7 +247,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     {
                         // Only the two string values go through parameters; every number is
                         // written into the SQL text by string concatenation.
-                        strSql = "Insert Into " + ZipClassName.GetLayerFullName(EnumLayerName.LN_GAPARASCOALFACE) + "(WorkFaceName,CoalThick,Depth,IsLayered,LayeredCount,MiningPartedLayer,"
+                        strSql = "Insert Into " + ZipClassName.GetLayerFullName(EnumLayerName.LN_GAPARASCOALFACE) + " WITH (TABLOCKX)(WorkFaceName,CoalThick,Depth,IsLayered,LayeredCount,MiningPartedLayer,"
                             + "MiningMethod,IsUpperNearWkMininged,MiningRate,TunnWidth,CoalType,CoalUncoverDays,ManageMethod,SrcC,LeftGasC,WkHeight,WkLength,"
                             + "FallCoalType,CoalSeamObliquity,NearLayerCount,NearLayer1Location,DisNearLayer1To,NearLayer1CoalThick,NearLayer1SrcC,NearLayer1Vadf,"
                             + "NearLayer2Location,DisNearLayer2To,NearLayer2CoalThick,NearLayer2SrcC,NearLayer2Vadf,NearLayer3Location,DisNearLayer3To,NearLayer3CoalThick,NearLayer3SrcC,"
@@ -311,15 +311,19 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                             + " Where CoalFaceCode=" + this.m_nWorkFaceCode + "";
                     }
                    
-                    SqlCommand cmd = new SqlCommand(strSql, cnMSRP);
+                    SqlTransaction pTrans = cnMSRP.BeginTransaction();
+                    SqlCommand cmd = new SqlCommand(strSql, cnMSRP, pTrans);
                     // A null name or seam code is sent as an empty string rather than DBNull.
                     cmd.Parameters.AddWithValue("@WorkFaceName", this.m_strWorkFaceName ?? "");
                     cmd.Parameters.AddWithValue("@CoalSeamCode", this.m_strCoalSeamCode ?? "");
                     cmd.ExecuteNonQuery();
                     //重新取得当前条目的ID
+                    // The largest key is this insert's because the insert's table lock keeps other
+                    // inserts out until commit.
                     strSql = "Select Max(CoalFaceCode) From " + ZipClassName.GetLayerFullName(EnumLayerName.LN_GAPARASCOALFACE);
-                    cmd = new SqlCommand(strSql, cnMSRP);
+                    cmd = new SqlCommand(strSql, cnMSRP, pTrans);
                     object objID = cmd.ExecuteScalar();
+                    pTrans.Commit();
                     if (objID != null)
                     {
                         // On an update the largest key is read too, but the object's own code is
@@ -530,9 +534,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 // 57.858.
                 if (this.m_dblCoalSeamObliquity > 45)
                 {
-                    // Math.Cos reads its argument in radians; CoalSeamObliquity is passed in as
-                    // stored.
-                    dblM0 = dblR * this.m_dblCoalThick * (1.2 + System.Math.Cos(this.m_dblCoalSeamObliquity));
+                    // CoalSeamObliquity is stored in degrees; Math.Cos reads radians.
+                    dblM0 = dblR * this.m_dblCoalThick * (1.2 + System.Math.Cos(this.m_dblCoalSeamObliquity * System.Math.PI / 180));
                 }
                 else
                 {
@@ -542,7 +545,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                 // dblM0Up is computed for every dip and is used for neighbours whose Location is
                 // not 0.
-                dblM0Up = dblR * this.m_dblCoalThick * (1.2 - System.Math.Cos(this.m_dblCoalSeamObliquity));
+                dblM0Up = dblR * this.m_dblCoalThick * (1.2 - System.Math.Cos(this.m_dblCoalSeamObliquity * System.Math.PI / 180));
 
                 // The groups are cumulative: NearLayerCount 3 takes neighbours 1, 2 and 3, and
                 // each later block repeats this one with its own layer's fields.
@@ -566,10 +569,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     // anything else takes the volatile-matter table.
                     if (this.m_dblNearLayer1SrcC < 10 && this.m_nNearLayer1CoalType <= 2)//无瓦斯突出危险
                     {
-                        // 10.385 * e^-7.207 ≈ 0.0077, so gas content 5 gives ≈ 0.00154; gas
-                        // content 0 makes this infinite and the contribution below negative
-                        // infinity.
-                        dblL1_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer1SrcC;
+                        // 10.385 * e^(-7.207 / gas content): gas content 5 gives ≈ 2.457.
+                        dblL1_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer1SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -600,7 +601,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL2_Fz = 0.0;
                     if (this.m_dblNearLayer2SrcC < 10 && this.m_nNearLayer2CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL2_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer2SrcC;
+                        dblL2_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer2SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -627,7 +628,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL3_Fz = 0.0;
                     if (this.m_dblNearLayer3SrcC < 10 && this.m_nNearLayer3CoalType <= 2)//无瓦斯突出危险
                     {
-                        dblL3_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer3SrcC;
+                        dblL3_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer3SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -654,7 +655,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL4_Fz = 0.0;
                     if (this.m_dblNearLayer4SrcC < 10 && this.m_nNearLayer4CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL4_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer4SrcC;
+                        dblL4_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer4SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -681,7 +682,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL5_Fz = 0.0;
                     if (this.m_dblNearLayer5SrcC < 10 && this.m_nNearLayer5CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL5_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer5SrcC;
+                        dblL5_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer5SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -709,7 +710,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL6_Fz = 0.0;
                     if (this.m_dblNearLayer6SrcC < 10 && this.m_nNearLayer6CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL6_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer6SrcC;
+                        dblL6_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer6SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -734,7 +735,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL1_Fz = 0.0;
                     if (this.m_dblNearLayer1SrcC< 10 && this.m_nNearLayer1CoalType <= 2)//无瓦斯突出危险
                     {
-                        dblL1_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer1SrcC;
+                        dblL1_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer1SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -752,7 +753,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL2_Fz = 0.0;
                     if (this.m_dblNearLayer2SrcC < 10 && this.m_nNearLayer2CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL2_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer2SrcC;
+                        dblL2_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer2SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -770,7 +771,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL3_Fz = 0.0;
                     if (this.m_dblNearLayer3SrcC < 10 && this.m_nNearLayer3CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL3_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer3SrcC;
+                        dblL3_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer3SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -788,7 +789,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL4_Fz = 0.0;
                     if (this.m_dblNearLayer4SrcC < 10 && this.m_nNearLayer4CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL4_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer4SrcC;
+                        dblL4_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer4SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -806,7 +807,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL5_Fz = 0.0;
                     if (this.m_dblNearLayer5SrcC < 10 && this.m_nNearLayer5CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL5_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer5SrcC;
+                        dblL5_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer5SrcC);
                     }
                     else//有瓦斯突出危险
                     {
@@ -824,7 +825,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     double dblL6_Fz = 0.0;
                     if (this.m_dblNearLayer6SrcC < 10 && this.m_nNearLayer6CoalType <= 2) //无瓦斯突出危险
                     {
-                        dblL6_Fz = 10.385 * System.Math.Exp(-7.207) / this.m_dblNearLayer6SrcC;
+                        dblL6_Fz = 10.385 * System.Math.Exp(-7.207 / this.m_dblNearLayer6SrcC);
                     }
                     else//有瓦斯突出危险
                     {

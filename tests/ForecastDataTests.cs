@@ -50,6 +50,18 @@ namespace GAPClient.Tests
             Assert.True(pLoaded.SaveToDB());
             Assert.Equal(5.68, Convert.ToDouble(TestDatabase.Scalar("Select QRelatively From LN_GAPARASCOALFACE Where CoalFaceCode=" + nCode)), 5);
             Assert.Equal(1L, (long)TestDatabase.Scalar("Select Count(*) From LN_GAPARASCOALFACE"));
+
+            // a neighbour seam 20 m above, 1.5 m thick, gas content 5, coal type 1, in a seam dipping 30°: the reach
+            // 60 × 3 × (1.2 − cos 30°) = 60.115 m, the residual gas 10.385 × e^(−7.207/5) = 2.457, so it adds
+            // (5 − 2.457) × 1.5/3 × (1 − 20/60.115) = 0.8485
+            pLoaded.CoalSeamObliquity = 30;
+            pLoaded.NearLayerCount = 1;
+            pLoaded.NearLayer1Location = 1;
+            pLoaded.DisNearLayer1To = 20;
+            pLoaded.NearLayer1CoalThick = 1.5;
+            pLoaded.NearLayer1SrcC = 5;
+            pLoaded.NearLayer1CoalType = 1;
+            Assert.Equal(5.6817 + 0.8485, pLoaded.CalQRelatively(), 3);
         }
 
         [Fact]

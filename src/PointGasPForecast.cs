@@ -138,12 +138,12 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
 
             do
-            {    //Env以左下角点为原点，向右上方逐步扩大范围
-                // The step is half the envelope size times numN. The columns at XMin + xInter*i,
-                // for i up to 2*numN, therefore reach well past XMax on later passes. Points
-                // outside the cell are dropped by the Within test below.
-                double xInter = pEnvelop.Width / 2 * numN;
-                double yInter = pEnvelop.Height / 2 * numN;
+            {    //Env以左下角点为原点，向右上方逐步加密采样点
+                // The step is the envelope size divided by 2*numN, so the columns at XMin +
+                // xInter*i, for i up to 2*numN, span the envelope more densely on each pass.
+                // Points outside the cell are dropped by the Within test below.
+                double xInter = pEnvelop.Width / (2 * numN);
+                double yInter = pEnvelop.Height / (2 * numN);
 
                 for (int i = 0; i <= 2 * numN; i++)
                 {
@@ -262,9 +262,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
 
             do
-            {    //Env以左下角点为原点，向右上方逐步扩大范围
-                double xInter = pEnvelop.Width / 2 * numN;
-                double yInter = pEnvelop.Height / 2 * numN;
+            {    //Env以左下角点为原点，向右上方逐步加密采样点
+                double xInter = pEnvelop.Width / (2 * numN);
+                double yInter = pEnvelop.Height / (2 * numN);
 
                 for (int i = 0; i <= 2 * numN; i++)
                 {

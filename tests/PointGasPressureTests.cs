@@ -1,4 +1,5 @@
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
 using IXVOTEC.MSRP.GGMS.GAPClient;
 using IXVOTEC.MSRP.ZipName;
 using Xunit;
@@ -82,6 +83,18 @@ namespace GAPClient.Tests
             // B with only vertical neighbours E (one bore) and A (three): the one with the most bores
             TestDatabase.Execute("Delete From GeoCellToGeoCellRelation Where GeoCellOID=2; Insert Into GeoCellToGeoCellRelation Values ('3',2,5,2),('3',2,1,2)");
             Assert.Equal(1.19, pForecast.ExcuteGasPForecast(NewPoint(300, 300)), 6);
+        }
+
+        [Fact]
+        public void ACellsLineIsFittedFromDepthsSampledInsideIt()
+        {
+            PointGasPForecast pForecast = new PointGasPForecast(AddSeamLayers(new MapClass()), "3");
+            IFeature pCellA = TestDatabase.OpenFeatureClass("GeologyUnit_3").GetFeature(1);
+            // the first pass over A's envelope meets only its centre inside it; the denser second pass two depths
+            double dblGasM, dblBaseP;
+            Assert.True(pForecast.GetMAndBaseGasPOfCurrentGeoCell(pCellA, out dblGasM, out dblBaseP));
+            Assert.Equal(1.19, dblBaseP + 300 * dblGasM, 6);
+            Assert.Equal(300, pForecast.GetPointDepthFromPointGasP(1.19, pCellA), 6);
         }
 
         [Fact]

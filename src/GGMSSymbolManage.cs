@@ -591,7 +591,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             // Previous annotations are already gone at this point, so an unreliable record loses
             // its label instead of keeping a stale one.
-            if (pFeature.get_Value(pFeature.Fields.FindField("Reliability")) != null && Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) == 1)
+            if (!Convert.IsDBNull(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) && Convert.ToInt32(pFeature.get_Value(pFeature.Fields.FindField("Reliability"))) == 1)
             {
                 pFeatureTemp = pFeatureLayer.FeatureClass.CreateFeature();
                 object oValue = GlobalID;
@@ -606,8 +606,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
         /// <summary>
         /// Gas-emission point symbol for a DugFaceGasRParaInfo record. The position comes from PosX
-        /// and PosY instead of a feature shape. It has one divider and one value, QRelatively, and
-        /// uses annotation class 4.
+        /// and PosY instead of a feature shape, and the face's name stands for the GlobalID that links
+        /// it. It has one divider and one value, QRelatively, and uses annotation class 4.
         /// </summary>
         public static void DrawGasRushPointSysmbol(IFeatureLayer pFeatureLayer, DugFaceGasRParaInfo pGasRParaInfo)
         {
@@ -819,8 +819,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             pGroupElement.AddElement(pTextElement as IElement);
 
             IQueryFilter pQueryFilter = new QueryFilterClass();
-            string GlobalID = "";
-            pQueryFilter.WhereClause = "RelateFeatureUID='" + GlobalID + "'";
+            string GlobalID = pGasRParaInfo.WorkFaceName;
+            pQueryFilter.WhereClause = "RelateFeatureUID='" + GlobalID.Replace("'", "''") + "'";
             IFeatureCursor pCursor = pFeatureLayer.FeatureClass.Search(pQueryFilter, false);
 
             IFeature pFeatureTemp = pCursor.NextFeature();
@@ -1047,8 +1047,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             pGroupElement.AddElement(pTextElement as IElement);
 
             IQueryFilter pQueryFilter = new QueryFilterClass();
-            string GlobalID = "";
-            pQueryFilter.WhereClause = "RelateFeatureUID='" + GlobalID + "'";
+            string GlobalID = pGasRParaInfo.WorkFaceName;
+            pQueryFilter.WhereClause = "RelateFeatureUID='" + GlobalID.Replace("'", "''") + "'";
             IFeatureCursor pCursor = pFeatureLayer.FeatureClass.Search(pQueryFilter, false);
 
             IFeature pFeatureTemp = pCursor.NextFeature();
@@ -1161,7 +1161,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
 
             string strContent = "";
-            if (pFeature.get_Value(pFeature.Fields.FindField("CH4Pressure")) != null)
+            if (pFeature.get_Value(pFeature.Fields.FindField("CH4Pressure")) != null && pFeature.get_Value(pFeature.Fields.FindField("CH4Pressure")).ToString() != "")
                 strContent = Convert.ToDouble(pFeature.get_Value(pFeature.Fields.FindField("CH4Pressure"))).ToString("0.00");
             else
                 strContent = "***";
@@ -2148,6 +2148,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             pGroupElement.AddElement(pPolygonEl as IElement);
 
             IQueryFilter pQueryFilter = new QueryFilterClass();
+            string GlobalID = pFeature.get_Value(pFeature.Fields.FindField("GlobalID")).ToString();
+            pQueryFilter.WhereClause = "RelateFeatureUID='" + GlobalID.Replace("'", "''") + "'";
             IFeatureCursor pCursor = pFeatrueLayer.FeatureClass.Search(pQueryFilter, false);
             IFeature pFeatureTemp = pCursor.NextFeature();
             while (pFeatureTemp != null)
@@ -2157,6 +2159,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
 
             pFeatureTemp = pFeatrueLayer.FeatureClass.CreateFeature();
+            object oValue = GlobalID;
+            pFeatureTemp.set_Value(pFeatureTemp.Fields.FindField("RelateFeatureUID"), oValue);
             IAnnotationFeature pAnnotationFeature = (IAnnotationFeature)pFeatureTemp;
             pAnnotationFeature.Annotation = pElement;
             pFeatureTemp.Store();

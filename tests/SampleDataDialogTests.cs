@@ -486,9 +486,26 @@ namespace GAPClient.Tests
             pPressureBore.Store();
             GGMSSymbolManage.DrawPressBoreSysmbol(pSymbolLayer, pPressureBore);
             Assert.Equal(0L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G3}'"));
+            GGMSSymbolManage.DrawContentBoreSysmbol(pSymbolLayer, pPressureBore);
             pPressureBore.set_Value(pPressureBore.Fields.FindField("RELIABILITY"), 1);
             GGMSSymbolManage.DrawPressBoreSysmbol(pSymbolLayer, pPressureBore);
             Assert.Equal("0", Symbols("PressureBore_3", "P1"));
+
+            // the other bore symbols replace P1's own symbol alone, an empty pressure drawn as ***
+            GGMSSymbolManage.DrawPressBoreSysmbol1(pSymbolLayer, pPressureBore);
+            pPressureBore.set_Value(pPressureBore.Fields.FindField("CH4PRESSURE"), DBNull.Value);
+            GGMSSymbolManage.DrawPressBoreSysmbol2(pSymbolLayer, pPressureBore);
+            Assert.Equal(1L, TestDatabase.Value("Select Count(*) From GGMSSymbol_3 Where RelateFeatureUID='{G3}'"));
+            Assert.Equal("1", Symbols("CoalSample_3", "煤样1"));
+
+            // each heading face's emission point keeps its own symbol, linked by the face's name
+            foreach (string strFace in new[] { "J1", "J2", "J1" })
+            {
+                DugFaceGasRParaInfo pDugFace = new DugFaceGasRParaInfo("3");
+                pDugFace.WorkFaceName = strFace;
+                GGMSSymbolManage.DrawGasRushPointSysmbol(pSymbolLayer, pDugFace);
+            }
+            Assert.Equal("J1,J2", TestDatabase.Value("Select Group_Concat(RelateFeatureUID) From (Select RelateFeatureUID From GGMSSymbol_3 Where AnnotationClassID=4 Order By 1)"));
         }
 
         #endregion

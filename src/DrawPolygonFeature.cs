@@ -234,6 +234,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         {
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewGeography, null, m_pActiveView.Extent);
             IWorkspaceEdit pWorkspaceEdit = SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEdit;
+            bool bEditOperationStarted = false;
             try
             {
                 object Empty = Missing.Value;
@@ -253,6 +254,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 if (!m_bWindowTool)
                 {
                     pWorkspaceEdit.StartEditOperation();
+                    bEditOperationStarted = true;
                     IFeature pFeature = m_pFeatureLayer.FeatureClass.CreateFeature();
                     pFeature.Shape = pGeometry;
                     pFeature.Store();
@@ -283,9 +285,10 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 CurEditorBus.RaiseEditedFeatureChanged(this, null, null, EnumFeatureSelectedState.Newed);
             }
             #region 异常
-            catch (Exception)
+            catch (Exception ex)
             {
-                pWorkspaceEdit.AbortEditOperation();
+                if (bEditOperationStarted) pWorkspaceEdit.AbortEditOperation();
+                MessageBox.Show("保存失败！" + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             #endregion
             // Runs after both success and failure, so a failed finish also discards the drawn

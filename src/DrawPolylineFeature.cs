@@ -238,6 +238,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             m_pActiveView.PartialRefresh(esriViewDrawPhase.esriViewForeground, null, m_pActiveView.Extent);
             IWorkspaceEdit pWorkSapceEdit = 
                 IXVOTEC.MSRP.MSRPCommonSupportLib.SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEdit;
+            bool bEditOperationStarted = false;
             try
             {
                 object o = System.Reflection.Missing.Value;
@@ -251,6 +252,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 this.ValidateGeometry(pGeometry);
 
                 pWorkSapceEdit.StartEditOperation();
+                bEditOperationStarted = true;
                 IFeature pFeature = m_pFeatureLayer.FeatureClass.CreateFeature();
                 pFeature.Shape = pGeometry;
                 pFeature.Store();
@@ -266,8 +268,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             catch (Exception ex)
             {
                 // Any failure, including in validation or the bus events, aborts the edit
-                // operation. The exception is dropped, and the sketch is still cleared below.
-                pWorkSapceEdit.AbortEditOperation();
+                // operation if it was started and is shown; the sketch is still cleared below.
+                if (bEditOperationStarted) pWorkSapceEdit.AbortEditOperation();
+                MessageBox.Show("保存失败！" + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             // Runs whether the save worked or not, so the tool always returns to its empty state.
             if (m_pNewLineFeedback != null)
@@ -410,12 +413,12 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 }
                 else
                 {
-                    // With fewer than 2 points, the m_IsNear/InTol flags from the previous
-                    // right-click are kept. Near-line tolerance is 1/200 of the width, which is
-                    // wider than the vertex tolerance.
+                    // No vertex is hit, so delete-node is off. With fewer than 2 points, the
+                    // m_IsNear/InTol flags from the previous right-click are kept. Near-line
+                    // tolerance is 1/200 of the width, which is wider than the vertex tolerance.
+                    m_IsVertexSelect = false;
                     if (m_pPointCollection.PointCount >= 2)
                     {
-                        m_IsVertexSelect = false;
                         double pDistence = this.GetDistenceBetweenTwoGeo(m_pElement.Geometry as IGeometry,
                                             pPoint as IGeometry);
                         if (pDistence < m_pActiveView.Extent.Width / 200)

@@ -136,6 +136,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             m_pMap.ClearSelection();
             m_pElement = null;
             m_pFeature = null;
+            m_bIsVertexSelectedState = false;
             IActiveView pActiveView = m_pMap as IActiveView;
             pActiveView.Refresh();
 

@@ -22,12 +22,12 @@ namespace GAPClient.Tests
             TestDatabase.Execute("Insert Into Goaf_3 (SHAPE,NAME) Values ('POLYGON Z ((200 200 0, 200 800 0, 800 800 0, 800 200 0, 200 200 0))','G1')");
         }
 
-        /// <summary>Chooses the goaf layer in 编辑 → 编辑图层 and starts the tool of the menu item.</summary>
-        private static ITool StartTool(frmGGMSMapMain pMapMain, string strTool)
+        /// <summary>Chooses the layer (the goaf unless told) in 编辑 → 编辑图层 and starts the tool of the menu item.</summary>
+        private static ITool StartTool(frmGGMSMapMain pMapMain, string strTool, string strLayer = "采空区")
         {
             ToolStripMenuItem mnuEdit = MainMenuItem(pMapMain, "编辑");
             mnuEdit.ShowDropDown();
-            MainMenuItem(pMapMain, "编辑", "编辑图层", "采空区").PerformClick();
+            MainMenuItem(pMapMain, "编辑", "编辑图层", strLayer).PerformClick();
             MainMenuItem(pMapMain, "编辑", strTool).PerformClick();
             mnuEdit.HideDropDown();
             return (ITool)pMapMain.EditorBus.CurEditMapCtrl.CurrentTool;
@@ -60,6 +60,34 @@ namespace GAPClient.Tests
         }
 
         [Fact]
+        public void ALineSketchOfOnePointOffersNoVertexToDeleteAndIsNotStoredWithoutAWord()
+        {
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
+            {
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = StartTool(pMapMain, "画线", "构造线");
+                foreach (double[] arrPoint in new[] { new[] { 100.0, 100 }, new[] { 300.0, 100 }, new[] { 300.0, 300 } })
+                {
+                    Mouse(pAxMapControl, pTool.OnMouseDown, 1, arrPoint[0], arrPoint[1]);
+                    Mouse(pAxMapControl, pTool.OnMouseUp, 1, arrPoint[0], arrPoint[1]);
+                }
+                // a right-click on the second vertex, then the sketch dropped by Esc and a new one of one point
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 300, 100);
+                ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_RightButton");
+                pMenu.Close();
+                pTool.OnKeyDown(27, 0);
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 1000, 1000);
+                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 1000, 1000);
+
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1300, 1300);
+                Assert.False(pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除结点").Enabled);
+                pMenu.Close();
+                Assert.StartsWith("保存失败！", Assert.Single(AnswerMessageBoxes(() => pTool.OnKeyDown(13, 0))));
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From Tectonic_3"));
+            }
+        }
+
+        [Fact]
         public void AVertexDraggedAndFinishedFromTheRightClickMenuIsStored()
         {
             using (frmGGMSMapMain pMapMain = OpenMainWindow())
@@ -85,6 +113,28 @@ namespace GAPClient.Tests
                 Assert.Equal(200, pEnvelope.XMin);
                 Assert.InRange(pEnvelope.XMax, 997, 1003);
                 Assert.InRange(pEnvelope.YMax, 897, 903);
+            }
+        }
+
+        [Fact]
+        public void AFeatureDeletedWhileItsVerticesAreEditedLeavesTheToolReady()
+        {
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
+            {
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = StartTool(pMapMain, "编辑要素");
+                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 500, 500);
+                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 500, 500);
+                pTool.OnDblClick();
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1400, 1400);
+                ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_pNotNearFeatureRBtn");
+                pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除图元").PerformClick();
+                pMenu.Close();
+                Assert.Equal(0L, TestDatabase.Value("Select Count(*) From Goaf_3"));
+
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1400, 1400);
+                Assert.False(pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除图元").Enabled);
+                pMenu.Close();
             }
         }
 

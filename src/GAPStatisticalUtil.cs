@@ -169,9 +169,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
         /// </summary>
         public static void CalAndSavePumpInfo(string strCoalSeamCode)
         {
+            IWorkspaceEdit pWorkspaceEdit = SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEdit;
             try
             {
-                IWorkspaceEdit pWorkspaceEdit = SdeGDBManager.Instance.CurSdeWorkspace as IWorkspaceEdit;
                 pWorkspaceEdit.StartEditOperation();
                 IFeatureLayer pFeatureLayer = MapLayersRefrence.DicPumpAreaFeatureLayer[strCoalSeamCode];
                 IFeatureCursor pFeatureCursor = pFeatureLayer.FeatureClass.Search(null, false);
@@ -244,7 +244,11 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 pWorkspaceEdit.StopEditOperation();
             }
             catch (Exception)
-            { 
+            {
+                // A failure undoes the areas already stored and goes on to the caller, which
+                // reports it.
+                pWorkspaceEdit.AbortEditOperation();
+                throw;
             }
         }
 

@@ -134,6 +134,13 @@ namespace GAPClient.Tests
             Assert.InRange(dblDepressedP, 0.1, 0.3);
             // inside the area the grid points are lowered by that pressure: the 2.0 MPa line moves from x = 700 to 700 + 400·ΔP there
             Assert.Contains(Vertices(dicLines[2.0]), p => Math.Abs(p.X - (700 + 400 * dblDepressedP)) < 1e-4 && p.Y > 100 && p.Y < 300);
+
+            // a second area whose log lacks its end time: the recount fails and says so, and leaves the database to other writers
+            TestDatabase.Execute("Insert Into EL_CB02PumpArea_3 (SHAPE,CoalSeamThick,CoalDensity,GlobalID) Values ('"
+                + Square(100, 100, 300, 300) + "',3,1.4,'{A2}')");
+            TestDatabase.Execute("Insert Into GASPRD_PUMPLOG (CoalSeamCode,PumpAreaUID,PumpAreaName,PumpBeginTime,Qc,x,P1,T0,T1) Values ('3','{A2}','A2','2024-01-01 00:00:00',200,0.3,1,20,20)");
+            Assert.ThrowsAny<Exception>(() => GasPumpStatisticalInfo.CalAndSavePumpInfo("3"));
+            TestDatabase.Execute("Delete From GASPRD_PUMPLOG Where PumpAreaUID='{A2}'");
         }
 
         [Fact]

@@ -625,6 +625,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                 pWorkspaceEdit.StartEditOperation();
 
+                // The area's GlobalID, which keys its logs, is read before the feature is deleted.
+                string tmpUID = m_pCurEditedFeature.get_Value(m_pCurEditedFeature.Fields.FindField("GlobalID")).ToString();
+
                 this.m_pCurEditedFeature.Delete();
 
                 // Only the feature deletion runs inside the edit operation; the database delete of
@@ -639,10 +642,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
                 GAPPumpLogInfo pGAPPumpLogInfo = new GAPPumpLogInfo(false);
 
-                // GlobalID is read from the feature after Delete(); it has to be read from the
-                // same object that was just removed, so moving this read above the delete is the
-                // order-independent choice if the value is needed.
-                string tmpUID = m_pCurEditedFeature.get_Value(m_pCurEditedFeature.Fields.FindField("GlobalID")).ToString();
                 pGAPPumpLogInfo.PumpAreaUID = tmpUID;
 
                 pGAPPumpLogInfo.CoalSeamCode = m_strCoalSeamCode;

@@ -434,13 +434,17 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
 
             IArray pGolfPolygonArray = new ArrayClass();
             pGeometryBag = pLastPolygon as IGeometryCollection;
-            // Each ring of the union becomes its own polygon, so every mined-out part is offset
-            // and evaluated separately.
+            // Each outer ring of the union becomes its own polygon, keeping the unmined islands
+            // inside it as holes, so every mined-out part is offset and evaluated separately.
             for (int iGeoIndex = 0; iGeoIndex < pGeometryBag.GeometryCount; iGeoIndex++)
             {
                 IGeometryCollection pPolygon = new PolygonClass();
                 IGeometry pPartGeometry = pGeometryBag.get_Geometry(iGeoIndex);
+                if (!((IRing)pPartGeometry).IsExterior) continue;
                 pPolygon.AddGeometry(pPartGeometry, ref Missing, ref Missing);
+                IGeometryCollection pInteriorRings = ((IPolygon4)pLastPolygon).get_InteriorRingBag((IRing)pPartGeometry) as IGeometryCollection;
+                if (pInteriorRings != null)
+                    pPolygon.AddGeometryCollection(pInteriorRings);
                 IPolygon pGolfPolygon = pPolygon as IPolygon;
                 //规避无效几何图形
                 GAPCommonUtil.MakePolygonTopoValid(pGolfPolygon);

@@ -143,16 +143,22 @@ namespace GAPClient.Tests
             TestDatabase.Execute("Delete From GASPRD_PUMPLOG Where PumpAreaUID='{A2}'");
         }
 
-        [Fact]
-        public void ProtectedZoneUnderAGoafTakesItsLowestPressureAndFlattensTheIsolines()
+        /// <summary>Seam 2, 30 m above seam 3 (the seams dip 26.6° to the east, x), mined out in the goaf given.</summary>
+        private static void AddSeamAboveMinedOut(string strGoaf)
         {
-            // seam 2, 30 m above seam 3, mined out in x 300–600, y 300–700; the seams dip 26.6° to the east (x)
             TestDatabase.Execute("Insert Into CoalSeam (CoalSeamCode,CoalSeamName) Values ('2','2')");
             TestDatabase.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SeamLayers.sql")).Replace("{SEAM}", "2"));
             TestDatabase.Execute("Insert Into MineBorder_2 (SHAPE) Values ('" + Square(0, 0, 1000, 1000) + "')");
-            TestDatabase.Execute("Insert Into Goaf_2 (SHAPE) Values ('" + Square(300, 300, 600, 700) + "')");
+            TestDatabase.Execute("Insert Into Goaf_2 (SHAPE) Values ('" + strGoaf + "')");
             AddRaster("GeologyRaster_2", x => 330 - 0.5 * x);
             TestDatabase.ForgetSeamInfoAndLayers();
+        }
+
+        [Fact]
+        public void ProtectedZoneUnderAGoafTakesItsLowestPressureAndFlattensTheIsolines()
+        {
+            // mined out in x 300–600, y 300–700
+            AddSeamAboveMinedOut(Square(300, 300, 600, 700));
             SortedDictionary<double, List<IPointCollection>> dicLines = BuildIsolines("LayerNameGasPressureIsoline_3", EnumGasValueType.GasPressure,
                 EnumGasValueForecastMethod.GasPDirectForecast, EnumGAPGasValueForecastState.ProtectedCoalSeamMiningState);
 
@@ -172,6 +178,19 @@ namespace GAPClient.Tests
             // inside the zone the surface is flat at that pressure: the 1.5 line (x = 500) goes round it
             Assert.DoesNotContain(Vertices(dicLines.Values.SelectMany(l => l)), p => p.X > pExtent.XMin + 1 && p.X < pExtent.XMax - 1 && p.Y > pExtent.YMin + 1 && p.Y < pExtent.YMax - 1);
             Assert.Contains(Vertices(dicLines[1.5]), p => p.X > pExtent.XMax);
+        }
+
+        [Fact]
+        public void AnUnminedIslandInAGoafStaysOutOfItsProtectedZone()
+        {
+            AddSeamAboveMinedOut("POLYGON Z ((300 300 0, 300 700 0, 600 700 0, 600 300 0, 300 300 0), (400 450 0, 500 450 0, 500 550 0, 400 550 0, 400 450 0))");
+            BuildIsolines("LayerNameGasPressureIsoline_3", EnumGasValueType.GasPressure, EnumGasValueForecastMethod.GasPDirectForecast,
+                EnumGAPGasValueForecastState.ProtectedCoalSeamMiningState);
+
+            Assert.Equal(1, Convert.ToInt32(TestDatabase.Scalar("Select Count(*) From ProtectedArea_3")));
+            IGeometry pZone = TestDatabase.OpenFeatureClass("ProtectedArea_3").Search(null, false).NextFeature().ShapeCopy;
+            Assert.False(((IRelationalOperator)pZone).Contains(NewPoint(450, 500)));
+            Assert.True(((IRelationalOperator)pZone).Contains(NewPoint(350, 500)));
         }
 
         [Fact]

@@ -33,6 +33,17 @@ namespace GAPClient.Tests
             return (ITool)pMapMain.EditorBus.CurEditMapCtrl.CurrentTool;
         }
 
+        /// <summary>Starts 编辑要素, picks the goaf at the point and double-clicks it for its vertices.</summary>
+        private static ITool EditVerticesAt(frmGGMSMapMain pMapMain, double dblX, double dblY)
+        {
+            AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+            ITool pTool = StartTool(pMapMain, "编辑要素");
+            Mouse(pAxMapControl, pTool.OnMouseDown, 1, dblX, dblY);
+            Mouse(pAxMapControl, pTool.OnMouseUp, 1, dblX, dblY);
+            pTool.OnDblClick();
+            return pTool;
+        }
+
         [Fact]
         public void APolygonDrawnAndFinishedByDoubleClickIsStored()
         {
@@ -93,11 +104,7 @@ namespace GAPClient.Tests
             using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
-                ITool pTool = StartTool(pMapMain, "编辑要素");
-                // pick the goaf, double-click it for its vertices
-                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 500, 500);
-                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 500, 500);
-                pTool.OnDblClick();
+                ITool pTool = EditVerticesAt(pMapMain, 500, 500);
                 Mouse(pAxMapControl, pTool.OnMouseMove, 0, 800, 800);
                 Mouse(pAxMapControl, pTool.OnMouseDown, 1, 800, 800);
                 Mouse(pAxMapControl, pTool.OnMouseMove, 1, 1000, 900);
@@ -122,10 +129,7 @@ namespace GAPClient.Tests
             using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
-                ITool pTool = StartTool(pMapMain, "编辑要素");
-                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 500, 500);
-                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 500, 500);
-                pTool.OnDblClick();
+                ITool pTool = EditVerticesAt(pMapMain, 500, 500);
                 Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1400, 1400);
                 ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_pNotNearFeatureRBtn");
                 pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除图元").PerformClick();
@@ -145,10 +149,7 @@ namespace GAPClient.Tests
             using (frmGGMSMapMain pMapMain = OpenMainWindow())
             {
                 AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
-                ITool pTool = StartTool(pMapMain, "编辑要素");
-                Mouse(pAxMapControl, pTool.OnMouseDown, 1, 300, 300);
-                Mouse(pAxMapControl, pTool.OnMouseUp, 1, 300, 300);
-                pTool.OnDblClick();
+                ITool pTool = EditVerticesAt(pMapMain, 300, 300);
                 Mouse(pAxMapControl, pTool.OnMouseMove, 0, 800, 200);
                 Mouse(pAxMapControl, pTool.OnMouseUp, 2, 800, 200);
                 ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_RightButton");

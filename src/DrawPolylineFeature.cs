@@ -267,8 +267,8 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             }
             catch (Exception ex)
             {
-                // Any failure, including in validation or the bus events, aborts the edit
-                // operation if it was started and is shown; the sketch is still cleared below.
+                // Any failure, including in validation or the bus events, is shown and aborts the
+                // edit operation if one was started; the sketch is still cleared below.
                 if (bEditOperationStarted) pWorkSapceEdit.AbortEditOperation();
                 MessageBox.Show("保存失败！" + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

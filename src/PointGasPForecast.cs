@@ -817,10 +817,9 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                 }
                 else
                 {
-                    // With no pooled points, the estimate recurses into the first touching cell.
-                    // This throws if there is no touching cell, and can loop back if that cell is
-                    // itself a fault end that refers here.
-                    return GetFPointP(pArrayTouchGeoCells.get_Element(0) as IFeature, FPointDepth);
+                    // With no pooled points, the neighbour search runs from the first touching cell,
+                    // or from this cell when none touches it.
+                    return GetTectonicNoDisappearNoFParaPointGeoCellP(pArrayTouchGeoCells.Count > 0 ? pArrayTouchGeoCells.get_Element(0) as IFeature : pGeoCellFeature, FPointDepth);
                 }
             }
             else if (enumTtoG == enumGAPTectonicToGeoCellRelation.enumDeepLoacation)
@@ -848,7 +847,7 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
                     }
                     else
                     {
-                        return GetFPointP(pArrayTouchGeoCells.get_Element(0) as IFeature, FPointDepth);
+                        return GetTectonicNoDisappearNoFParaPointGeoCellP(pArrayTouchGeoCells.Count > 0 ? pArrayTouchGeoCells.get_Element(0) as IFeature : pGeoCellFeature, FPointDepth);
                     }
                 }
                 else if (pArrayFParaPointsGeoCell.Count == 1)

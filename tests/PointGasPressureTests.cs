@@ -111,6 +111,14 @@ namespace GAPClient.Tests
             // low side without a bore of its own: the line through A's bores, P = 0.004·H + 0.0333
             TestDatabase.Execute("Delete From PressureBore_3 Where OBJECTID=7; Update TectonicGeoCellRelation Set Relation=2 Where GeoCellOID=3");
             Assert.Equal(3.2 + 0.1 / 3, pForecast.ExcuteGasPForecast(NewPoint(800, 100)), 6);
+
+            // no bore about, and A the low-side end of fault 2 that touches C: the search from A ends in the regolith rule
+            TestDatabase.Execute("Delete From PressureBore_3; Insert Into Tectonic_3 (SHAPE,NAME) Values ('LINESTRING Z (500 0 0, 500 100 0)','F2'); "
+                + "Insert Into TectonicGeoCellRelation Values ('3',2,1,2),('3',2,3,3)");
+            Assert.Equal(7.2, pForecast.ExcuteGasPForecast(NewPoint(800, 100)), 6);
+            // C with no neighbour across its fault: the search from C
+            TestDatabase.Execute("Delete From GeoCellToGeoCellRelation Where GeoCellOID=3");
+            Assert.Equal(7.2, pForecast.ExcuteGasPForecast(NewPoint(800, 100)), 6);
         }
     }
 }

@@ -723,13 +723,6 @@ namespace IXVOTEC.MSRP.GGMS.GAPClient
             if (m_pElement == null || m_pElement.Geometry == null || m_pElement.Geometry.IsEmpty)
                 return;
             IPointCollection pPointCollection = (IPointCollection)m_pElement.Geometry;
-            // This guard blocks moving a vertex too, so a shape with three or fewer points cannot
-            // have any vertex modified from the property panel.
-            if (pPointCollection.PointCount <= 3)
-            {
-                MessageBox.Show("结点过少不能再进行删除!");
-                return;
-            }
             pPointCollection.UpdatePoint(VertexIndex, pNewPoint);
 
             IGeometry pGeometry = (IGeometry)pPointCollection;

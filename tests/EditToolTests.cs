@@ -33,11 +33,11 @@ namespace GAPClient.Tests
             return (ITool)pMapMain.EditorBus.CurEditMapCtrl.CurrentTool;
         }
 
-        /// <summary>Starts 编辑要素, picks the goaf at the point and double-clicks it for its vertices.</summary>
-        private static ITool EditVerticesAt(frmGGMSMapMain pMapMain, double dblX, double dblY)
+        /// <summary>Starts 编辑要素, picks the feature of the layer (the goaf unless told) at the point and double-clicks it for its vertices.</summary>
+        private static ITool EditVerticesAt(frmGGMSMapMain pMapMain, double dblX, double dblY, string strLayer = "采空区")
         {
             AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
-            ITool pTool = StartTool(pMapMain, "编辑要素");
+            ITool pTool = StartTool(pMapMain, "编辑要素", strLayer);
             Mouse(pAxMapControl, pTool.OnMouseDown, 1, dblX, dblY);
             Mouse(pAxMapControl, pTool.OnMouseUp, 1, dblX, dblY);
             pTool.OnDblClick();
@@ -139,6 +139,23 @@ namespace GAPClient.Tests
                 Mouse(pAxMapControl, pTool.OnMouseUp, 2, 1400, 1400);
                 Assert.False(pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除图元").Enabled);
                 pMenu.Close();
+            }
+        }
+
+        [Fact]
+        public void AVertexOfAThreePointLineMovedFromThePropertyPanelIsStored()
+        {
+            TestDatabase.Execute("Insert Into Tectonic_3 (SHAPE,NAME) Values ('LINESTRING Z (200 500 0, 500 500 0, 800 500 0)','F1')");
+            using (frmGGMSMapMain pMapMain = OpenMainWindow())
+            {
+                AxMapControl pAxMapControl = pMapMain.EditorBus.CurEditMapCtrl;
+                ITool pTool = EditVerticesAt(pMapMain, 500, 500, "构造线");
+                Assert.Empty(AnswerMessageBoxes(() => ((EditFeatureTool)pTool).CurGeoPropEditUI_OnGeoPropModifyVertxNode(NewPoint(500, 700), 1)));
+                Mouse(pAxMapControl, pTool.OnMouseUp, 2, 500, 700);
+                ContextMenuStrip pMenu = ToolContextMenu(pTool, "m_RightButton");
+                pMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "完成").PerformClick();
+                pMenu.Close();
+                Assert.Equal(700, TestDatabase.FeatureExtent("Tectonic_3", 1).YMax);
             }
         }
 
